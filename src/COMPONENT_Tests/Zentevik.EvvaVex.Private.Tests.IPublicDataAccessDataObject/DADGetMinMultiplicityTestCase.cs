@@ -1,0 +1,108 @@
+using System;
+using System.Xml.XPath;
+
+using NUnit.Framework;
+
+using Zentevik.EvvaVex.Private.Tests.Base.DataDrivenTesting;
+using Zentevik.EvvaVex.Private.Tests.Base.TestFramework;
+using Zentevik.EvvaVex.Private.Base.Utilities.Brokering;
+using Zentevik.EvvaVex.Public.Base.Foundation.ToolKit.DataAccess;
+using Zentevik.EvvaVex.Public.Interfaces.DataAccess.InformationModels;
+using Zentevik.EvvaVex.Public.Interfaces.DataAccess.DataObject;
+using Zentevik.EvvaVex.Public.Base.Foundation.ToolKit.Marshalling;
+using Zentevik.EvvaVex.Public.Interfaces.Miscellaneous;
+
+namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
+{
+    /// <summary>
+    /// Test case class for execution DADGetMinMultiplicity.
+    /// Actual Test method passes the TestDataObject into this class to run the test
+    /// </summary>
+    [TestFixture]         
+    public class DADGetMinMultiplicityTestCase : DataAttributeDefinitionSubTest
+    {
+        #region Local Attributes
+        private int eRMinMult;
+        private string[] inputDAD;
+
+        #endregion
+
+        IDataAttributeDefinition dad;
+
+        /// <summary>
+        /// Function to read input
+        /// </summary>
+        /// <param name="testInput"></param>
+        public void Init(IDataObject testInput)
+        {
+            string[] eRList = (string[])((IDataObjectReadAccess)testInput).GetString(0x8001000B);
+            string eRString = null;
+            if (eRList == null)
+            {
+                TestLog.LogInfo("Test data input param null!!");
+                throw new Exception("Test data input param null!!");
+            }
+            TestLog.LogInfo("Input = " + eRList);   
+            // Could have printed this list using a string.join function like that used for string[] output
+            
+            eRString = eRList[0];
+            #region Get Data from Test Data Collection
+            inputDAD = (string[])LoadDadXml.Dad[eRString, 0];
+
+            string[] expectedValues = (string[])LoadDadXml.Dad[eRString, 1];
+            eRMinMult            = Int32.Parse(expectedValues[5]); 
+            TestLog.LogInfo("Expected min multiplicity = " + eRMinMult);
+            #endregion
+        }
+        /// <summary>
+        /// Execution function for this test case
+        /// </summary>
+        /// <param name="testInput"></param>
+        [DataObjectTestAttribute(TargetXmlFiles =
+            new string[] {
+                "Tests\\Base\\Alpha\\Component\\Properties\\CompTestInput.xml",
+                "Tests\\Base\\Alpha\\Component\\Properties\\DataObjectInput.xml"
+                          }
+        )]
+        [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Maintainability", "CA1502:AvoidExcessiveComplexity", Justification = "Convert to generic testing")]
+        public void Execute(IDataObject testInput)
+        {
+            Init(testInput);
+            try
+            {
+                #region Get IDataAttributeDefinition object and Check min multiplicity
+                TestLog.LogInfo("Starting execution of DADGetMinMultiplicityTestCase...");
+                #region Create DataAttributedefinition
+                dad = (IDataAttributeDefinition)Broker.GetBroker(null).CreateInstance("DataAttributeDefinition");
+                TestLog.LogInfo("DataAttributedefinition object created");
+                #endregion
+                dad = InitializeDAD(inputDAD, dad);
+                TestLog.LogInfo("DataAttributedefinition object initialized");
+                #region Get min multiplicity of DAD
+                int originalMinMult      = dad.MinMultiplicity;
+                TestLog.LogInfo("Min multiplicity of dad = " + originalMinMult);
+                if(originalMinMult == eRMinMult)
+                    TestLog.LogInfo("Min Multiplicity of DAD is equal to eR");
+                else
+                    throw new Exception("Min Multiplicity of DAD is not equal to eR");
+
+                #endregion
+                #endregion
+            }
+            catch (Exception e)
+            {
+                TestLog.LogInfo(e.GetType().Name);
+                TestLog.LogError(e.Message);
+                throw new Exception("Test Failed!!", e);
+            }
+        }
+        /// <summary>
+        /// Test clean up function
+        /// </summary>
+        [TearDown]
+        public void CleanUp()
+        {
+            dad = null;
+        }
+    }
+}

@@ -1,0 +1,48 @@
+using System;
+using System.Xml.XPath;
+
+using NUnit.Framework;
+
+using Zentevik.EvvaVex.Private.Tests.Base.DataDrivenTesting;
+using Zentevik.EvvaVex.Private.Tests.Base.TestFramework;
+using Zentevik.EvvaVex.Private.Base.Utilities.Brokering;
+using Zentevik.EvvaVex.Public.Base.Foundation.ToolKit.DataAccess;
+using Zentevik.EvvaVex.Public.Interfaces.DataAccess.InformationModels;
+using Zentevik.EvvaVex.Public.Interfaces.DataAccess.DataObject;
+using Zentevik.EvvaVex.Public.Base.Foundation.ToolKit.Marshalling;
+using Zentevik.EvvaVex.Private.Interfaces.DataAccess.InformationModels;
+
+namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
+{
+    /// <summary>
+    /// Sub tests with any of the DORLELIO 2.0 Base organsAlpha component, this class represents a generic
+	/// data attribute definition sub test level of bundling testcases.
+    /// </summary>
+    public abstract class DataAttributeDefinitionSubTest
+    {
+        /// <summary>
+        /// Arranges the input data in the correct order
+        /// to enable DAD creation
+        /// </summary>
+        public virtual IDataAttributeDefinition 
+            InitializeDAD(string[] inputData, IDataAttributeDefinition dad)
+        {
+            int count_i = 0;
+            ((IDataAttributeDefinitionModify)dad).Name                = inputData[count_i++];
+            int  tagGroup           = Convert.ToInt32(inputData[count_i++], 16);
+            int  tagElement         = Convert.ToInt32(inputData[count_i++], 16);
+            int tag                 = (tagGroup << 16) + (tagElement & 0xFFFF);
+            ((IDataAttributeDefinitionModify)dad).Tag                 = (uint)tag;
+            ((IDataAttributeDefinitionModify)dad).DICOMRepresentation = Int32.Parse(inputData[count_i++]);
+            ((IDataAttributeDefinitionModify)dad).Representation      = Int32.Parse(inputData[count_i++]);
+            ((IDataAttributeDefinitionModify)dad).MinMultiplicity     = Int32.Parse(inputData[count_i++]);
+            ((IDataAttributeDefinitionModify)dad).MaxMultiplicity     = Int32.Parse(inputData[count_i++]);
+            return dad;
+        }
+        #region Test Attributes
+        protected internal const int timeOut = 30000;
+        protected internal string[] tds;
+
+        #endregion
+    }
+}

@@ -1,0 +1,89 @@
+using System;
+
+using NUnit.Framework;
+
+using Zentevik.EvvaVex.Private.Tests.Base.DataDrivenTesting;
+using Zentevik.EvvaVex.Private.Tests.Base.TestFramework;
+
+using Zentevik.EvvaVex.Public.Base.Foundation.ToolKit.DataAccess;
+
+using Zentevik.EvvaVex.Public.Exceptions;
+
+using Zentevik.EvvaVex.Public.Interfaces.DataAccess.DataObject;
+using Zentevik.EvvaVex.Public.Interfaces.DataAccess.InformationModels;
+
+namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
+{
+	/// <summary>
+	/// Test <b>getMandatoriness()</b> method in the <b>DataObjectTypeDefinition_Impl</b> class for
+	/// valid input.
+	/// </summary>
+
+	 [TestFixture]
+	public class DOTDGetMandatoriness1TestCase :DataObjectTypeDefinitionSubTest
+	{
+		private string objectType;
+		private int tag;
+		private string eResult;
+
+		public void Init(IDataObject testInput)
+		{
+			IDataObjectReadAccess tI = (IDataObjectReadAccess)testInput;
+
+			string[] temp;
+			temp = ((IDataObjectReadAccess)tI).GetString(0x8001000B);
+			if (temp == null)
+			{
+				TestLog.LogInfo("Test data input param null!!");
+				throw new Exception("Test data input param null!!");
+			}
+
+			TestLog.LogInfo("Input = " + temp);
+
+			objectType = temp[0];
+			tag = int.Parse(temp[1]);
+
+			TestLog.LogInfo("Tag value read = " + tag);
+
+			temp = ((IDataObjectReadAccess)tI).GetString(0x8001000C);
+			if (temp == null)
+			{
+				TestLog.LogInfo("Test data Output param null!!");
+				throw new Exception("Test data Output param null!!");
+			}
+
+			eResult = temp[0];
+
+			TestLog.LogInfo("Expected result = " + eResult);
+		}
+
+		[DataObjectTest(TargetXmlFiles =
+			 new string[] { "Tests\\Base\\Alpha\\Component\\Properties\\CompTestInput.xml",
+							"Tests\\Base\\Alpha\\Component\\Properties\\DataObjectInput.xml"})]
+		public void Execute(IDataObject testInput)
+		{
+			Init(testInput);
+			try
+			{
+				TestLog.LogInfo("Starting execution of DOTDGetMandatoriness1TestCase...");
+				CreateDataDictionary();
+				IDataObjectTypeDefinition dotdef = dataDictionary.GetObjectTypeDefinition(objectType);
+				int aR = dotdef.GetMandatoriness((uint)tag);
+				if (eResult.Equals(MandatorinessStrings.dataTypeStrings[aR]))
+				{
+					TestLog.LogInfo("getMandatoriness() has returned a value, " + MandatorinessStrings.dataTypeStrings[aR] + " equal to eR");
+				}
+				else
+				{
+					throw new Exception("getMandatoriness() has returned " + MandatorinessStrings.dataTypeStrings[aR] + ", a value not equal to eR");
+				}
+			}
+			catch (Exception ex)
+			{
+				TestLog.LogInfo(ex.GetType().Name);
+				TestLog.LogError(ex.Message);
+				throw new Exception("Test failed.", ex);
+			}
+		}
+	}
+}
