@@ -47,7 +47,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 				string bdName = "Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component.DICOMNetworkDataDictionaryBundle";
 				try
 				{
-					dd = CompTestUtil.CreateDictionary(null, bdName);
+					dd = CompTestUtil.CreateDictionary((string)null, bdName);
 				}
 				catch (InitializationException initEx)
 				{

@@ -44,7 +44,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 			
 			TestLog.LogInfo("Starting execution of DDGetAttribDefn2TestCase...");
 			string bdName = "Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component.DICOMNetworkDataDictionaryBundle";
-			dd = CompTestUtil.CreateDictionary(null, bdName);
+			dd = CompTestUtil.CreateDictionary((string)null, bdName);
 			IDataAttributeDefinition dad = dd.get_AttributeDefinition((uint) this.tag);
 			
 			if (dad != null)

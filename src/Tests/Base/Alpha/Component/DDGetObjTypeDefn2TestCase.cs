@@ -43,7 +43,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 			
 			TestLog.LogInfo("Starting execution of DDGetObjTypeDefn2TestCase...");
 			string bdName = "Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component.DICOMNetworkDataDictionaryBundle";
-			dd = CompTestUtil.CreateDictionary(null, bdName);
+			dd = CompTestUtil.CreateDictionary((string)null, bdName);
 			IDataObjectTypeDefinition dotd = dd.GetObjectTypeDefinition(name);
 			
 			if (dotd != null)

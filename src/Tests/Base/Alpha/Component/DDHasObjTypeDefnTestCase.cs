@@ -57,7 +57,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 
 				try
 				{
-					dd = CompTestUtil.CreateDictionary(null,dataDictionaryBundle); 
+					dd = CompTestUtil.CreateDictionary((string)null, dataDictionaryBundle); 
 				}
 				catch (InitializationException ex) 
 				{

@@ -1,0 +1,6 @@
+// Replacement of the EvvaVex library under test: namespaces of the library that the suite imports but takes
+// no type from. A namespace of another assembly exists for the compiler only through a type in it, so each
+// holds this marker.
+namespace Zentevik.EvvaVex.Private.Base.Utilities.BuildDetails { internal static class NamespaceMarker { } }
+namespace Zentevik.EvvaVex.Public.Interfaces.DataAccess.MessageEncoding { internal static class NamespaceMarker { } }
+namespace Zentevik.EvvaVex.Public.Base.Foundation.ToolKit.Marshalling { internal static class NamespaceMarker { } }

@@ -1,0 +1,25 @@
+// Replacement of the EvvaVex library under test: the definition of one object type: its attributes and its place in the type tree.
+using System.Collections.Generic;
+using Zentevik.EvvaVex.Private.Base.Utilities.Collections;
+using Zentevik.EvvaVex.Private.Interfaces.DataAccess.InformationModels;
+using Zentevik.EvvaVex.Public.Interfaces.DataAccess.InformationModels;
+
+namespace Zentevik.EvvaVex.Private.Base.DataAccess.InformationModels
+{
+    public class DataObjectTypeDefinition : IPkgDataObjectTypeDefinition
+    {
+        internal readonly OrderedCollection attributeDefinitions = new OrderedCollection();
+        internal readonly OrderedCollection children = new OrderedCollection();
+        internal readonly Dictionary<uint, Member> members = new Dictionary<uint, Member>();
+        internal string parentName;
+        internal DataObjectTypeDefinition parent;
+
+        internal struct Member
+        {
+            public MandatorinessType Mandatoriness;
+            public bool Queryable;
+        }
+
+        public string Name { get; set; }
+    }
+}
