@@ -36,6 +36,17 @@ namespace Zentevik.EvvaVex.Public.Interfaces.DataAccess.InformationModels
     public interface IDataObjectTypeDefinition
     {
         string Name { get; }
+        /// <summary>The definitions of the type's own attributes.</summary>
+        IList AttributeDefinitions { get; }
+        /// <summary>The types whose parent this is; empty for a leaf.</summary>
+        IList Children { get; }
+        /// <summary>null for a root type.</summary>
+        IDataObjectTypeDefinition Parent { get; }
+        /// <summary>A MandatorinessType; NotPresentException for a tag that is not the type's.</summary>
+        int GetMandatoriness(uint tag);
+        /// <summary>NotPresentException for a tag that is not the type's.</summary>
+        bool GetQueryable(uint tag);
+        bool HasAttributeDefinition(uint tag);
     }
 }
 

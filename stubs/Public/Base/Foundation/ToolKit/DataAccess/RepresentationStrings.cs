@@ -1,4 +1,4 @@
-// Replacement of the EvvaVex library under test: the names of the value representations, indexed by their numbers.
+// Replacement of the EvvaVex library under test: the names of the value representations and of the mandatoriness values, indexed by their numbers.
 namespace Zentevik.EvvaVex.Public.Base.Foundation.ToolKit.DataAccess
 {
     public static class DicomValueRepresentationStrings
@@ -18,5 +18,11 @@ namespace Zentevik.EvvaVex.Public.Base.Foundation.ToolKit.DataAccess
             "IUInt32", "IUInt32Array", "IInt64", "IInt64Array", "ISingle", "ISingleArray", "IDouble", "IDoubleArray",
             "IString", "IStringArray", "IDataROID", "IDataROIDArray", "IDataObject", "IDataObjectArray", "IBulkData",
         };
+    }
+
+    public static class MandatorinessStrings
+    {
+        /// <summary>The names of the MandatorinessType values, indexed by their numbers.</summary>
+        public static readonly string[] dataTypeStrings = { "ObjectKey", "Mandatory", "Conditional", "Optional" };
     }
 }
