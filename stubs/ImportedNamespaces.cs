@@ -4,3 +4,6 @@
 namespace Zentevik.EvvaVex.Private.Base.Utilities.BuildDetails { internal static class NamespaceMarker { } }
 namespace Zentevik.EvvaVex.Public.Interfaces.DataAccess.MessageEncoding { internal static class NamespaceMarker { } }
 namespace Zentevik.EvvaVex.Public.Base.Foundation.ToolKit.Marshalling { internal static class NamespaceMarker { } }
+namespace Zentevik.EvvaVex.Private.Base.Utilities.Logging { internal static class NamespaceMarker { } }
+namespace Zentevik.EvvaVex.Private.Base.Utilities.String { internal static class NamespaceMarker { } }
+namespace Zentevik.EvvaVex.Public.Interfaces.Miscellaneous.Brokering { internal static class NamespaceMarker { } }

@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using Zentevik.EvvaVex.Public.Exceptions;
 using Zentevik.EvvaVex.Public.Interfaces.Miscellaneous;
+using Zentevik.EvvaVex.Private.Base.DataAccess.Bulk;
 using Zentevik.EvvaVex.Private.Base.DataAccess.DataObjects;
 using Zentevik.EvvaVex.Private.Base.DataAccess.InformationModels;
 
@@ -19,6 +20,7 @@ namespace Zentevik.EvvaVex.Private.Base.Utilities.Brokering
             { "DataAttributeDefinition", () => new DataAttributeDefinition() },
             { "DataObjectTypeDefinition", () => new DataObjectTypeDefinition() },
             { "IDataObject", () => new DataObject() },
+            { "IBulkData", () => new BulkData() },
         };
 
         private static readonly Dictionary<string, Dictionary<string, Func<object>>> contextObjects =

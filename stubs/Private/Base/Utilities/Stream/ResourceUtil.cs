@@ -6,11 +6,11 @@ namespace Zentevik.EvvaVex.Private.Base.Utilities.Stream
 {
     public static class ResourceUtil
     {
-        /// <summary>The file at <paramref name="name"/> relative to the assembly's folder, or null if there is none.</summary>
+        /// <summary>The bytes of the file at <paramref name="name"/> relative to the assembly's folder, or null if there is none.</summary>
         public static System.IO.Stream GetResourceAsStream(string name, Assembly assembly)
         {
             string path = Path.Combine(Path.GetDirectoryName(assembly.Location), name.Replace('\\', '/'));
-            return File.Exists(path) ? File.OpenRead(path) : null;
+            return File.Exists(path) ? new MemoryStream(File.ReadAllBytes(path)) : null;
         }
     }
 }

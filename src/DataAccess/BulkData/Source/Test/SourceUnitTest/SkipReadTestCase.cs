@@ -19,6 +19,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 	/// Skip first half of 'bsize/2' number of bytes of bulkdata object (skip first half), and compare the remaining (last half of bulkdata object) bytes of string ('bsize/2' bytes) 
 	/// used for initializing bulkdata object with byte array got from readNext
 	/// </summary>
+	[NUnit.Framework.TestFixture]
 	public class BDIPMSBDStreamAccessSkipReadTestCase
 	{
 		/// <summary>
@@ -63,6 +64,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 			}
 		}
 
+		[DataObjectTest(TargetXmlFiles=new string[]{"Tests\\Base\\Alpha\\Component\\Properties\\CompTestInput.xml","Tests\\Base\\Alpha\\Component\\Properties\\DataObjectInput.xml"})]
 		public void Execute(IDataObject testInput )
 		{
 			///Get Input parameters
