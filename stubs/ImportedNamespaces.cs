@@ -7,3 +7,5 @@ namespace Zentevik.EvvaVex.Public.Base.Foundation.ToolKit.Marshalling { internal
 namespace Zentevik.EvvaVex.Private.Base.Utilities.Logging { internal static class NamespaceMarker { } }
 namespace Zentevik.EvvaVex.Private.Base.Utilities.String { internal static class NamespaceMarker { } }
 namespace Zentevik.EvvaVex.Public.Interfaces.Miscellaneous.Brokering { internal static class NamespaceMarker { } }
+namespace Zentevik.EvvaVex.Private.Base.Utilities.Marshalling { internal static class NamespaceMarker { } }
+namespace Zentevik.EvvaVex.Private.Base.Utilities.Configuration { internal static class NamespaceMarker { } }

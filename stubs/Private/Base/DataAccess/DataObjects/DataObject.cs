@@ -1,5 +1,8 @@
-// Replacement of the EvvaVex library under test: a data object that keeps each attribute's values with its representations.
+// Replacement of the EvvaVex library under test: a data object, which keeps its attributes in ascending tag order.
+// It is also the value of a data object attribute (an item of a sequence).
 using System.Collections.Generic;
+using System.Linq;
+using Zentevik.EvvaVex.Private.Base.DataAccess.Values;
 using Zentevik.EvvaVex.Private.Interfaces.DataAccess.DataObject;
 using Zentevik.EvvaVex.Public.Exceptions;
 using Zentevik.EvvaVex.Public.Interfaces.DataAccess.DataObject;
@@ -7,29 +10,54 @@ using Zentevik.EvvaVex.Public.Interfaces.DataAccess.InformationModels;
 
 namespace Zentevik.EvvaVex.Private.Base.DataAccess.DataObjects
 {
-    public class DataObject : IDataObject, IPkgDataObject
+    public class DataObject : IDataObject, IPkgDataObject, IDataAttributeValue
     {
-        private readonly SortedDictionary<uint, Attribute> attributes = new SortedDictionary<uint, Attribute>();
+        private SortedDictionary<uint, DataAttribute> attributes;
         private string type;
         private IDataDictionary dictionary;
 
-        private class Attribute
-        {
-            public int Representation;
-            public int DICOMRepresentation;
-            public object Values;
-        }
-
         public void Init(string type, IDataDictionary dictionary)
         {
+            if (attributes != null)
+                throw new FailException("The data object is initialised already");
+            if (type == null || (dictionary != null && !dictionary.HasObjectTypeDefinition(type)))
+                throw new FailException("No object type " + type + " in the data dictionary");
             this.type = type;
             this.dictionary = dictionary;
-            attributes.Clear();
+            attributes = new SortedDictionary<uint, DataAttribute>();
+        }
+
+        public string Type
+        {
+            get { Attributes(); return type; }
+        }
+
+        public int NumberOfAttributes { get { return Attributes().Count; } }
+        public uint[] AttributeTags { get { return Attributes().Keys.ToArray(); } }
+
+        public IDataAttribute GetAttribute(uint tag)
+        {
+            DataAttribute attribute;
+            if (!Attributes().TryGetValue(tag, out attribute))
+                throw new NotPresentException("No attribute " + tag.ToString("X8") + " in the data object");
+            return attribute;
+        }
+
+        public IDataAttributeValue GetAttributeValue(uint tag)
+        {
+            return (IDataAttributeValue)((DataAttribute)GetAttribute(tag)).Value;
+        }
+
+        public void SetAttributeValue(uint tag, int representation, int dicomRepresentation, IDataAttributeValue value)
+        {
+            if (value != null && !Representations.Holds(representation, value))
+                throw new FailException(value.GetType().Name + " is no value of representation " + representation);
+            Set(tag, representation, dicomRepresentation, value);
         }
 
         public string[] GetString(uint tag)
         {
-            return (string[])Get(tag).Values;
+            return (string[])((DataAttribute)GetAttribute(tag)).Value;
         }
 
         public void SetString(uint tag, int representation, int dicomRepresentation, string[] values)
@@ -37,19 +65,42 @@ namespace Zentevik.EvvaVex.Private.Base.DataAccess.DataObjects
             Set(tag, representation, dicomRepresentation, values);
         }
 
-        private Attribute Get(uint tag)
+        private void Set(uint tag, int representation, int dicomRepresentation, object value)
         {
-            Attribute attribute;
-            if (!attributes.TryGetValue(tag, out attribute))
-                throw new NotPresentException("No attribute " + tag.ToString("X8") + " in the data object");
-            return attribute;
+            Attributes()[tag] = new DataAttribute { Tag = tag, DORLELIORepresentation = representation, DICOMRepresentation = dicomRepresentation, Value = value };
         }
 
-        private void Set(uint tag, int representation, int dicomRepresentation, object values)
+        private SortedDictionary<uint, DataAttribute> Attributes()
         {
-            if (type == null)
+            if (attributes == null)
                 throw new FailException("The data object is not initialised");
-            attributes[tag] = new Attribute { Representation = representation, DICOMRepresentation = dicomRepresentation, Values = values };
+            return attributes;
+        }
+
+        // As the value of a data object attribute: one item.
+        int IDataAttributeValue.NrOfElements { get { return attributes == null ? 0 : 1; } }
+
+        void IDataAttributeValue.InitFrom(IDataAttributeValue source)
+        {
+            DataObject other = ValueOrder.SameKind(this, source, true);
+            type = other == null ? null : other.type;
+            dictionary = other == null ? null : other.dictionary;
+            attributes = other == null || other.attributes == null ? null : new SortedDictionary<uint, DataAttribute>(other.attributes);
+        }
+
+        /// <summary>Orders by type name, then attribute by attribute: tag, then value.</summary>
+        CompareResult IDataAttributeValue.Compare(IDataAttributeValue other)
+        {
+            DataObject that = ValueOrder.SameKind(this, other, false);
+            int order = ValueOrder.Order(type, that.type);
+            DataAttribute[] mine = Attributes().Values.ToArray(), theirs = that.Attributes().Values.ToArray();
+            for (int i = 0; order == 0 && i < mine.Length && i < theirs.Length; i++)
+            {
+                order = mine[i].Tag.CompareTo(theirs[i].Tag);
+                if (order == 0)
+                    order = ValueOrder.Order(mine[i].Value as IDataAttributeValue, theirs[i].Value as IDataAttributeValue);
+            }
+            return ValueOrder.Result(order != 0 ? order : mine.Length.CompareTo(theirs.Length));
         }
     }
 }

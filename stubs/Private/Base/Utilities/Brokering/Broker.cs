@@ -1,12 +1,13 @@
 // Replacement of the EvvaVex library under test: the broker that creates the library's objects by name,
-// one broker per context. The "DICOM" context has its own objects and falls back on the default ones.
+// one broker per context (values by their interface names). The "DICOM" context has its own objects and falls back on the default ones.
 using System;
 using System.Collections.Generic;
 using Zentevik.EvvaVex.Public.Exceptions;
 using Zentevik.EvvaVex.Public.Interfaces.Miscellaneous;
 using Zentevik.EvvaVex.Private.Base.DataAccess.Bulk;
-using Zentevik.EvvaVex.Private.Base.DataAccess.DataObjects;
 using Zentevik.EvvaVex.Private.Base.DataAccess.InformationModels;
+using Zentevik.EvvaVex.Private.Base.DataAccess.Values;
+using Zentevik.EvvaVex.Public.Interfaces.DataAccess.DataObject;
 
 namespace Zentevik.EvvaVex.Private.Base.Utilities.Brokering
 {
@@ -19,9 +20,14 @@ namespace Zentevik.EvvaVex.Private.Base.Utilities.Brokering
             { "DataDictionary", () => new DataDictionary() },
             { "DataAttributeDefinition", () => new DataAttributeDefinition() },
             { "DataObjectTypeDefinition", () => new DataObjectTypeDefinition() },
-            { "IDataObject", () => new DataObject() },
             { "IBulkData", () => new BulkData() },
         };
+
+        static Broker()
+        {
+            foreach (Tuple<System.Type, Func<IDataAttributeValue>> kind in Representations.Kinds)
+                defaultObjects[kind.Item1.Name] = kind.Item2;
+        }
 
         private static readonly Dictionary<string, Dictionary<string, Func<object>>> contextObjects =
             new Dictionary<string, Dictionary<string, Func<object>>>

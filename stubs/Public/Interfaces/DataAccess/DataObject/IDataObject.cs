@@ -1,4 +1,6 @@
 // Replacement of the EvvaVex library under test: a data object, a set of attributes keyed by tag.
+using System.Collections;
+
 namespace Zentevik.EvvaVex.Public.Interfaces.DataAccess.DataObject
 {
     public interface IDataObjectReadAccess
@@ -12,7 +14,31 @@ namespace Zentevik.EvvaVex.Public.Interfaces.DataAccess.DataObject
         void SetString(uint tag, int representation, int dicomRepresentation, string[] values);
     }
 
-    public interface IDataObject : IDataObjectReadAccess, IDataObjectWriteAccess
+    public interface IDataObjectAttributeModify
     {
+        /// <summary>Sets the attribute to the value (null allowed), which must be of the representation's kind.</summary>
+        void SetAttributeValue(uint tag, int representation, int dicomRepresentation, IDataAttributeValue value);
+    }
+
+    /// <summary>Every member but Init throws FailException before the object is initialised.</summary>
+    public interface IDataObject : IDataObjectReadAccess, IDataObjectWriteAccess, IDataObjectAttributeModify
+    {
+        string Type { get; }
+        int NumberOfAttributes { get; }
+        /// <summary>The tags in ascending order.</summary>
+        uint[] AttributeTags { get; }
+        /// <summary>NotPresentException if the object has no such attribute.</summary>
+        IDataAttribute GetAttribute(uint tag);
+        /// <summary>The value set, or null; NotPresentException if the object has no such attribute.</summary>
+        IDataAttributeValue GetAttributeValue(uint tag);
+    }
+
+    public interface IDataAttribute
+    {
+        uint Tag { get; }
+        /// <summary>Index in DicomValueRepresentationStrings.dicomVRStrings.</summary>
+        int DICOMRepresentation { get; }
+        /// <summary>Index in DORLELIOValueRepresentationStrings.dorlelioVRInterfaceStrings.</summary>
+        int DORLELIORepresentation { get; }
     }
 }

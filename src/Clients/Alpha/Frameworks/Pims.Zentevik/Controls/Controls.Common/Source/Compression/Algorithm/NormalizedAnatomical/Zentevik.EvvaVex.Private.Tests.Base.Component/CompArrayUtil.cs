@@ -27,7 +27,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
             DefaultInit(cmp, capacity);
 
             IDataObject[] dataObjArray = null;
-            if (cmp is IDataObjectArray)
+            if (cmp is IDataObjectArray && data != null)
             {
                 // When testing IDataObject, pregenerate the array of IDataObject 
                 // that will be used by the test, since the dictionary can 

@@ -1,0 +1,108 @@
+// Replacement of the EvvaVex library under test: array values of a fixed capacity, filled without gaps.
+using System;
+using Zentevik.EvvaVex.Public.Exceptions;
+using Zentevik.EvvaVex.Public.Interfaces.DataAccess.DataObject;
+
+namespace Zentevik.EvvaVex.Private.Base.DataAccess.Values
+{
+    public abstract class ArrayValue<T> : IArrayValue<T>
+    {
+        private T[] elements;
+        private int count;
+
+        public void Init(int capacity)
+        {
+            if (elements != null)
+                throw new FailException(GetType().Name + " is initialised already");
+            if (capacity < 0)
+                throw new FailException("Negative capacity " + capacity);
+            elements = new T[capacity];
+        }
+
+        public int Capacity { get { return elements == null ? 0 : elements.Length; } }
+        public int NrOfElements { get { return count; } }
+
+        public T this[int index]
+        {
+            get { return get_Element(index); }
+            set { set_Element(index, value); }
+        }
+
+        public T get_Element(int index)
+        {
+            Ready();
+            Require(index >= 0 && index < count, "No element " + index + " of " + count);
+            return elements[index];
+        }
+
+        public void set_Element(int index, T value)
+        {
+            Ready();
+            Require(index >= 0 && index < elements.Length && index <= count, "Cannot set element " + index + " of " + count + " in capacity " + elements.Length);
+            elements[index] = value;
+            count = Math.Max(count, index + 1);
+        }
+
+        public T[] GetElementsRange(int beginIndex, int endIndex)
+        {
+            Ready();
+            Require(beginIndex >= 0 && beginIndex <= endIndex && endIndex < count, "No elements " + beginIndex + ".." + endIndex + " of " + count);
+            T[] range = new T[endIndex - beginIndex + 1];
+            Array.Copy(elements, beginIndex, range, 0, range.Length);
+            return range;
+        }
+
+        public void SetElementsRange(int beginIndex, int endIndex, T[] values)
+        {
+            Ready();
+            Require(beginIndex >= 0 && beginIndex <= endIndex && endIndex < elements.Length && beginIndex <= count
+                && values != null && values.Length == endIndex - beginIndex + 1,
+                "Cannot set elements " + beginIndex + ".." + endIndex + " of " + count + " in capacity " + elements.Length);
+            Array.Copy(values, 0, elements, beginIndex, values.Length);
+            count = Math.Max(count, endIndex + 1);
+        }
+
+        public void InitFrom(IDataAttributeValue source)
+        {
+            ArrayValue<T> other = ValueOrder.SameKind(this, source, true);
+            elements = other == null || other.elements == null ? null : (T[])other.elements.Clone();
+            count = other == null ? 0 : other.count;
+        }
+
+        public CompareResult Compare(IDataAttributeValue other)
+        {
+            ArrayValue<T> that = ValueOrder.SameKind(this, other, false);
+            for (int i = 0; i < count && i < that.count; i++)
+            {
+                int order = ValueOrder.Order(elements[i], that.elements[i]);
+                if (order != 0)
+                    return ValueOrder.Result(order);
+            }
+            return ValueOrder.Result(count.CompareTo(that.count));
+        }
+
+        private void Ready()
+        {
+            if (elements == null)
+                throw new FailException(GetType().Name + " is not initialised");
+        }
+
+        private static void Require(bool condition, string message)
+        {
+            if (!condition)
+                throw new FailException(message);
+        }
+    }
+
+    public class ByteArrayValue : ArrayValue<byte>, IByteArray { }
+    public class Int16ArrayValue : ArrayValue<short>, IInt16Array { }
+    public class UInt16ArrayValue : ArrayValue<ushort>, IUInt16Array { }
+    public class Int32ArrayValue : ArrayValue<int>, IInt32Array { }
+    public class UInt32ArrayValue : ArrayValue<uint>, IUInt32Array { }
+    public class Int64ArrayValue : ArrayValue<long>, IInt64Array { }
+    public class SingleArrayValue : ArrayValue<float>, ISingleArray { }
+    public class DoubleArrayValue : ArrayValue<double>, IDoubleArray { }
+    public class StringArrayValue : ArrayValue<string>, IStringArray { }
+    public class DataROIDArrayValue : ArrayValue<string>, IDataROIDArray { }
+    public class DataObjectArrayValue : ArrayValue<IDataObject>, IDataObjectArray { }
+}
