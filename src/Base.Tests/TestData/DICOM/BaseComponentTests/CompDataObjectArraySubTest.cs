@@ -3,6 +3,7 @@ using Zentevik.EvvaVex.Public.Exceptions;
 using Zentevik.EvvaVex.Public.Interfaces.DataAccess.DataObject;
 using Zentevik.EvvaVex.Public.Interfaces.DataAccess.InformationModels;
 using Zentevik.EvvaVex.Public.Base.Foundation.ToolKit;
+using Type = Zentevik.EvvaVex.Public.Base.Foundation.ToolKit.Type;
 
 using Zentevik.EvvaVex.Private.Base.Utilities.Brokering;
 using Zentevik.EvvaVex.Private.Tests.Base.TestFramework;

@@ -1,11 +1,13 @@
 // Replacement of the EvvaVex library under test: array values of a fixed capacity, filled without gaps.
 using System;
+using Zentevik.EvvaVex.Private.Interfaces.Dicom.Access;
 using Zentevik.EvvaVex.Public.Exceptions;
 using Zentevik.EvvaVex.Public.Interfaces.DataAccess.DataObject;
+using Zentevik.EvvaVex.Public.Interfaces.DataAccess.InformationModels;
 
 namespace Zentevik.EvvaVex.Private.Base.DataAccess.Values
 {
-    public abstract class ArrayValue<T> : IArrayValue<T>
+    public abstract class ArrayValue<T> : IArrayValue<T>, IValueElements
     {
         private T[] elements;
         private int count;
@@ -67,6 +69,27 @@ namespace Zentevik.EvvaVex.Private.Base.DataAccess.Values
             ArrayValue<T> other = ValueOrder.SameKind(this, source, true);
             elements = other == null || other.elements == null ? null : (T[])other.elements.Clone();
             count = other == null ? 0 : other.count;
+        }
+
+        /// <summary>The DICOM value field of the elements in that VR; FailException before Init or if they do not fit the VR.</summary>
+        public byte[] Encode(IDataDictionary dictionary, int offset, IDICOMTransferSyntax transferSyntax, int dicomVR)
+        {
+            return DicomValueCodec.Encode(((IValueElements)this).Elements(), offset, transferSyntax, dicomVR, dictionary);
+        }
+
+        /// <summary>Takes the elements from the DICOM value field at data[offset]; the array then holds just those.</summary>
+        public void Decode(byte[] data, IDataDictionary dictionary, int offset, IDICOMTransferSyntax transferSyntax, int dicomVR)
+        {
+            elements = (T[])DicomValueCodec.Decode(data, offset, transferSyntax, dicomVR, typeof(T));
+            count = elements.Length;
+        }
+
+        Array IValueElements.Elements()
+        {
+            Ready();
+            T[] set = new T[count];
+            Array.Copy(elements, set, count);
+            return set;
         }
 
         public CompareResult Compare(IDataAttributeValue other)

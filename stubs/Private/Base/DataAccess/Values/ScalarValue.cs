@@ -1,12 +1,14 @@
 // Replacement of the EvvaVex library under test: single values.
 using System;
 using System.Collections.Generic;
+using Zentevik.EvvaVex.Private.Interfaces.Dicom.Access;
 using Zentevik.EvvaVex.Public.Exceptions;
 using Zentevik.EvvaVex.Public.Interfaces.DataAccess.DataObject;
+using Zentevik.EvvaVex.Public.Interfaces.DataAccess.InformationModels;
 
 namespace Zentevik.EvvaVex.Private.Base.DataAccess.Values
 {
-    public abstract class ScalarValue<T> : IScalarValue<T>
+    public abstract class ScalarValue<T> : IScalarValue<T>, IValueElements
     {
         private T value;
         private bool isSet;
@@ -29,6 +31,26 @@ namespace Zentevik.EvvaVex.Private.Base.DataAccess.Values
             ScalarValue<T> other = ValueOrder.SameKind(this, source, true);
             value = other == null ? default(T) : other.value;
             isSet = other != null && other.isSet;
+        }
+
+        /// <summary>The DICOM value field of the value in that VR; FailException if it is unset or does not fit the VR.</summary>
+        public byte[] Encode(IDataDictionary dictionary, int offset, IDICOMTransferSyntax transferSyntax, int dicomVR)
+        {
+            return DicomValueCodec.Encode(((IValueElements)this).Elements(), offset, transferSyntax, dicomVR, dictionary);
+        }
+
+        /// <summary>Takes the value from the DICOM value field at data[offset]; FailException unless it holds exactly one value.</summary>
+        public void Decode(byte[] data, IDataDictionary dictionary, int offset, IDICOMTransferSyntax transferSyntax, int dicomVR)
+        {
+            Array elements = DicomValueCodec.Decode(data, offset, transferSyntax, dicomVR, typeof(T));
+            if (elements.Length != 1)
+                throw new FailException(elements.Length + " values where " + GetType().Name + " takes one");
+            Value = (T)elements.GetValue(0);
+        }
+
+        Array IValueElements.Elements()
+        {
+            return new T[] { Value };
         }
 
         public CompareResult Compare(IDataAttributeValue other)

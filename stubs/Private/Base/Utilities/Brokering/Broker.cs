@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using Zentevik.EvvaVex.Public.Exceptions;
 using Zentevik.EvvaVex.Public.Interfaces.Miscellaneous;
 using Zentevik.EvvaVex.Private.Base.DataAccess.Bulk;
+using Zentevik.EvvaVex.Private.Connectivity.Dicom.Access;
 using Zentevik.EvvaVex.Private.Base.DataAccess.InformationModels;
 using Zentevik.EvvaVex.Private.Base.DataAccess.Values;
 using Zentevik.EvvaVex.Public.Interfaces.DataAccess.DataObject;
@@ -32,7 +33,13 @@ namespace Zentevik.EvvaVex.Private.Base.Utilities.Brokering
         private static readonly Dictionary<string, Dictionary<string, Func<object>>> contextObjects =
             new Dictionary<string, Dictionary<string, Func<object>>>
         {
-            { "DICOM", new Dictionary<string, Func<object>> { { "DataDictionary", () => new DICOMDataDictionary() } } },
+            {
+                "DICOM", new Dictionary<string, Func<object>>
+                {
+                    { "DataDictionary", () => new DICOMDataDictionary() },
+                    { "IDICOMTransferSyntax", () => new DICOMTransferSyntax() },
+                }
+            },
         };
 
         private static readonly Dictionary<string, Broker> brokers = new Dictionary<string, Broker>();

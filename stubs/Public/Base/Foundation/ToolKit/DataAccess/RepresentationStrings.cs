@@ -10,6 +10,12 @@ namespace Zentevik.EvvaVex.Public.Base.Foundation.ToolKit.DataAccess
         };
     }
 
+    /// <summary>The DICOM value representations, numbered as in dicomVRStrings.</summary>
+    public enum DicomValueRepresentation
+    {
+        AE, AS, AT, CS, DA, DS, DT, FL, FD, IS, LO, LT, OB, OW, PN, SH, SL, SQ, SS, ST, TM, UI, UL, UN, US, UT, OF, OL,
+    }
+
     public static class DORLELIOValueRepresentationStrings
     {
         public static readonly string[] dorlelioVRInterfaceStrings =
