@@ -9,3 +9,5 @@ namespace Zentevik.EvvaVex.Private.Base.Utilities.String { internal static class
 namespace Zentevik.EvvaVex.Public.Interfaces.Miscellaneous.Brokering { internal static class NamespaceMarker { } }
 namespace Zentevik.EvvaVex.Private.Base.Utilities.Marshalling { internal static class NamespaceMarker { } }
 namespace Zentevik.EvvaVex.Private.Base.Utilities.Configuration { internal static class NamespaceMarker { } }
+namespace Zentevik.EvvaVex.Private.Base.Utilities.BootStrapping { internal static class NamespaceMarker { } }
+namespace Zentevik.EvvaVex.Private.Base.Utilities.IO { internal static class NamespaceMarker { } }

@@ -12,6 +12,7 @@ using Zentevik.EvvaVex.Private.Base.Utilities.NativeUtilities;
 
 namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 {
+	[NUnit.Framework.TestFixture]
 	public class CompIPMSDataAttributeReadWriteAccessSetGetTypeTestCase : CompDataAttributeSubTest
 	{
 		IDataAttributeReadAccess cmp = null;
@@ -107,6 +108,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 			}
 		}
 
+		[Zentevik.EvvaVex.Private.Tests.Base.DataDrivenTesting.DataObjectTestAttribute(TargetXmlFiles = new string[] { "Tests\\Base\\Alpha\\Component\\Properties\\CompTestInput.xml", "Tests\\Base\\Alpha\\Component\\Properties\\DataObjectInput.xml" })]
 		public void Execute(IDataObject testInput)
 		{
 			Init(testInput);

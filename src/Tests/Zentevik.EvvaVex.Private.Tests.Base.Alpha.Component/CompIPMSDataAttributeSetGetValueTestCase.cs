@@ -10,6 +10,7 @@ using Zentevik.EvvaVex.Public.Interfaces.DataAccess.InformationModels;
 
 namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 {
+	[NUnit.Framework.TestFixture]
 	public class CompIPMSDataAttributeSetGetValueTestCase : CompDataAttributeSubTest
 	{
 		internal IDataAttribute cmp = null;
@@ -77,6 +78,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 			TestLog.LogInfo("attributedefinition = " + definition + " ,type = " + type + "data = " + d);
 		}
 		
+		[Zentevik.EvvaVex.Private.Tests.Base.DataDrivenTesting.DataObjectTestAttribute(TargetXmlFiles = new string[] { "Tests\\Base\\Alpha\\Component\\Properties\\CompTestInput.xml", "Tests\\Base\\Alpha\\Component\\Properties\\DataObjectInput.xml" })]
 		public void Execute(IDataObject testInput)
 		{
 			Init(testInput);

@@ -12,6 +12,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
     /// <summary>
     /// Class for CompIPMSDataAttributeGetDICOMRepresentationTestCase testcase.
     /// </summary>
+    [NUnit.Framework.TestFixture]
     public class CompIPMSDataAttributeGetDICOMRepresentationTestCase
     {
         internal int dicomRepresentation = -1;
@@ -51,6 +52,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
         }
 
 
+        [Zentevik.EvvaVex.Private.Tests.Base.DataDrivenTesting.DataObjectTestAttribute(TargetXmlFiles = new string[] { "Tests\\Base\\Alpha\\Component\\Properties\\CompTestInput.xml", "Tests\\Base\\Alpha\\Component\\Properties\\DataObjectInput.xml" })]
         public void Execute(IDataObject testInput)
         {
             Init(testInput);

@@ -12,6 +12,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 	/// <summary>
 	/// Class for CompIPMSDataAttributeGetDORLELIORepresentationTestCase testcase.
     /// </summary>
+    [NUnit.Framework.TestFixture]
     public class CompIPMSDataAttributeGetDORLELIORepresentationTestCase
 	{
 		internal int dorlelioRepresentation = -1;
@@ -19,7 +20,6 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 		internal int tag;
 		internal string exResult;
 		
-		[SetUp]
 		public void Init(IDataObject testInput)
 		{
 			TestLog.LogInfo("CompIPMSDataAttributeGetDORLELIORepresentationSubTest");
@@ -50,8 +50,10 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
             }
         }
 
-		public void Execute()
+		[Zentevik.EvvaVex.Private.Tests.Base.DataDrivenTesting.DataObjectTestAttribute(TargetXmlFiles = new string[] { "Tests\\Base\\Alpha\\Component\\Properties\\CompTestInput.xml", "Tests\\Base\\Alpha\\Component\\Properties\\DataObjectInput.xml" })]
+		public void Execute(IDataObject testInput)
 		{
+			Init(testInput);
 			try
 			{
 				TestLog.LogInfo("Starting execution of theCompIPMSDataAttributeGetDORLELIORepresentationSubTest");

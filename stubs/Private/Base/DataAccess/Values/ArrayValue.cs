@@ -1,5 +1,6 @@
 // Replacement of the EvvaVex library under test: array values of a fixed capacity, filled without gaps.
 using System;
+using Zentevik.EvvaVex.Private.Interfaces.DataAccess.DataObject;
 using Zentevik.EvvaVex.Private.Interfaces.Dicom.Access;
 using Zentevik.EvvaVex.Public.Exceptions;
 using Zentevik.EvvaVex.Public.Interfaces.DataAccess.DataObject;
@@ -7,7 +8,7 @@ using Zentevik.EvvaVex.Public.Interfaces.DataAccess.InformationModels;
 
 namespace Zentevik.EvvaVex.Private.Base.DataAccess.Values
 {
-    public abstract class ArrayValue<T> : IArrayValue<T>, IValueElements
+    public abstract class ArrayValue<T> : IArrayValue<T>, IPkgDataAttributeValue, IValueElements
     {
         private T[] elements;
         private int count;
@@ -80,7 +81,14 @@ namespace Zentevik.EvvaVex.Private.Base.DataAccess.Values
         /// <summary>Takes the elements from the DICOM value field at data[offset]; the array then holds just those.</summary>
         public void Decode(byte[] data, IDataDictionary dictionary, int offset, IDICOMTransferSyntax transferSyntax, int dicomVR)
         {
-            elements = (T[])DicomValueCodec.Decode(data, offset, transferSyntax, dicomVR, typeof(T));
+            ((IValueElements)this).Fill(DicomValueCodec.Decode(data, offset, transferSyntax, dicomVR, typeof(T)));
+        }
+
+        public int Size { get { return elements == null ? 0 : Representations.Size(((IValueElements)this).Elements()); } }
+
+        void IValueElements.Fill(Array values)
+        {
+            elements = (T[])values.Clone();
             count = elements.Length;
         }
 

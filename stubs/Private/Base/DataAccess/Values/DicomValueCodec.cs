@@ -117,7 +117,7 @@ namespace Zentevik.EvvaVex.Private.Base.DataAccess.Values
                     IDataAttributeDefinition definition = dictionary == null ? null : dictionary.get_AttributeDefinition(tag);
                     if ((dicomVR < 0 || dicomVR >= DicomValueRepresentationStrings.dicomVRStrings.Length) && definition != null)
                         dicomVR = definition.DICOMRepresentation;
-                    object value = ((DataAttribute)attribute).Value;
+                    object value = ((DataAttribute)attribute).Stored;
                     byte[] field = value == null ? new byte[0] : Field(Elements(value), syntax, dicomVR, dictionary);
                     WriteTag(content, tag, BigEndian(syntax));
                     string vr = VRName(dicomVR);
@@ -221,5 +221,8 @@ namespace Zentevik.EvvaVex.Private.Base.DataAccess.Values
     internal interface IValueElements
     {
         Array Elements();
+
+        /// <summary>Makes the value hold just these elements.</summary>
+        void Fill(Array elements);
     }
 }

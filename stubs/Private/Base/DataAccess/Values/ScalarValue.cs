@@ -1,6 +1,7 @@
 // Replacement of the EvvaVex library under test: single values.
 using System;
 using System.Collections.Generic;
+using Zentevik.EvvaVex.Private.Interfaces.DataAccess.DataObject;
 using Zentevik.EvvaVex.Private.Interfaces.Dicom.Access;
 using Zentevik.EvvaVex.Public.Exceptions;
 using Zentevik.EvvaVex.Public.Interfaces.DataAccess.DataObject;
@@ -8,7 +9,7 @@ using Zentevik.EvvaVex.Public.Interfaces.DataAccess.InformationModels;
 
 namespace Zentevik.EvvaVex.Private.Base.DataAccess.Values
 {
-    public abstract class ScalarValue<T> : IScalarValue<T>, IValueElements
+    public abstract class ScalarValue<T> : IScalarValue<T>, IPkgDataAttributeValue, IValueElements
     {
         private T value;
         private bool isSet;
@@ -42,15 +43,21 @@ namespace Zentevik.EvvaVex.Private.Base.DataAccess.Values
         /// <summary>Takes the value from the DICOM value field at data[offset]; FailException unless it holds exactly one value.</summary>
         public void Decode(byte[] data, IDataDictionary dictionary, int offset, IDICOMTransferSyntax transferSyntax, int dicomVR)
         {
-            Array elements = DicomValueCodec.Decode(data, offset, transferSyntax, dicomVR, typeof(T));
-            if (elements.Length != 1)
-                throw new FailException(elements.Length + " values where " + GetType().Name + " takes one");
-            Value = (T)elements.GetValue(0);
+            ((IValueElements)this).Fill(DicomValueCodec.Decode(data, offset, transferSyntax, dicomVR, typeof(T)));
         }
+
+        public int Size { get { return isSet ? Representations.Size(new T[] { value }) : 0; } }
 
         Array IValueElements.Elements()
         {
             return new T[] { Value };
+        }
+
+        void IValueElements.Fill(Array elements)
+        {
+            if (elements.Length != 1)
+                throw new FailException(elements.Length + " values where " + GetType().Name + " takes one");
+            Value = (T)elements.GetValue(0);
         }
 
         public CompareResult Compare(IDataAttributeValue other)

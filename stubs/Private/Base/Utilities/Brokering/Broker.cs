@@ -6,6 +6,7 @@ using Zentevik.EvvaVex.Public.Exceptions;
 using Zentevik.EvvaVex.Public.Interfaces.Miscellaneous;
 using Zentevik.EvvaVex.Private.Base.DataAccess.Bulk;
 using Zentevik.EvvaVex.Private.Connectivity.Dicom.Access;
+using Zentevik.EvvaVex.Private.Base.DataAccess.DataObjects;
 using Zentevik.EvvaVex.Private.Base.DataAccess.InformationModels;
 using Zentevik.EvvaVex.Private.Base.DataAccess.Values;
 using Zentevik.EvvaVex.Public.Interfaces.DataAccess.DataObject;
@@ -22,6 +23,7 @@ namespace Zentevik.EvvaVex.Private.Base.Utilities.Brokering
             { "DataAttributeDefinition", () => new DataAttributeDefinition() },
             { "DataObjectTypeDefinition", () => new DataObjectTypeDefinition() },
             { "IBulkData", () => new BulkData() },
+            { "IDataAttribute", () => new DataAttribute() },
         };
 
         static Broker()

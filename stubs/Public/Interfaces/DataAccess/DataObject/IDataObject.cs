@@ -21,24 +21,25 @@ namespace Zentevik.EvvaVex.Public.Interfaces.DataAccess.DataObject
     }
 
     /// <summary>Every member but Init throws FailException before the object is initialised.</summary>
+    public interface IDataObjectModify
+    {
+        /// <summary>FailException for an uninitialised attribute or a tag the object has already.</summary>
+        void AddAttribute(IDataAttribute attribute);
+    }
+
     public interface IDataObject : IDataObjectReadAccess, IDataObjectWriteAccess, IDataObjectAttributeModify
     {
+        /// <summary>Makes the object one of that type, with no dictionary; FailException on a second Init.</summary>
+        void Init(string type);
         string Type { get; }
         int NumberOfAttributes { get; }
         /// <summary>The tags in ascending order.</summary>
         uint[] AttributeTags { get; }
+        /// <summary>The IDataAttribute objects in ascending tag order.</summary>
+        IList Attributes { get; }
         /// <summary>NotPresentException if the object has no such attribute.</summary>
         IDataAttribute GetAttribute(uint tag);
         /// <summary>The value set, or null; NotPresentException if the object has no such attribute.</summary>
         IDataAttributeValue GetAttributeValue(uint tag);
-    }
-
-    public interface IDataAttribute
-    {
-        uint Tag { get; }
-        /// <summary>Index in DicomValueRepresentationStrings.dicomVRStrings.</summary>
-        int DICOMRepresentation { get; }
-        /// <summary>Index in DORLELIOValueRepresentationStrings.dorlelioVRInterfaceStrings.</summary>
-        int DORLELIORepresentation { get; }
     }
 }

@@ -11,6 +11,7 @@ using Exceptions = Zentevik.EvvaVex.Public.Exceptions;
 
 namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 {
+    [NUnit.Framework.TestFixture]
     public class CompIPMSDataAttributeInitFromTestCase : CompDataAttributeSubTest
     {
         private IDataAttribute cmp = null;
@@ -75,6 +76,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
             b = b + "]";
             TestLog.LogInfo("attributedefinition = " + definition + " ,type = " + type + "data = " + b);
         } //End of init
+        [Zentevik.EvvaVex.Private.Tests.Base.DataDrivenTesting.DataObjectTestAttribute(TargetXmlFiles = new string[] { "Tests\\Base\\Alpha\\Component\\Properties\\CompTestInput.xml", "Tests\\Base\\Alpha\\Component\\Properties\\DataObjectInput.xml" })]
         public void Execute(IDataObject testInput)
         {
             Init(testInput);

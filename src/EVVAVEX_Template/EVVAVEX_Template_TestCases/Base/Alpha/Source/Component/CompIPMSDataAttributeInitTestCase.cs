@@ -7,6 +7,7 @@ using Exceptions = Zentevik.EvvaVex.Public.Exceptions;
 
 namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 {
+    [NUnit.Framework.TestFixture]
     public class CompIPMSDataAttributeInitTestCase
     {
         internal IDataAttribute cmp = null;
@@ -30,6 +31,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
             TestLog.LogInfo("'tag = f(g,e)' is executed and tag = " + tag);
         }
 
+        [Zentevik.EvvaVex.Private.Tests.Base.DataDrivenTesting.DataObjectTestAttribute(TargetXmlFiles = new string[] { "Tests\\Base\\Alpha\\Component\\Properties\\CompTestInput.xml", "Tests\\Base\\Alpha\\Component\\Properties\\DataObjectInput.xml" })]
         public void Execute(IDataObject testInput)
         {
             Init(testInput);
