@@ -11,3 +11,6 @@ namespace Zentevik.EvvaVex.Private.Base.Utilities.Marshalling { internal static 
 namespace Zentevik.EvvaVex.Private.Base.Utilities.Configuration { internal static class NamespaceMarker { } }
 namespace Zentevik.EvvaVex.Private.Base.Utilities.BootStrapping { internal static class NamespaceMarker { } }
 namespace Zentevik.EvvaVex.Private.Base.Utilities.IO { internal static class NamespaceMarker { } }
+namespace Zentevik.EvvaVex.Public.Interfaces.DataAccess.DataOperations { internal static class NamespaceMarker { } }
+namespace Zentevik.EvvaVex.Private.Interfaces.DataAccess.DataOperations { internal static class NamespaceMarker { } }
+namespace Zentevik.EvvaVex.Private.Interfaces.Miscellaneous { internal static class NamespaceMarker { } }

@@ -154,12 +154,14 @@ namespace Zentevik.EvvaVex.Private.Base.DataAccess.DataObjects
         public IBulkData[] BulkData { get { return (IBulkData[])Get(11); } set { Set(11, value); } }
 
         /// <summary>Sets typed values of a family; FailException for another family than the representation's,
-        /// or for more single values than the definition allows.</summary>
+        /// for other than one value of a single-value representation, or for more single values than the
+        /// definition allows.</summary>
         internal void Set(int valueFamily, Array values)
         {
             Ready();
             int representation = KnownRepresentation();
-            if (values == null || (representation >= 0 && Representations.Family(representation) != valueFamily))
+            if (values == null || (representation >= 0 && Representations.Family(representation) != valueFamily)
+                || (representation % 2 == 1 && representation <= 19 && values.Length != 1))
                 throw new FailException("These values do not fit representation " + representation);
             if (definition != null && definition.MaxMultiplicity > 0 && valueFamily >= 1 && valueFamily <= 9 && values.Length > definition.MaxMultiplicity)
                 throw new FailException(values.Length + " values, where at most " + definition.MaxMultiplicity + " are allowed");

@@ -7,12 +7,14 @@ using Zentevik.EvvaVex.Private.Base.DataAccess.Values;
 using Zentevik.EvvaVex.Private.Base.Utilities.Collections;
 using Zentevik.EvvaVex.Private.Interfaces.DataAccess.DataObject;
 using Zentevik.EvvaVex.Public.Exceptions;
+using Zentevik.EvvaVex.Public.Interfaces.DataAccess.Bulk;
 using Zentevik.EvvaVex.Public.Interfaces.DataAccess.DataObject;
 using Zentevik.EvvaVex.Public.Interfaces.DataAccess.InformationModels;
 
 namespace Zentevik.EvvaVex.Private.Base.DataAccess.DataObjects
 {
     public class DataObject : IDataObject, IPkgDataObject, IDataObjectModify, IDataAttributeValue, IPkgDataAttributeValue
+        // Every member but Init and InitFrom throws FailException before the object is initialised.
     {
         private SortedDictionary<uint, DataAttribute> attributes;
         private string type;
@@ -32,6 +34,21 @@ namespace Zentevik.EvvaVex.Private.Base.DataAccess.DataObjects
             this.type = type;
             this.dictionary = dictionary;
             attributes = new SortedDictionary<uint, DataAttribute>();
+        }
+
+        /// <summary>Takes over type, dictionary and copies of the attributes of an initialised object.</summary>
+        public void InitFrom(IDataObject source)
+        {
+            DataObject other = source as DataObject;
+            if (other == null || other.attributes == null)
+                throw new FailException("The source data object is not initialised");
+            Init(other.type, other.dictionary);
+            foreach (DataAttribute attribute in other.attributes.Values)
+            {
+                DataAttribute copy = new DataAttribute();
+                copy.InitFrom(attribute);
+                attributes.Add(copy.Tag, copy);
+            }
         }
 
         public string Type
@@ -64,6 +81,25 @@ namespace Zentevik.EvvaVex.Private.Base.DataAccess.DataObjects
             attributes.Add(added.Tag, added);
         }
 
+        /// <summary>Removes the attribute of that tag, unless the object type needs it (mandatory or object key).</summary>
+        public void RemoveAttribute(IDataAttribute attribute)
+        {
+            Held();
+            if (attribute == null)
+                throw new FailException("No attribute to remove");
+            IDataObjectTypeDefinition definition = dictionary == null ? null : dictionary.GetObjectTypeDefinition(type);
+            if (definition != null && definition.HasAttributeDefinition(attribute.Tag)
+                && definition.GetMandatoriness(attribute.Tag) <= (int)MandatorinessType.Mandatory)
+                throw new FailException("The object type " + type + " needs attribute " + attribute.Tag.ToString("X8"));
+            if (!attributes.Remove(attribute.Tag))
+                throw new NotPresentException("No attribute " + attribute.Tag.ToString("X8") + " in the data object");
+        }
+
+        public bool HasAttribute(uint tag)
+        {
+            return Held().ContainsKey(tag);
+        }
+
         public IDataAttribute GetAttribute(uint tag)
         {
             DataAttribute attribute;
@@ -81,25 +117,50 @@ namespace Zentevik.EvvaVex.Private.Base.DataAccess.DataObjects
         {
             if (value != null && !Representations.Holds(representation, value))
                 throw new FailException(value.GetType().Name + " is no value of representation " + representation);
-            Set(tag, representation, dicomRepresentation).Value = value;
-        }
-
-        public string[] GetString(uint tag)
-        {
-            return (string[])((DataAttribute)GetAttribute(tag)).Get(8);
-        }
-
-        public void SetString(uint tag, int representation, int dicomRepresentation, string[] values)
-        {
-            Set(tag, representation, dicomRepresentation).Set(8, values);
-        }
-
-        /// <summary>A new attribute of the tag with those representations, in place of any old one.</summary>
-        private DataAttribute Set(uint tag, int representation, int dicomRepresentation)
-        {
+            Held();
             DataAttribute attribute = DataAttribute.Create(tag, representation, dicomRepresentation);
-            Held()[tag] = attribute;
-            return attribute;
+            attribute.Value = value;
+            attributes[tag] = attribute;
+        }
+
+        public byte[] GetByte(uint tag) { return (byte[])Get(tag, 0); }
+        public short[] GetInt16(uint tag) { return (short[])Get(tag, 1); }
+        public ushort[] GetUInt16(uint tag) { return (ushort[])Get(tag, 2); }
+        public int[] GetInt32(uint tag) { return (int[])Get(tag, 3); }
+        public uint[] GetUInt32(uint tag) { return (uint[])Get(tag, 4); }
+        public long[] GetInt64(uint tag) { return (long[])Get(tag, 5); }
+        public float[] GetSingle(uint tag) { return (float[])Get(tag, 6); }
+        public double[] GetDouble(uint tag) { return (double[])Get(tag, 7); }
+        public string[] GetString(uint tag) { return (string[])Get(tag, 8); }
+        public string[] GetDataROID(uint tag) { return (string[])Get(tag, 9); }
+        public IDataObject[] GetDataObject(uint tag) { return (IDataObject[])Get(tag, 10); }
+        public IBulkData[] GetBulkData(uint tag) { return (IBulkData[])Get(tag, 11); }
+
+        public void SetByte(uint tag, int representation, int dicomRepresentation, byte[] values) { Set(tag, representation, dicomRepresentation, 0, values); }
+        public void SetInt16(uint tag, int representation, int dicomRepresentation, short[] values) { Set(tag, representation, dicomRepresentation, 1, values); }
+        public void SetUInt16(uint tag, int representation, int dicomRepresentation, ushort[] values) { Set(tag, representation, dicomRepresentation, 2, values); }
+        public void SetInt32(uint tag, int representation, int dicomRepresentation, int[] values) { Set(tag, representation, dicomRepresentation, 3, values); }
+        public void SetUInt32(uint tag, int representation, int dicomRepresentation, uint[] values) { Set(tag, representation, dicomRepresentation, 4, values); }
+        public void SetInt64(uint tag, int representation, int dicomRepresentation, long[] values) { Set(tag, representation, dicomRepresentation, 5, values); }
+        public void SetSingle(uint tag, int representation, int dicomRepresentation, float[] values) { Set(tag, representation, dicomRepresentation, 6, values); }
+        public void SetDouble(uint tag, int representation, int dicomRepresentation, double[] values) { Set(tag, representation, dicomRepresentation, 7, values); }
+        public void SetString(uint tag, int representation, int dicomRepresentation, string[] values) { Set(tag, representation, dicomRepresentation, 8, values); }
+        public void SetDataROID(uint tag, int representation, int dicomRepresentation, string[] values) { Set(tag, representation, dicomRepresentation, 9, values); }
+        public void SetDataObject(uint tag, int representation, int dicomRepresentation, IDataObject[] values) { Set(tag, representation, dicomRepresentation, 10, values); }
+        public void SetBulkData(uint tag, int representation, int dicomRepresentation, IBulkData[] values) { Set(tag, representation, dicomRepresentation, 11, values); }
+
+        private System.Array Get(uint tag, int family)
+        {
+            return ((DataAttribute)GetAttribute(tag)).Get(family);
+        }
+
+        /// <summary>Sets typed values of a family as a new attribute of the tag, in place of any old one.</summary>
+        private void Set(uint tag, int representation, int dicomRepresentation, int family, System.Array values)
+        {
+            Held();
+            DataAttribute attribute = DataAttribute.Create(tag, representation, dicomRepresentation);
+            attribute.Set(family, values);
+            attributes[tag] = attribute;
         }
 
         private SortedDictionary<uint, DataAttribute> Held()

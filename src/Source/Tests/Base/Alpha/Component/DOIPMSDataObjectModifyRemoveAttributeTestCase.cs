@@ -14,6 +14,7 @@ using Zentevik.EvvaVex.Private.Tests.Base.TestFramework;
 namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 
 {
+	[NUnit.Framework.TestFixture]
 	public class DOIPMSDOModifyRemoveAttributeTestCase : CompSubtest
 	{
 		private IBroker contextBroker;
@@ -44,6 +45,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 
 		}
 
+		[DataObjectTest(TargetXmlFiles = new string[] { "Tests\\Base\\Alpha\\Component\\Properties\\CompTestInput.xml", "Tests\\Base\\Alpha\\Component\\Properties\\DataObjectInput.xml" })]
 		public void Execute(
 			IDataObject testInput)
 		{

@@ -74,9 +74,9 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 				}
 				catch (exception.InitializationException ie)
 				{
-					string message = "Error creating dictionary from bundle " + dataObjectProperty + ". Exception: " + ie.Message;
-					util.TestLog.LogInfo(message);
-					throw new Exception(message, ie);
+					string msg = "Error creating dictionary from bundle " + dataObjectProperty + ". Exception: " + ie.Message;
+					util.TestLog.LogInfo(msg);
+					throw new Exception(msg, ie);
 				}
 				
 				//create data object
