@@ -14,3 +14,5 @@ namespace Zentevik.EvvaVex.Private.Base.Utilities.IO { internal static class Nam
 namespace Zentevik.EvvaVex.Public.Interfaces.DataAccess.DataOperations { internal static class NamespaceMarker { } }
 namespace Zentevik.EvvaVex.Private.Interfaces.DataAccess.DataOperations { internal static class NamespaceMarker { } }
 namespace Zentevik.EvvaVex.Private.Interfaces.Miscellaneous { internal static class NamespaceMarker { } }
+namespace Zentevik.EvvaVex.Public.Interfaces.DataAccess.DataRepresentations { internal static class NamespaceMarker { } }
+namespace Zentevik.EvvaVex.Public.Interfaces.DataAccess.StructuralDefinition { internal static class NamespaceMarker { } }

@@ -13,6 +13,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
     /// <summary>
     /// tests IDataObject RemoveAttribute(IDataAttribute aAttribute) method.
     /// </summary>
+    [NUnit.Framework.TestFixture]
     public class HDOIPMSDOModifyRemoveAttributeTestCase : CompSubtest
     {
         /// <summary>
@@ -69,6 +70,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
             tagN = (group1 << 16) + (element1 & 0xFFFF);
         }
 
+        [DataObjectTest(TargetXmlFiles = new String[] { @"Tests\Base\Alpha\Component\Properties\CompTestInput.xml", @"Tests\Base\Alpha\Component\Properties\DataObjectInput.xml" })]
         public void Execute(IDataObject testInput)
         {
             Init(testInput);

@@ -9,6 +9,12 @@ namespace Zentevik.EvvaVex.Private.Tests.Base
 		public const uint TAG_DORLELIO_DATA_ATTRIBUTE_TYPE = 0x800E000Bu;
 	}
 
+	public static class Constants
+	{
+		/// <summary>The element (low 16 bits) of a tag.</summary>
+		public const int MASK_16LSB = 0xFFFF;
+	}
+
 	public static class TestParameters
 	{
 		public enum DataParam : uint

@@ -16,6 +16,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
     /// <summary>
     /// Tests HierarchicalDataObject objects.
     /// </summary>
+    [NUnit.Framework.TestFixture]
     public class HDOIPMSHDOTestCase : CompSubtest
     {
         private IBroker contextBroker;
@@ -142,6 +143,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
         /// <summary>
         /// Main test method for HierarchicalDataObject methods.
         /// </summary>
+        [DataObjectTest(TargetXmlFiles = new String[] { @"Tests\Base\Alpha\Component\Properties\CompTestInput.xml", @"Tests\Base\Alpha\Component\Properties\DataObjectInput.xml" })]
         public void Execute(IDataObject testInput)
         {
             Init(testInput);

@@ -99,7 +99,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                 byte[] b = new byte[] {(0x61)};
                 try
                 {
-                    hdo.SetByte(((uint)tagMByte),(uint)0, 12,b);
+                    hdo.SetByte(((uint)tagMByte),0, 12,b);
                 }
                 catch (FailException ex)
                 {
@@ -112,7 +112,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                 short[] s = new short[]{((short) 0x01) };
                 try
                 {
-                    hdo.SetInt16(((uint)tagMShort), ((uint)1), 18, s);
+                    hdo.SetInt16(((uint)tagMShort), (1), 18, s);
                 }
                 catch (FailException ex)
                 {
@@ -125,7 +125,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                 bool fE_SetUnsignedShort = false;
                 try
                 {
-                    hdo.SetUInt16(((uint)tagMUShort), ((uint)3), 24, us);
+                    hdo.SetUInt16(((uint)tagMUShort), (3), 24, us);
                 }
                 catch (FailException ex)
                 {
@@ -138,7 +138,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                 int[] l = new int[]{(0x01) };
                 try
                 {
-                    hdo.SetInt32(((uint)tagMLong),(uint)5, 16, l);
+                    hdo.SetInt32(((uint)tagMLong),5, 16, l);
                 }
                 catch (FailException ex)
                 {
@@ -151,7 +151,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                 bool fE_SetUnsignedLong = false;
                 try
                 {
-                    hdo.SetUInt32(((uint)tagMULong),(uint)7, 22, ul);
+                    hdo.SetUInt32(((uint)tagMULong),7, 22, ul);
                 }
                 catch (FailException ex)
                 {
@@ -164,7 +164,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                 long[] h = new long[]{((long) 0x01) };
                 try
                 {
-                    hdo.SetInt64(((uint)tagMHyper),(uint)9,5,h);
+                    hdo.SetInt64(((uint)tagMHyper),9,5,h);
                 }
                 catch (FailException ex)
                 {
@@ -177,7 +177,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                 bool fE_SetFloat = false;
                 try
                 {
-                    hdo.SetSingle(((uint)tagMFloat),(uint)11,7, fl);
+                    hdo.SetSingle(((uint)tagMFloat),11,7, fl);
                 }
                 catch (FailException ex)
                 {
@@ -190,7 +190,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                 bool fE_SetDouble = false;
                 try
                 {
-                    hdo.SetDouble(((uint)tagMDouble), (uint)13, 8, d);
+                    hdo.SetDouble(((uint)tagMDouble), 13, 8, d);
                 }
                 catch (FailException ex)
                 {
@@ -203,7 +203,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                 bool fE_SetString = false;
                 try
                 {
-                    hdo.SetString(((uint)tagMString), (uint)15,3,str);
+                    hdo.SetString(((uint)tagMString), 15,3,str);
                 }
                 catch (FailException ex)
                 {
@@ -216,7 +216,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                 bool fE_SetDataROID = false;
                 try
                 {
-                    hdo.SetDataROID(((uint)tagMDataROID), (uint)17, 21, d_ROID);
+                    hdo.SetDataROID(((uint)tagMDataROID), 17, 21, d_ROID);
                 }
                 catch (FailException ex)
                 {
@@ -229,7 +229,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                 bool fE_SetDataObject = false;
                 try
                 {
-                    hdo.SetDataObject(((uint)tagMDataObject), (uint)20, 17, dataObj);
+                    hdo.SetDataObject(((uint)tagMDataObject), 20, 17, dataObj);
                 }
                 catch (FailException ex)
                 {
@@ -243,7 +243,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                 bool fE_SetBulkData = false;
                 try
                 {
-                    hdo.SetBulkData(((uint)tagMBulkData), (uint)21, 13, bulkObj);
+                    hdo.SetBulkData(((uint)tagMBulkData), 21, 13, bulkObj);
                 }
                 catch (FailException ex)
                 {

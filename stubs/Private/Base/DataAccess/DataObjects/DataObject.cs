@@ -18,7 +18,7 @@ namespace Zentevik.EvvaVex.Private.Base.DataAccess.DataObjects
     {
         private SortedDictionary<uint, DataAttribute> attributes;
         private string type;
-        private IDataDictionary dictionary;
+        protected IDataDictionary dictionary;
 
         public void Init(string type)
         {
@@ -103,14 +103,19 @@ namespace Zentevik.EvvaVex.Private.Base.DataAccess.DataObjects
         public IDataAttribute GetAttribute(uint tag)
         {
             DataAttribute attribute;
-            if (!Held().TryGetValue(tag, out attribute))
-                throw new NotPresentException("No attribute " + tag.ToString("X8") + " in the data object");
-            return attribute;
+            return Held().TryGetValue(tag, out attribute) ? attribute : Absent(tag);
+        }
+
+        /// <summary>What a read of an absent tag gives: a plain data object throws NotPresentException.</summary>
+        protected virtual DataAttribute Absent(uint tag)
+        {
+            throw new NotPresentException("No attribute " + tag.ToString("X8") + " in the data object");
         }
 
         public IDataAttributeValue GetAttributeValue(uint tag)
         {
-            return GetAttribute(tag).Value;
+            IDataAttribute attribute = GetAttribute(tag);
+            return attribute == null ? null : attribute.Value;
         }
 
         public void SetAttributeValue(uint tag, int representation, int dicomRepresentation, IDataAttributeValue value)
@@ -151,7 +156,8 @@ namespace Zentevik.EvvaVex.Private.Base.DataAccess.DataObjects
 
         private System.Array Get(uint tag, int family)
         {
-            return ((DataAttribute)GetAttribute(tag)).Get(family);
+            DataAttribute attribute = (DataAttribute)GetAttribute(tag);
+            return attribute == null ? null : attribute.Get(family);
         }
 
         /// <summary>Sets typed values of a family as a new attribute of the tag, in place of any old one.</summary>
@@ -163,7 +169,7 @@ namespace Zentevik.EvvaVex.Private.Base.DataAccess.DataObjects
             attributes[tag] = attribute;
         }
 
-        private SortedDictionary<uint, DataAttribute> Held()
+        protected SortedDictionary<uint, DataAttribute> Held()
         {
             if (attributes == null)
                 throw new FailException("The data object is not initialised");

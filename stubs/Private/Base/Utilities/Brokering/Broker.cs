@@ -24,6 +24,7 @@ namespace Zentevik.EvvaVex.Private.Base.Utilities.Brokering
             { "DataObjectTypeDefinition", () => new DataObjectTypeDefinition() },
             { "IBulkData", () => new BulkData() },
             { "IDataAttribute", () => new DataAttribute() },
+            { "IHierarchicalDataObject", () => new HierarchicalDataObject() },
         };
 
         static Broker()

@@ -73,3 +73,25 @@ namespace Zentevik.EvvaVex.Public.Interfaces.DataAccess.DataObject
         IDataAttributeValue GetAttributeValue(uint tag);
     }
 }
+
+namespace Zentevik.EvvaVex.Public.Interfaces.DataAccess.DataObject
+{
+    /// <summary>A data object in a tree. Every member throws FailException before the object is initialised.</summary>
+    public interface IHierarchicalDataObject : IDataObject
+    {
+        /// <summary>null for a root.</summary>
+        IHierarchicalDataObject Parent { get; }
+        /// <summary>The children in the order they were added.</summary>
+        IList Children { get; }
+        int NumberOfChildren { get; }
+        /// <summary>FailException for a type the dictionary lacks.</summary>
+        IList GetChildrenOfType(string doType);
+        int GetNumberOfChildrenOfType(string doType);
+    }
+
+    public interface IHierarchicalDataObjectModify
+    {
+        IHierarchicalDataObject Parent { set; }
+        void AddChild(IHierarchicalDataObject child);
+    }
+}
