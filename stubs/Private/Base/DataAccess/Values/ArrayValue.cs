@@ -81,7 +81,7 @@ namespace Zentevik.EvvaVex.Private.Base.DataAccess.Values
         /// <summary>Takes the elements from the DICOM value field at data[offset]; the array then holds just those.</summary>
         public void Decode(byte[] data, IDataDictionary dictionary, int offset, IDICOMTransferSyntax transferSyntax, int dicomVR)
         {
-            ((IValueElements)this).Fill(DicomValueCodec.Decode(data, offset, transferSyntax, dicomVR, typeof(T)));
+            ((IValueElements)this).Fill(DicomValueCodec.Decode(data, offset, transferSyntax, dicomVR, typeof(T), false));
         }
 
         public int Size { get { return elements == null ? 0 : Representations.Size(((IValueElements)this).Elements()); } }

@@ -1,6 +1,6 @@
 // Replacement of the EvvaVex library under test: encodes values into DICOM value fields and decodes them back
-// (PS3.5: binary VRs in the transfer syntax's byte order, text VRs with '\' between values, even lengths,
-// sequences of items with defined lengths).
+// (PS3.5: binary VRs in the transfer syntax's byte order, text VRs with '\' between values in the transfer
+// syntax's character sets, even lengths, sequences of items with defined lengths).
 using System;
 using System.Buffers.Binary;
 using System.Collections.Generic;
@@ -9,6 +9,7 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using Zentevik.EvvaVex.Private.Base.DataAccess.DataObjects;
+using Zentevik.EvvaVex.Private.Interfaces.Dicom;
 using Zentevik.EvvaVex.Private.Interfaces.Dicom.Access;
 using Zentevik.EvvaVex.Public.Base.Foundation.ToolKit.DataAccess;
 using Zentevik.EvvaVex.Public.Exceptions;
@@ -32,6 +33,7 @@ namespace Zentevik.EvvaVex.Private.Base.DataAccess.Values
 
         private static readonly string[] textVRs = { "AE", "AS", "CS", "DA", "DS", "DT", "IS", "LO", "LT", "PN", "SH", "ST", "TM", "UI", "UT" };
         private static readonly Type[] integers = { typeof(short), typeof(ushort), typeof(int), typeof(uint), typeof(long) };
+        private static readonly string[] characterSetVRs = { "SH", "LO", "ST", "LT", "PN", "UT" };
         private static readonly string[] longLengthVRs = { "OB", "OW", "OF", "OL", "SQ", "UT", "UN" };
 
         /// <summary>The value field of the elements in that VR, after offset leading zero bytes.</summary>
@@ -43,8 +45,9 @@ namespace Zentevik.EvvaVex.Private.Base.DataAccess.Values
             return result;
         }
 
-        /// <summary>The elements of type elementType in the value field that starts at data[offset].</summary>
-        public static Array Decode(byte[] data, int offset, IDICOMTransferSyntax syntax, int dicomVR, Type elementType)
+        /// <summary>The elements of type elementType in the value field that starts at data[offset]; the text of a single
+        /// string value is kept whole.</summary>
+        public static Array Decode(byte[] data, int offset, IDICOMTransferSyntax syntax, int dicomVR, Type elementType, bool single)
         {
             string vr = VRName(dicomVR);
             byte[] field = data.Skip(offset).ToArray();
@@ -61,9 +64,11 @@ namespace Zentevik.EvvaVex.Private.Base.DataAccess.Values
             }
             if (TextFits(vr, elementType))
             {
-                string text = Encoding.ASCII.GetString(field).TrimEnd(' ', '\0');
-                string[] values = elementType == typeof(string) ? text.Split('\\') : text.Split('\\').Select(v => v.Trim()).ToArray();
-                Array elements = Array.CreateInstance(elementType, text.Length == 0 ? 0 : values.Length);
+                IDICOMUnicodeCodec unicode = UnicodeCodec(vr, elementType, syntax);
+                string text = (unicode != null ? unicode.Decode(field, vr == "PN") : Encoding.ASCII.GetString(field)).TrimEnd(' ', '\0');
+                string[] values = single && elementType == typeof(string) ? new[] { text }
+                    : text.Length == 0 ? new string[0] : text.Split('\\').Select(v => elementType == typeof(string) ? v : v.Trim()).ToArray();
+                Array elements = Array.CreateInstance(elementType, values.Length);
                 try
                 {
                     for (int i = 0; i < elements.Length; i++)
@@ -96,9 +101,9 @@ namespace Zentevik.EvvaVex.Private.Base.DataAccess.Values
             if (TextFits(vr, elementType))
             {
                 string text = string.Join("\\", elements.Cast<object>().Select(e => Convert.ToString(e, CultureInfo.InvariantCulture)));
-                if (text.Length % 2 != 0)
-                    text += vr == "UI" ? '\0' : ' ';
-                return Encoding.ASCII.GetBytes(text);
+                IDICOMUnicodeCodec unicode = UnicodeCodec(vr, elementType, syntax);
+                byte[] bytes = unicode != null ? unicode.Encode(text, vr == "PN") : Encoding.ASCII.GetBytes(text);
+                return bytes.Length % 2 == 0 ? bytes : bytes.Concat(new[] { vr == "UI" ? (byte)0 : (byte)' ' }).ToArray();
             }
             throw new FailException(elementType.Name + " values cannot be encoded as " + vr);
         }
@@ -151,6 +156,12 @@ namespace Zentevik.EvvaVex.Private.Base.DataAccess.Values
             if (value is IDataObject)
                 return new[] { (IDataObject)value };
             return (Array)value;
+        }
+
+        /// <summary>The transfer syntax's codec for the text of the VRs in the specific character sets, else null (ASCII).</summary>
+        private static IDICOMUnicodeCodec UnicodeCodec(string vr, Type elementType, IDICOMTransferSyntax syntax)
+        {
+            return elementType == typeof(string) && characterSetVRs.Contains(vr) ? syntax.DICOMUnicodeCodec : null;
         }
 
         /// <summary>Compressed transfer syntaxes are all explicit VR little endian.</summary>

@@ -43,7 +43,7 @@ namespace Zentevik.EvvaVex.Private.Base.DataAccess.Values
         /// <summary>Takes the value from the DICOM value field at data[offset]; FailException unless it holds exactly one value.</summary>
         public void Decode(byte[] data, IDataDictionary dictionary, int offset, IDICOMTransferSyntax transferSyntax, int dicomVR)
         {
-            ((IValueElements)this).Fill(DicomValueCodec.Decode(data, offset, transferSyntax, dicomVR, typeof(T)));
+            ((IValueElements)this).Fill(DicomValueCodec.Decode(data, offset, transferSyntax, dicomVR, typeof(T), true));
         }
 
         public int Size { get { return isSet ? Representations.Size(new T[] { value }) : 0; } }

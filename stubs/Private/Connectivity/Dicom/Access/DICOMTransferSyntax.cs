@@ -1,4 +1,6 @@
 // Replacement of the EvvaVex library under test: the DICOM transfer syntax (byte order, explicit or implicit VR, compression).
+using Zentevik.EvvaVex.Private.Connectivity.Utilities;
+using Zentevik.EvvaVex.Private.Interfaces.Dicom;
 using Zentevik.EvvaVex.Private.Interfaces.Dicom.Access;
 
 namespace Zentevik.EvvaVex.Private.Connectivity.Dicom.Access
@@ -12,6 +14,13 @@ namespace Zentevik.EvvaVex.Private.Connectivity.Dicom.Access
         public bool UseExplicitVR { get; private set; }
         public bool UseBigEndian { get; private set; }
         public int CompressFormat { get; private set; }
+
+        public IDICOMUnicodeCodec DICOMUnicodeCodec { get; set; } = new DICOMUnicodeCodec();
+
+        public void Init(bool useExplicitVR, bool useBigEndian)
+        {
+            Init(useExplicitVR, useBigEndian, 0, null);
+        }
 
         public void Init(bool useExplicitVR, bool useBigEndian, int compressFormat, string compressionType)
         {

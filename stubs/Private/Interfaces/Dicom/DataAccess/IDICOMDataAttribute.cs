@@ -3,9 +3,8 @@ using Zentevik.EvvaVex.Private.Interfaces.Dicom.Access;
 
 namespace Zentevik.EvvaVex.Private.Interfaces.Dicom.DataAccess
 {
-    public interface IDICOMDataAttribute
+    /// <summary>Its TransferSyntax throws FailException before the attribute is initialised.</summary>
+    public interface IDICOMDataAttribute : IConfigDICOMTransferSyntax
     {
-        /// <summary>FailException before the attribute is initialised.</summary>
-        IDICOMTransferSyntax TransferSyntax { get; set; }
     }
 }
