@@ -97,7 +97,6 @@ namespace Zentevik.EvvaVex.Private.Connectivity.Utilities
         public string Decode(byte[] data, bool personName)
         {
             bool strict = true.Equals(configuration.Get("strictIllegalStateDecode"));
-            StringBuilder text = new StringBuilder();
             if (wholeText != null)
             {
                 try
@@ -108,10 +107,12 @@ namespace Zentevik.EvvaVex.Private.Connectivity.Utilities
                 }
                 catch (DecoderFallbackException)
                 {
-                    Illegal(strict, text, "bytes that are no " + wholeText.WebName);
+                    if (strict)
+                        throw new FailException("Illegal state in decoding: bytes that are no " + wholeText.WebName);
                     return Encoding.GetEncoding(wholeText.CodePage).GetString(data);
                 }
             }
+            StringBuilder text = new StringBuilder();
             CharacterSet g0 = initialG0, g1 = initialG1;
             for (int i = 0; i < data.Length;)
             {

@@ -172,9 +172,9 @@ namespace Zentevik.EvvaVex.Private.Base.DataAccess.DataObjects
         /// <summary>The values as an array of the family's type (empty for no value); FailException for another family.</summary>
         internal Array Get(int valueFamily)
         {
-            Ready();
+            int representation = KnownRepresentation();
             int held = family >= 0 ? family : Stored != null ? Representations.Family(Representations.Of((IDataAttributeValue)Stored))
-                : KnownRepresentation() >= 0 ? Representations.Family(KnownRepresentation()) : -1;
+                : representation >= 0 ? Representations.Family(representation) : -1;
             if (held != valueFamily)
                 throw new FailException("The attribute holds no values of that kind");
             Type elementType = Representations.FamilyElementTypes[valueFamily];

@@ -42,8 +42,18 @@ namespace Zentevik.EvvaVex.Private.Base.DataAccess.DataObjects
             DataObject other = source as DataObject;
             if (other == null || other.attributes == null)
                 throw new FailException("The source data object is not initialised");
-            Init(other.type, other.dictionary);
-            foreach (DataAttribute attribute in other.attributes.Values)
+            if (attributes != null)
+                throw new FailException("The data object is initialised already");
+            CopyFrom(other);
+        }
+
+        /// <summary>Takes over type and dictionary and copies of the attributes; an uninitialised source leaves this uninitialised.</summary>
+        private void CopyFrom(DataObject other)
+        {
+            type = other == null ? null : other.type;
+            dictionary = other == null ? null : other.dictionary;
+            attributes = other == null || other.attributes == null ? null : new SortedDictionary<uint, DataAttribute>();
+            foreach (DataAttribute attribute in attributes == null ? new DataAttribute[0] : other.attributes.Values.ToArray())
             {
                 DataAttribute copy = new DataAttribute();
                 copy.InitFrom(attribute);
@@ -186,10 +196,7 @@ namespace Zentevik.EvvaVex.Private.Base.DataAccess.DataObjects
 
         void IDataAttributeValue.InitFrom(IDataAttributeValue source)
         {
-            DataObject other = ValueOrder.SameKind(this, source, true);
-            type = other == null ? null : other.type;
-            dictionary = other == null ? null : other.dictionary;
-            attributes = other == null || other.attributes == null ? null : new SortedDictionary<uint, DataAttribute>(other.attributes);
+            CopyFrom(ValueOrder.SameKind(this, source, true));
         }
 
         /// <summary>Orders by type name, then attribute by attribute: tag, then value.</summary>
