@@ -223,7 +223,7 @@ namespace Zentevik.EvvaVex.Private.Connectivity.Utilities
         {
             if (set == katakana)
                 return code[0] >= 0xA1 && code[0] <= 0xDF ? ((char)(0xFF61 + code[0] - 0xA1)).ToString() : null;
-            if (set.Width == 1 ? code[0] >= 0x80 && code[0] < 0xA0 : code.Any(b => (b & 0x7F) < 0x21 || (b & 0x7F) > 0x7E))
+            if (set.Width == 1 ? code[0] >= 0x80 && code[0] < 0xA0 : code.Any(b => b < (set.G1 ? 0xA1 : 0x21) || b > (set.G1 ? 0xFE : 0x7E)))
                 return null;
             try
             {

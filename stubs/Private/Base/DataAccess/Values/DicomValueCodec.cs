@@ -35,6 +35,7 @@ namespace Zentevik.EvvaVex.Private.Base.DataAccess.Values
         private static readonly Type[] integers = { typeof(short), typeof(ushort), typeof(int), typeof(uint), typeof(long) };
         private static readonly string[] characterSetVRs = { "SH", "LO", "ST", "LT", "PN", "UT" };
         private static readonly string[] longLengthVRs = { "OB", "OW", "OF", "OL", "SQ", "UT", "UN" };
+        private static readonly Encoding defaultRepertoire = Encoding.GetEncoding("us-ascii", EncoderFallback.ExceptionFallback, DecoderFallback.ExceptionFallback);
 
         /// <summary>The value field of the elements in that VR, after offset leading zero bytes.</summary>
         public static byte[] Encode(Array elements, int offset, IDICOMTransferSyntax syntax, int dicomVR, IDataDictionary dictionary)
@@ -65,7 +66,7 @@ namespace Zentevik.EvvaVex.Private.Base.DataAccess.Values
             if (TextFits(vr, elementType))
             {
                 IDICOMUnicodeCodec unicode = UnicodeCodec(vr, elementType, syntax);
-                string text = (unicode != null ? unicode.Decode(field, vr == "PN") : Encoding.ASCII.GetString(field)).TrimEnd(' ', '\0');
+                string text = (unicode != null ? unicode.Decode(field, vr == "PN") : DefaultRepertoire(vr, ascii => ascii.GetString(field))).TrimEnd(' ', '\0');
                 string[] values = single && elementType == typeof(string) ? new[] { text }
                     : text.Length == 0 ? new string[0] : text.Split('\\').Select(v => elementType == typeof(string) ? v : v.Trim()).ToArray();
                 Array elements = Array.CreateInstance(elementType, values.Length);
@@ -102,7 +103,7 @@ namespace Zentevik.EvvaVex.Private.Base.DataAccess.Values
             {
                 string text = string.Join("\\", elements.Cast<object>().Select(e => Convert.ToString(e, CultureInfo.InvariantCulture)));
                 IDICOMUnicodeCodec unicode = UnicodeCodec(vr, elementType, syntax);
-                byte[] bytes = unicode != null ? unicode.Encode(text, vr == "PN") : Encoding.ASCII.GetBytes(text);
+                byte[] bytes = unicode != null ? unicode.Encode(text, vr == "PN") : DefaultRepertoire(vr, ascii => ascii.GetBytes(text));
                 return bytes.Length % 2 == 0 ? bytes : bytes.Concat(new[] { vr == "UI" ? (byte)0 : (byte)' ' }).ToArray();
             }
             throw new FailException(elementType.Name + " values cannot be encoded as " + vr);
@@ -162,6 +163,19 @@ namespace Zentevik.EvvaVex.Private.Base.DataAccess.Values
         private static IDICOMUnicodeCodec UnicodeCodec(string vr, Type elementType, IDICOMTransferSyntax syntax)
         {
             return elementType == typeof(string) && characterSetVRs.Contains(vr) ? syntax.DICOMUnicodeCodec : null;
+        }
+
+        /// <summary>Converts the text of a VR that takes the default repertoire (ISO-IR 6) only: any other character or byte fails.</summary>
+        private static T DefaultRepertoire<T>(string vr, Func<Encoding, T> convert)
+        {
+            try
+            {
+                return convert(defaultRepertoire);
+            }
+            catch (Exception ex) when (ex is EncoderFallbackException || ex is DecoderFallbackException)
+            {
+                throw new FailException(vr + " values take only the default character repertoire (ISO-IR 6)", ex);
+            }
         }
 
         /// <summary>Compressed transfer syntaxes are all explicit VR little endian.</summary>
