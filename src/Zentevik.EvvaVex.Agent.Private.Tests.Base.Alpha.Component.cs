@@ -251,7 +251,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                     {
                         testCompleted = CompDataObjectArraySubTest.CompareEncodedResult(exResult, result);
                     }
-                    else
+                    else if (result.Length == exResult.Length)
                     {
                         if (cmp is IByteArray || dicomRepresentation == (int)DicomValueRepresentation.OB || cmp is IInt64Array ||
                             cmp is IInt64 || dicomRepresentation == (int)DicomValueRepresentation.OL ||
@@ -556,6 +556,11 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                 if (!ret)
                 {
                     TestLog.LogError("cmp.NrOfElements is not equal to 0 ");
+                    throw new Exception("TestFailed");
+                }
+                if (exResult == "Exception")
+                {
+                    TestLog.LogError(" Expected Fail exception not thrown");
                     throw new Exception("TestFailed");
                 }
             }

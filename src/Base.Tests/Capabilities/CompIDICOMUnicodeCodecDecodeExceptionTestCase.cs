@@ -45,9 +45,12 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
         
         private string compName;
 
+        private bool charSetRefused;
+
         public void Init(IDataObject testInput)
         {
             bool isExpectedException = false;
+            this.charSetRefused = false;
             try
             {
                 TestLog.LogInfo("CompositeDecodeTestCase");
@@ -60,7 +63,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                     throw new Exception("Test data input param null!!");
                 }
 
-                TestLog.LogInfo("Input = " + testDataInputArray);
+                TestLog.LogInfo("Input = " + string.Join(",", testDataInputArray));
                 compName = testDataInputArray[0];
                 int charSetCnt = int.Parse(testDataInputArray[1]);
                 if (charSetCnt > 0)
@@ -115,6 +118,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                 {
                     TestLog.LogInfo("Invalid Input: " + e.Message);
                     TestLog.LogInfo("Test Passed");
+                    this.charSetRefused = true;
                 }
                 else
                 {
@@ -133,7 +137,11 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
         public void Execute(IDataObject testInput)
         {
             Init(testInput);
-            bool isExpectedException = true;
+            if (this.charSetRefused)
+            {
+                return;
+            }
+            bool isExpectedException = false;
             try
             {
                 TestLog.LogInfo("Starting execution of DICOMUnicodeCodec Decoding...");
@@ -142,6 +150,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                 IDataAttributeValue mut = (IDataAttributeValue)Broker.GetBroker("DICOM").CreateInstance(compName);
                 System.Reflection.MethodInfo myDecodeMethod = mut.GetType().GetMethod("Decode");
 
+                isExpectedException = true;
                 myDecodeMethod.Invoke(mut, new object[] { this.inputByteArray, null, 0, this.transferSyntax, this.dicomRepresentation });
 
                 TestLog.LogInfo("Test Failed");

@@ -49,7 +49,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                     throw new Exception("Test data input param null!!");
                 }
 
-                TestLog.LogInfo("Input = " + testDataInputArray);
+                TestLog.LogInfo("Input = " + string.Join(",", testDataInputArray));
                 compName = testDataInputArray[0];
                 int charSetCnt = int.Parse(testDataInputArray[1]);
                 if (charSetCnt > 0)

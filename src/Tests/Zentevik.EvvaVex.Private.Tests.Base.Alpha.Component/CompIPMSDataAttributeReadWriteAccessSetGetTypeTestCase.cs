@@ -54,7 +54,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 					data[j] = InTagCode[i];
 					d = d + data[j];
 					j++;
-					if (i != maxLen - 1)
+					if (i != InTagCode.Length - 2)
 					{
 						d = d + ",";
 					}
@@ -584,7 +584,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 										Copy.BytesToSBytes(ot, ot1);
 										for (int i = 0; i < maxLen; i++)
 										{
-											outVal[i] = ot1[i].ToString();
+											outVal[i] = ((byte)ot1[i]).ToString();
 										}
 								}
 								break;

@@ -227,7 +227,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                     catch (NotPresentException)
                     {
                         TestLog.LogInfo("No attribute is foundfor that tag");
-                        return null;
+                        throw;
                     }
 
 
@@ -246,7 +246,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                     catch (Exception)
                     {
                         TestLog.LogInfo("TestFailed while creating Object");
-                        return null;
+                        throw;
                     }
 
                     ((IDataObjectAttributeModify)arr[j]).SetAttributeValue((uint)attrTag, dummyval, dummyval1, att);
@@ -687,7 +687,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
         {
             int i = 0, j, val, k = 0;
             string str;
-            byte[] resultRef = new byte[result.Length];
+            byte[] resultRef = new byte[exResult.Length];
             bool returnVal = true;
 
             while (i < exResult.Length)
@@ -709,6 +709,10 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                         resultRef[k++] = Byte.Parse(exResult[i++]);
                     }
                 }
+            }
+            if (k != result.Length)
+            {
+                return false;
             }
 
             string expResult = "[", encResult = "[";

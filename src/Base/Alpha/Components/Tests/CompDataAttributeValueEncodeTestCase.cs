@@ -175,7 +175,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                     }
                 }
 
-                if (!status)
+                if (!status && result.Length == exResult.Length)
                 {
                     if (dicomRepresentation == 9 || comp is IInt64 || dicomRepresentation == 5 || comp is IString || dicomRepresentation == 21)
                     {

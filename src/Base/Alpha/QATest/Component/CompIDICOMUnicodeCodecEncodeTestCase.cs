@@ -38,7 +38,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                 {
                     throw new Exception("Test data input param null!!");
                 }
-                TestLog.LogInfo("Input = " + readString);
+                TestLog.LogInfo("Input = " + string.Join(",", readString));
                 compName = readString[0];
                 int NoofSpecificCharacter = Int32.Parse(readString[1]);
                 if (NoofSpecificCharacter > 0)

@@ -53,9 +53,9 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                 {
                     TestLog.LogInfo(ex.Message);
                 }
-                ((IInt16Array)v).Init((data.Length));
                 if (data != null)
                 {
+                    ((IInt16Array)v).Init((data.Length));
                     for (int i = 0; i < data.Length; i++)
                     {
                         ((IInt16Array)v)[i] = Int16.Parse(data[i]);
@@ -74,9 +74,9 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                 {
                     TestLog.LogInfo(ex.Message);
                 }
-                ((IUInt16Array)v).Init((data.Length));
                 if (data != null)
                 {
+                    ((IUInt16Array)v).Init((data.Length));
                     for (int i = 0; i < data.Length; i++)
                     {
                         ((IUInt16Array)v)[i] = (ushort)(Int16.Parse(data[i]));
@@ -95,9 +95,9 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                 {
                     TestLog.LogInfo(ex.Message);
                 }
-                ((IInt32Array)v).Init((data.Length));
                 if (data != null)
                 {
+                    ((IInt32Array)v).Init((data.Length));
                     for (int i = 0; i < data.Length; i++)
                     {
                         ((IInt32Array)v)[i] = Int32.Parse(data[i]);
@@ -116,9 +116,9 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                 {
                     TestLog.LogInfo(ex.Message);
                 }
-                ((IUInt32Array)v).Init((data.Length));
                 if (data != null)
                 {
+                    ((IUInt32Array)v).Init((data.Length));
                     for (int i = 0; i < data.Length; i++)
                     {
                         ((IUInt32Array)v)[i] = UInt32.Parse(data[i]);
@@ -137,9 +137,9 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                 {
                     TestLog.LogInfo(ex.Message);
                 }
-                ((IInt64Array)v).Init((data.Length));
                 if (data != null)
                 {
+                    ((IInt64Array)v).Init((data.Length));
                     for (int i = 0; i < data.Length; i++)
                     {
                         ((IInt64Array)v)[i] = Int64.Parse(data[i]);
@@ -158,9 +158,9 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                 {
                     TestLog.LogInfo(ex.Message);
                 }
-                ((ISingleArray)v).Init((data.Length));
                 if (data != null)
                 {
+                    ((ISingleArray)v).Init((data.Length));
                     for (int i = 0; i < data.Length; i++)
                     {
                         ((ISingleArray)v)[i] = Single.Parse(data[i]);
@@ -179,9 +179,9 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                 {
                     TestLog.LogInfo(ex.Message);
                 }
-                ((IDoubleArray)v).Init((data.Length));
                 if (data != null)
                 {
+                    ((IDoubleArray)v).Init((data.Length));
                     for (int i = 0; i < data.Length; i++)
                     {
                         ((IDoubleArray)v)[i] = Double.Parse(data[i]);
@@ -200,9 +200,9 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                 {
                     TestLog.LogInfo(ex.Message);
                 }
-                ((IStringArray)v).Init((data.Length));
                 if (data != null)
                 {
+                    ((IStringArray)v).Init((data.Length));
                     for (int i = 0; i < data.Length; i++)
                     {
                         ((IStringArray)v)[i] = data[i];
@@ -215,9 +215,9 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                 {
                     v = (IDataROIDArray)Broker.GetBroker("DICOM").CreateInstance("IDataROIDArray");
 
-                    ((IDataROIDArray)v).Init((data.Length));
                     if (data != null)
                     {
+                        ((IDataROIDArray)v).Init((data.Length));
                         for (int i = 0; i < data.Length; i++)
                         {
                             ((IDataROIDArray)v)[i] = data[i];
@@ -236,7 +236,6 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                 {
                     v = (IByteArray)Broker.GetBroker("DICOM").CreateInstance("IByteArray");
                     // CreateInstance will return the base type and should be casted to the specific type
-                    ((IByteArray)v).Init(data.Length);
                 }
                 catch (BrokerObjectCreationException ex)
                 {
@@ -244,6 +243,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                 }
                 if (data != null)
                 {
+                    ((IByteArray)v).Init(data.Length);
                     for (int i = 0; i < data.Length; i++)
                     {
                         ((IByteArray)v)[i] = unchecked((byte)(sbyte.Parse(data[i])));
@@ -481,6 +481,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                     && (value1.NrOfElements == value2.NrOfElements))
                 {
                     int nrOfElements = value1.NrOfElements;
+                    result = true;
 
                     for (int i = 0; i < nrOfElements; i++)
                     {
@@ -503,6 +504,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                     && (value1.NrOfElements == value2.NrOfElements))
                 {
                     int nrOfElements = value1.NrOfElements;
+                    result = true;
                     for (int i = 0; i < nrOfElements; i++)
                     {
                         if (((IInt32Array)value1)[i] != ((IInt32Array)value2)[i])
@@ -524,6 +526,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                     && (value1.NrOfElements == value2.NrOfElements))
                 {
                     int nrOfElements = value1.NrOfElements;
+                    result = true;
                     for (int i = 0; i < nrOfElements; i++)
                     {
                         if (((IUInt32Array)value1)[i] != ((IUInt32Array)value2)[i])
@@ -545,6 +548,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                     && (value1.NrOfElements == value2.NrOfElements))
                 {
                     int nrOfElements = value1.NrOfElements;
+                    result = true;
                     for (int i = 0; i < nrOfElements; i++)
                     {
                         if (((IUInt16Array)value1)[i] != ((IUInt16Array)value2)[i])

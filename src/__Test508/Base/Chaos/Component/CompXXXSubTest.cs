@@ -15,7 +15,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
             int startPos = 0;
             // search for the back slash char
             int bspos = str.IndexOf('\\');
-            while (bspos != -1)
+            while (bspos != -1 && bspos + 1 < str.Length)
             {
                 // copy everything so far;
                 result += str.Substring(startPos,bspos - startPos);

@@ -154,11 +154,15 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                 this.arrayUtil.SetCompValue(comp, capacity, data);
                 this.CompSetElementsRange(comp, offset, offset + nrOfElements - 1, data);
             }
-            catch (FailException)
+            catch (FailException fEx)
             {
                 if (this.exResult == "Exception")
                 {
                     TestLog.LogInfo("Expected Fail exception is thrown, testpassed");
+                }
+                else
+                {
+                    throw new Exception("TestFailed", fEx);
                 }
             }
             catch (Exception ex)
@@ -177,11 +181,15 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                     throw new Exception("TestFailed");
                 }
             }
-            catch (FailException)
+            catch (FailException fEx)
             {
                 if (this.exResult == "Exception")
                 {
                     TestLog.LogInfo("Exception is thrown, testpassed");
+                }
+                else
+                {
+                    throw new Exception("TestFailed", fEx);
                 }
             }
             catch (Exception ex)

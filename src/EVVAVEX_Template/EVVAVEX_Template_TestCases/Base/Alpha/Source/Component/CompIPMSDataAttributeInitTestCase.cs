@@ -82,6 +82,10 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                     int dicomRepresentation = cmp.DICOMRepresentation;
                     TestLog.LogInfo("'C.getDICOMRepresentation' isexecuted");
                     TestLog.LogInfo(" checking 'dicomRepresentation == VR_Unknown");
+                    if (Enum.IsDefined(typeof(Zentevik.EvvaVex.Public.Base.Foundation.ToolKit.DataAccess.DicomValueRepresentation), dicomRepresentation))
+                    {
+                        throw new Exception("TestFailed");
+                    }
                 }
                 catch (Exceptions.FailException)
                 {

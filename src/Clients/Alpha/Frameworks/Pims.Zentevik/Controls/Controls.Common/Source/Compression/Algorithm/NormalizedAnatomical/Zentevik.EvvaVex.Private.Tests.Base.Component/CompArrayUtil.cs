@@ -89,7 +89,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                     {
                         ((IDataROIDArray)cmp)[index] = data[index];
                     }
-                    else if (cmp is IDataObjectArray) // DataObject
+                    else if (cmp is IDataObjectArray && index < dataObjArray.Length) // DataObject
                     {
                         ((IDataObjectArray)cmp)[index] = dataObjArray[index];
                     }
@@ -102,7 +102,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
         /// </summary>
         /// <param name="capacity">Number of data objects to create</param>
         /// <param name="data">Testdata describing the data objects</param>
-        /// <returns>The created data objects, or null when an attribute could not be set</returns>
+        /// <returns>The created data objects; throws when an attribute could not be set</returns>
         public static IDataObject[] CreateDataObjectArray(int capacity, string[] data)
         {
             int index = 0, compAttrLen = 0;           
@@ -156,7 +156,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                     catch (NotPresentException)
                     {
                         TestLog.LogInfo("No attribute is foundfor that tag");
-                        return null;
+                        throw;
                     }
                     
                     int noOfArrays = int.Parse(data[index++]);
@@ -177,7 +177,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                     catch (Exception)
                     {
                         TestLog.LogInfo("TestFailed while creating Object");
-                        return null;
+                        throw;
                     }
                     ((IDataObjectAttributeModify)dataObj[count]).SetAttributeValue((uint)tag, valRep, dicRep, specificObject);
                 }
