@@ -365,7 +365,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 
                         //[1]Initialise values to write
                         dataAttributeValuesUnsignedShortW = new System.UInt16[noValsToWrite];
-                        short uS = short.Parse(inputDataVector[5]);
+                        ushort uS = ushort.Parse(inputDataVector[5]);
                         dataAttributeValuesUnsignedShortW[0]	= (System.UInt16)uS;
 
                         // [0] setUnsignedShort method
@@ -498,7 +498,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 
                         //[1]Initialise values to write
                         dataAttributeValuesUnsignedLongW = new uint[noValsToWrite];
-                        int uL = int.Parse(inputDataVector[5]);
+                        uint uL = uint.Parse(inputDataVector[5]);
                         dataAttributeValuesUnsignedLongW[0] = (uint)uL;
 		
                         // [0] setUnsignedLong method

@@ -121,7 +121,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 		
 		public static bool CompareArrComp(IDataAttributeValue value1, IDataAttributeValue value2)
 		{     
-			bool flag = true;
+			bool flag = value1 == null && value2 == null;
 
 			if (value1 is IInt16Array)
 			{
@@ -130,6 +130,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 					if (value1.NrOfElements == value2.NrOfElements) 
 					{
 						int size1 = value1.NrOfElements;
+						flag = true;
 						for (int j =0; j<size1; j++)
 						{
 							if (((IInt16Array)value1)[j] !=((IInt16Array)value2)[j])
@@ -148,6 +149,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 					if (value1.NrOfElements == value2.NrOfElements) 
 					{
 						int size1 = value1.NrOfElements;
+						flag = true;
 						for (int j =0; j<size1; j++)
 						{
 							if (((IInt32Array)value1)[j] != ((IInt32Array)value2)[j])
@@ -167,6 +169,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 					if (value1.NrOfElements == value2.NrOfElements) 
 					{
 						int size1 = value1.NrOfElements;
+						flag = true;
 						for (int j =0; j<size1; j++)
 						{
 							if (((IInt64Array)value1)[j] != ((IInt64Array)value2)[j])
@@ -185,6 +188,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 					if (value1.NrOfElements == value2.NrOfElements) 
 					{
 						int size1 = value1.NrOfElements;
+						flag = true;
 						for (int j =0; j<size1; j++)
 						{
 							if (((IUInt32Array)value1)[j] != ((IUInt32Array)value2)[j])
@@ -204,6 +208,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 					if (value1.NrOfElements == value2.NrOfElements) 
 					{
 						int size1 = value1.NrOfElements;
+						flag = true;
 						for (int j =0; j<size1; j++)
 						{
 							if (((IUInt16Array)value1)[j] != ((IUInt16Array)value2)[j])
@@ -222,6 +227,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 					if (value1.NrOfElements == value2.NrOfElements)
 					{
 						int size1= value1.NrOfElements;
+						flag = true;
 						for (int j =0; j<size1; j++)
 						{
 							IDataObject do1 = ((IDataObjectArray)value1)[j];
@@ -242,6 +248,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 					if (value1.NrOfElements == value2.NrOfElements)
 					{
 						int size1 = value1.NrOfElements;
+						flag = true;
 						for (int j =0; j<size1; j++)
 						{
 							if (((ISingleArray)value1)[j] != ((ISingleArray)value2)[j])
@@ -260,6 +267,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 					if (value1.NrOfElements == value2.NrOfElements)
 					{
 						int size1 = value1.NrOfElements;
+						flag = true;
 						for (int j =0; j<size1; j++)
 						{
 							if (((IDoubleArray)value1)[j] != ((IDoubleArray)value2)[j])
@@ -279,6 +287,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 					if (value1.NrOfElements == value2.NrOfElements)
 					{
 						int size1 = value1.NrOfElements;
+						flag = true;
 						for (int j =0; j<size1 ; j++)
 						{
 							if (((IStringArray)value1)[j].CompareTo(((IStringArray)value2)[j])
@@ -298,6 +307,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 					if (value1.NrOfElements == value2.NrOfElements)
 					{
 						int size1 = value1.NrOfElements;
+						flag = true;
 						for (int j =0; j<size1; j++)
 						{
 							if (((IDataROIDArray)value1)[j].CompareTo(((IDataROIDArray)value2)[j])
@@ -317,6 +327,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 					if (value1.NrOfElements == value2.NrOfElements)
 					{
                         int size1 = value1.NrOfElements;
+                        flag = true;
 						for (int j =0; j<size1; j++)
 						{
 							if (((IByteArray)value1)[j] != ((IByteArray)value2)[j])

@@ -35,7 +35,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                 throw new System.Exception("Test data input param null!!");
             }
 
-            TestLog.LogInfo("Input = " + inputValues);
+            TestLog.LogInfo("Input = " + string.Join(" ", inputValues));
 
             dataObjectProperty = inputValues[0];
             dOType = inputValues[1];
@@ -206,8 +206,8 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
             bool boolGetHyperExceptionGot = false;
             try
             {
-                dO.GetInt64((uint)tagZ);
-                if (ushorta == null)
+                long[] hypera = dO.GetInt64((uint)tagZ);
+                if (hypera == null)
                     throw new NotPresentException();
             }
             catch (FailException)

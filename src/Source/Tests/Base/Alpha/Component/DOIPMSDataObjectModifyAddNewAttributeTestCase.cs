@@ -35,7 +35,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 			string[] strInput = testInput.GetString(0x8001000Bu);
 			if (strInput == null)
 				throw new Exception("Test data input param null!!");
-			TestLog.LogInfo("Input = " + strInput);
+			TestLog.LogInfo("Input = " + string.Join(" ", strInput));
 
 			dataObjectProperty = strInput[0];
 			dOType = strInput[1];

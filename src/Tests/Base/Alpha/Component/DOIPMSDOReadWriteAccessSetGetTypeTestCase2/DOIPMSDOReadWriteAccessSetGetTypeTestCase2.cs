@@ -38,7 +38,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 			{
 				throw new Exception("Test data input param null!!");
 			}
-			util.TestLog.LogInfo("Input = "+inputDataVector);
+			util.TestLog.LogInfo("Input = " + string.Join(" ", inputDataVector));
 			dataObjectProperty=inputDataVector[0];
 			dOType=inputDataVector[1];
 			type1=Int32.Parse(inputDataVector[2]);

@@ -56,7 +56,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
             }
             else
             {
-                TestLog.LogInfo("Input = " + strInputParams);
+                TestLog.LogInfo("Input = " + string.Join(" ", strInputParams));
             }
 
             int tagMByteL0 = Convert.ToInt32(("0x" + strInputParams[0]), 16);
@@ -326,11 +326,11 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                 try
                 {
                     outputDataByte = testDataObject.GetByte((uint)tagMByte);
-                    int numTest = outputDataByte.Length;
                     if (outputDataByte == null)
                     {
                         throw (new NotPresentException());
                     }
+                    int numTest = outputDataByte.Length;
                 }
                 catch (FailException exFlow)
                 {

@@ -33,7 +33,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
             contextBroker= Broker.GetBroker("DICOM");
             string []inputs= testInput.GetString(0x8001000B);
             if (null == inputs) { throw new Exception("Test data input param null!!");}
-            TestLog.LogInfo("Input = "+inputs);
+            TestLog.LogInfo("Input = " + string.Join(" ", inputs));
             dataObjectProperty = inputs[0];
             dOType = inputs[1];
             string strattrNo = inputs[2];
@@ -365,7 +365,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 				 throw new Exception("Invalid NotPresentException, getAttribute method!!", ex);
 				}
 				TestLog.LogInfo("dO.GetAttribute(tagP) executed");
-				if (tagP == (int)getAttribute.Tag){
+				if (getAttribute != null && tagP == (int)getAttribute.Tag){
 					TestLog.LogInfo("Tag "+tagP+" present in DataObject (getAttribute method)");
 				}
 				else{
@@ -375,6 +375,8 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 				TestLog.LogInfo("Check NotPresentException for getAttribute method when a tag which is not present is passed");
 				try{
 				    dO.GetAttribute((uint)tagA);				  
+				    TestLog.LogInfo("Valid NotPresentException not got, getAttribute method!!");
+				    throw new Exception("Valid NotPresentException not got!!");
 				}
 				catch(FailException ex)
 				{

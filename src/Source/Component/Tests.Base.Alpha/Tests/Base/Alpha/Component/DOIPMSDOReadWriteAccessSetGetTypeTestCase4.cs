@@ -41,7 +41,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
             {
                 throw new Exception("Test data input param null!!");
             }
-            TestLog.LogInfo("Input = " + testParams);
+            TestLog.LogInfo("Input = " + string.Join(" ", testParams));
             //Test input is string array.
             //[0] - Data object properties
             //[1] - data object type 

@@ -35,7 +35,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
             {
                 throw new Exception("Test data input param null!!");
             }
-            TestLog.LogInfo("Input = " + input);
+            TestLog.LogInfo("Input = " + string.Join(" ", input));
             dataObjectProperty = input[0];
             dOType = input[1];
         }
@@ -205,8 +205,8 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                     throw new Exception("noOfAttributes is not equal to noOfAttributes2!!");
                 }
 
-                int[] maxPossibleValuesOfTags = new int[1];
-                int[] maxPossibleValuesOfTags2 = new int[1];
+                int[] maxPossibleValuesOfTags = new int[] { noOfAttributes };
+                int[] maxPossibleValuesOfTags2 = new int[] { noOfAttributes2 };
 
                 // create instances of the array
                 uint[] attributeTags = new uint[noOfAttributes];
@@ -306,7 +306,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                             TestLog.LogInfo("Attribute values corresponding to " + attributeTags[i] + 
                                 " and " + attributeTags2[i] + " are equal, both equal to null");
                         }
-                        else if (dO.GetAttributeValue(attributeTags[i]).Compare(dO2.GetAttributeValue(attributeTags2[i])) == CompareResult.Equal)
+                        else if (dAVo2 != null && dO.GetAttributeValue(attributeTags[i]).Compare(dO2.GetAttributeValue(attributeTags2[i])) == CompareResult.Equal)
                         {
                             TestLog.LogInfo("Attribute values corresponding to " + attributeTags[i] + 
                                 " and " + attributeTags2[i] + " are equal");

@@ -31,7 +31,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
             {
                 throw new Exception("Test data input param null!!");
             }
-            TestLog.LogInfo("Input = " + input);
+            TestLog.LogInfo("Input = " + string.Join(" ", input));
             dOType = input[0];
         }
 
