@@ -50,7 +50,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                 TestLog.LogInfo("Test data input param null!!");
                 throw new Exception("Test data input param null!!");
             }
-            TestLog.LogInfo("Input = " + inputDataVector);
+            TestLog.LogInfo("Input = " + string.Join(" ", inputDataVector));
             dataObjectProperty = inputDataVector[0];
             dOType = inputDataVector[1];
             type1 = Int32.Parse(inputDataVector[2]);

@@ -45,7 +45,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                 TestLog.LogInfo("Test data input param null!!");
                 throw new Exception("Test data input param null!!");
             }
-            TestLog.LogInfo("Input = " + inputValue);
+            TestLog.LogInfo("Input = " + string.Join(" ", inputValue));
 
             string[] expResults = ((IDataObjectReadAccess)testInput).GetString(2147549196u);
             if (expResults == null)
@@ -53,7 +53,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                 TestLog.LogInfo("Test data Output param null!!");
                 throw new Exception("Test data Output param null!!");
             }
-            TestLog.LogInfo("Expected Results = " + expResults);
+            TestLog.LogInfo("Expected Results = " + string.Join(" ", expResults));
 
             dataObjectProperty = inputValue[0];
             hDOType = inputValue[1];
@@ -219,7 +219,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 				bool failExc2=false;
 				try
                 {
-					hDO.GetChildrenOfType(childrenDOType);
+					hDO.GetNumberOfChildrenOfType(childrenDOType);
                 }
                 catch(FailException)
                 {
@@ -365,6 +365,12 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
             if(isParentPresent == null)
             {
                 TestLog.LogInfo("The parent of this hierarchical data object is null");				
+                if (dD.HasObjectTypeDefinition(erParentDOType))
+                {
+                    msg = "The parent is null, but a parent of type " + erParentDOType + " is expected!!";
+                    TestLog.LogInfo(msg);
+                    throw new Exception(msg);
+                }
             }
 			
             if (isParentPresent != null)

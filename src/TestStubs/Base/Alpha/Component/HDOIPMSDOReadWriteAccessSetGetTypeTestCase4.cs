@@ -52,7 +52,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
             }
             else
             {
-                TestLog.LogInfo("Input = " + SetUniqueIdentifying_Attributes_data);
+                TestLog.LogInfo("Input = " + string.Join(" ", SetUniqueIdentifying_Attributes_data));
                 // 1.
                 dataObjectProperty = SetUniqueIdentifying_Attributes_data[0];
                 // 2.

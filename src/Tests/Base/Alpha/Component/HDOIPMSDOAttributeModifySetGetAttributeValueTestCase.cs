@@ -59,7 +59,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 				TestLog.LogInfo("Test data input param null!!");
 				throw new Exception("Test data input param null!!");
 			}
-			TestLog.LogInfo("Input = " + input);
+			TestLog.LogInfo("Input = " + string.Join(" ", input));
 			dataObjectProperty = input[0];
 			dOType = input[1];
 			int msWord = Convert.ToInt32("0x" + input[2], 16);

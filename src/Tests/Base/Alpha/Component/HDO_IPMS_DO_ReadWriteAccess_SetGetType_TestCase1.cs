@@ -28,7 +28,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                 TestLog.LogInfo("Test data input param null!!");
                 throw new Exception("Test data input param null!!");
             }
-            TestLog.LogInfo("Input = " + tagArr);
+            TestLog.LogInfo("Input = " + string.Join(" ", tagArr));
             int msByte = System.Convert.ToInt32("0x" + tagArr[0], 16);
             int lsByte = System.Convert.ToInt32("0x" + tagArr[1], 16);
             tagMByte = ((msByte << 16) | (lsByte & 0xFFFF));

@@ -49,7 +49,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                 TestLog.LogInfo("Test data input param null!!");
                 throw new Exception("Test data input param null!!");
             }
-            TestLog.LogInfo("Input = " + inputDataVector);
+            TestLog.LogInfo("Input = " + string.Join(" ", inputDataVector));
 
             dataObjectProperty = inputDataVector[0]; // The data dictionary
             dOType = inputDataVector[1]; // The DO type
@@ -268,7 +268,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                         break;
                     case 2://unsigned short
                         unsignedShortValueW = new ushort[1];
-                        short shortValue2 = short.Parse(inputDataVector[5]);
+                        ushort shortValue2 = ushort.Parse(inputDataVector[5]);
                         unsignedShortValueW[0] = (ushort)shortValue2;
                         try
                         {
@@ -351,7 +351,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                             break;
                     case 4://unsigned long
                         unsignedLongValueW = new uint[1];
-                        int intValue2 = int.Parse(inputDataVector[5]);
+                        uint intValue2 = uint.Parse(inputDataVector[5]);
                         unsignedLongValueW[0] = (UInt32)intValue2;
                         try
                         {

@@ -221,8 +221,8 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                     throw new System.Exception("noOfAttributes is not equal to noOfAttributes2!!");
                 }
 
-                int[] maxPossibleValuesOfTags = new int[1];
-                int[] maxPossibleValuesOfTags2 = new int[1];
+                int[] maxPossibleValuesOfTags = new int[] { noOfAttributes };
+                int[] maxPossibleValuesOfTags2 = new int[] { noOfAttributes2 };
                 uint[] attrTags = new uint[noOfAttributes];
                 uint[] attrTags2 = new uint[noOfAttributes2];
                 int actualNumberOfTagsReturned;
@@ -317,7 +317,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                         {
                             TestLog.LogInfo("Attribute values corresponding to" + attrTags[i] + " and " + attrTags2[i] + " are equal, both equal to null");
                         }
-                        else if (dO.GetAttributeValue(attrTags[i]).Compare(hDO2.GetAttributeValue(attrTags2[i])) == CompareResult.Equal)
+                        else if (dataAttrVal != null && dataAttrVal.Compare(dataAttrVal2) == CompareResult.Equal)
                         {
                             TestLog.LogInfo("Attribute values corresponding to" + attrTags[i] + " and " + attrTags2[i] + " are equal");
                         }

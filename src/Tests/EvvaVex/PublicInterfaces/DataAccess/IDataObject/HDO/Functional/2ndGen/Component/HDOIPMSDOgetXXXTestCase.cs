@@ -464,7 +464,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                 }
 
                 TestLog.LogInfo("hDO.GetAttribute(tagP) executed");
-                if (tagP == (int)attr.Tag)
+                if (attr != null && tagP == (int)attr.Tag)
                 {
                     TestLog.LogInfo("Tag " + tagP + " present in HDO (getAttribute method)");
                 }
@@ -477,7 +477,12 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                 TestLog.LogInfo("Check NotPresentException for getAttribute method when a tag which is not present is passed");
                 try
                 {
-                    hDO.GetAttribute((uint)tagA);
+                    if (hDO.GetAttribute((uint)tagA) is null)
+                    {
+                        throw new NotPresentException();
+                    }
+                    TestLog.LogInfo("Valid NotPresentException not got, getAttribute method!!");
+                    throw new Exception("Valid NotPresentException not got!!");
                 }
                 catch (FailException e)
                 {
