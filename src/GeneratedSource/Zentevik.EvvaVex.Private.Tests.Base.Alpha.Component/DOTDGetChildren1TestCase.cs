@@ -46,7 +46,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 				throw new Exception("Test data Output param null!!");
 			}
 
-			TestLog.LogInfo("Expected Result = " + temp);
+			TestLog.LogInfo("Expected Result = " + string.Join(" ", temp));
 
 			eNoOfChildren = int.Parse(temp[0]);
 

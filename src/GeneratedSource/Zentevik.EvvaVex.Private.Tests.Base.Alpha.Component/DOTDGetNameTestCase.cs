@@ -45,7 +45,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 				throw new Exception("Test data Output param null!!");
 			}
 
-			TestLog.LogInfo("Expected result = " + temp);
+			TestLog.LogInfo("Expected result = " + string.Join(" ", temp));
 
 			objectTypeDefPresent = temp[0].ToUpper().Equals("TRUE");
 		}

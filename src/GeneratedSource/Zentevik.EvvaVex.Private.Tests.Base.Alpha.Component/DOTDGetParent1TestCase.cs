@@ -47,7 +47,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 				throw new Exception("Test data Output param null!!");
 			}
 
-			TestLog.LogInfo("Expected Result = " + temp);
+			TestLog.LogInfo("Expected Result = " + string.Join(" ", temp));
 
 			eParentObjectType = temp[0];
 		}

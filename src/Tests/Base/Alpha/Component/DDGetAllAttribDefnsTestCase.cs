@@ -94,7 +94,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 						{
 							IDataAttributeDefinition outputAttrDefn = (IDataAttributeDefinition) ocDAD[outputCount];
 							
-							if (inputDADTag == Int32.Parse(outputAttrDefn.Tag.ToString()))
+							if (inputDADTag == (int) outputAttrDefn.Tag)
 							{
 								boolFlag = true;
 							}

@@ -63,6 +63,8 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 					if (xtr.NodeType == XmlNodeType.Element) {
 						if (nodeName.Equals("DAD")) {
 							dadName = xtr.GetAttribute ("DADName");
+							inputData = null;
+							outputData = null;
 						}
 						else if (nodeName == "Input") {
 							str = xtr.ReadString();
