@@ -32,7 +32,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
             {
                 throw new System.Exception("Test data input param null!!");
             }
-            TestLog.LogInfo("Input = " + input);
+            TestLog.LogInfo("Input = " + string.Join(" ", input));
             bsize = Int32.Parse(input[0]);
             bdBytesFile = input[1];
             lMax = Int32.Parse(input[2]);
@@ -62,7 +62,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
             {
                 TestLog.LogInfo("Starting execution of BDIPMSBDAccessGetBulk1TestCase...");
                 //Create FileInputStream Obj of File containing Byte representation of a Bulk Data file 
-                System.IO.Stream fis = ResourceUtil.GetResourceAsStream(bdBytesFile, System.Reflection.Assembly.GetExecutingAssembly());
+                using System.IO.Stream fis = ResourceUtil.GetResourceAsStream(bdBytesFile, System.Reflection.Assembly.GetExecutingAssembly());
                 TestLog.LogInfo(" File name " + bdBytesFile);
                 TestLog.LogInfo(" Stream name " + fis);
                 if (null == fis)
@@ -163,7 +163,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
             {
                 throw new System.Exception("Test data input param null!!");
             }
-            TestLog.LogInfo("Input = " + input);
+            TestLog.LogInfo("Input = " + string.Join(" ", input));
             bsize = Int32.Parse(input[0]);
             bdBytesFile = input[1];
             lMax = Int32.Parse(input[2]);
@@ -193,7 +193,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
             {
                 TestLog.LogInfo("Starting execution of BDIPMSBDAccessGetBulk2TestCase...");
                 //Create FileInputStream Obj of File containing Byte representation of a Bulk Data file 
-                System.IO.Stream fis = ResourceUtil.GetResourceAsStream(bdBytesFile, System.Reflection.Assembly.GetExecutingAssembly());
+                using System.IO.Stream fis = ResourceUtil.GetResourceAsStream(bdBytesFile, System.Reflection.Assembly.GetExecutingAssembly());
                 TestLog.LogInfo(" File name " + bdBytesFile);
                 TestLog.LogInfo(" Stream name " + fis);
                 if (null == fis)
@@ -309,7 +309,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                 TestLog.LogInfo("Test data input param null!!");
                 throw new System.Exception("Test data input param null!!");
             }
-            TestLog.LogInfo("Input = " + input);
+            TestLog.LogInfo("Input = " + string.Join(" ", input));
             bsize = Int32.Parse(input[0]);
             bdBytesFile = input[1];
             lMax = Int32.Parse(input[2]);
@@ -339,7 +339,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
             {
                 TestLog.LogInfo("Starting execution of BDIPMSBDAccessGetBulk3TestCase...");
                 //Create FileInputStream Obj of File containing Byte representation of a Bulk Data file 
-                System.IO.Stream fis = ResourceUtil.GetResourceAsStream(bdBytesFile, System.Reflection.Assembly.GetExecutingAssembly());
+                using System.IO.Stream fis = ResourceUtil.GetResourceAsStream(bdBytesFile, System.Reflection.Assembly.GetExecutingAssembly());
                 TestLog.LogInfo(" File name " + bdBytesFile);
                 TestLog.LogInfo(" Stream name " + fis);
                 if (null == fis)
@@ -435,7 +435,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                 TestLog.LogInfo("Test data input param null!!");
                 throw new System.Exception("Test data input param null!!");
             }
-            TestLog.LogInfo("Input = " + input);
+            TestLog.LogInfo("Input = " + string.Join(" ", input));
             bsize = Int32.Parse(input[0]);
             bdBytesFile = input[1];
 
@@ -458,7 +458,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
             {
                 TestLog.LogInfo("Starting execution of BDIPMSBDinitTestCase...");
                 //Create Stream Obj of File containing Byte representation of a Bulk Data file 
-                System.IO.Stream fis = ResourceUtil.GetResourceAsStream(bdBytesFile, System.Reflection.Assembly.GetExecutingAssembly());
+                using System.IO.Stream fis = ResourceUtil.GetResourceAsStream(bdBytesFile, System.Reflection.Assembly.GetExecutingAssembly());
                 TestLog.LogInfo(" File name " + bdBytesFile);
                 TestLog.LogInfo(" Stream name " + fis); 
                 if (null == fis)
@@ -548,7 +548,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                 TestLog.LogInfo("Test data input param null!!");
                 throw new System.Exception("Test data input param null!!");
             }
-            TestLog.LogInfo("Input = " + input);
+            TestLog.LogInfo("Input = " + string.Join(" ", input));
             bsize = Int32.Parse(input[0]);
             bdBytesFile = input[1];
             offset = Int32.Parse(input[2]);
@@ -583,7 +583,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
             {
                 TestLog.LogInfo("Starting execution of BDIPMSBDRandomAccessGetBulkSegment1TestCase...");
                 //Create FileInputStream Obj of File containing Byte representation of a Bulk Data file 
-                System.IO.Stream fis = ResourceUtil.GetResourceAsStream(bdBytesFile, System.Reflection.Assembly.GetExecutingAssembly());
+                using System.IO.Stream fis = ResourceUtil.GetResourceAsStream(bdBytesFile, System.Reflection.Assembly.GetExecutingAssembly());
                 TestLog.LogInfo(" File name " + bdBytesFile);
                 TestLog.LogInfo(" Stream name " + fis);
                 if (null == fis)

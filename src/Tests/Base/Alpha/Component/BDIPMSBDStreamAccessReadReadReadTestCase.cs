@@ -63,7 +63,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                 throw new Exception("Test data input param null!!");
             }
 
-            TestLog.LogInfo("Input = " + input);
+            TestLog.LogInfo("Input = " + string.Join(" ", input));
             this.bsize = int.Parse(input[0]);
 
             this.bdBytesFile = input[1];
@@ -141,7 +141,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                 int lAct;
 
                 // get the resource from the Listing.
-                Stream inStream = ResourceUtil.GetResourceAsStream(this.bdBytesFile, Assembly.GetExecutingAssembly());
+                using Stream inStream = ResourceUtil.GetResourceAsStream(this.bdBytesFile, Assembly.GetExecutingAssembly());
                 TestLog.LogInfo(" File name " + this.bdBytesFile);
                 TestLog.LogInfo(" Stream name " + inStream);
 

@@ -20,7 +20,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 				return null;
 			}
 			byte[] bytes;
-			Stream stream = ResourceUtil.GetResourceAsStream(bulkDataValueName, Assembly.GetExecutingAssembly());
+			using Stream stream = ResourceUtil.GetResourceAsStream(bulkDataValueName, Assembly.GetExecutingAssembly());
 			if (stream == null)
 			{
 				bytes = Encoding.UTF8.GetBytes(bulkDataValueName);

@@ -81,7 +81,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 				TestLog.LogInfo("Test data input param null!!");
 				throw new Exception("Test data input param null!!");
 			}			
-			TestLog.LogInfo("Input = " + value);
+			TestLog.LogInfo("Input = " + string.Join(" ", value));
 			bsize = int.Parse(value[0]);
 			bdBytesFile = value[1];
 			n = int.Parse(value[2]);
@@ -143,7 +143,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 				TestLog.LogInfo("Starting execution of BDIPMSBDStreamAccessSkipReadReadTestCase...");
 				string strSpecNum;
 				//convert the bytes of file contents to FileInputStream
-				Stream stream = ResourceUtil.GetResourceAsStream(bdBytesFile,Assembly.GetExecutingAssembly());
+				using Stream stream = ResourceUtil.GetResourceAsStream(bdBytesFile,Assembly.GetExecutingAssembly());
 				TestLog.LogInfo(" File name " + bdBytesFile); 
 				TestLog.LogInfo(" Stream name " + stream); 
 

@@ -49,7 +49,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                 throw new Exception("Test data input param null!!");
             }
 
-            TestLog.LogInfo("Input = " + lStringArray);
+            TestLog.LogInfo("Input = " + string.Join(" ", lStringArray));
 
             bsize       = Int32.Parse(lStringArray[0]);
             bdBytesFile = lStringArray[1];
@@ -89,7 +89,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                 String exception;
 
                 /// Create File Input Stream and read bulkdata bytes file
-                System.IO.Stream InStream = ResourceUtil.GetResourceAsStream(bdBytesFile, System.Reflection.Assembly.GetExecutingAssembly());
+                using System.IO.Stream InStream = ResourceUtil.GetResourceAsStream(bdBytesFile, System.Reflection.Assembly.GetExecutingAssembly());
                 TestLog.LogInfo(" File name " + bdBytesFile);
                 TestLog.LogInfo(" Stream name " + InStream);
                 if (InStream == null)
