@@ -42,7 +42,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                 TestLog.LogInfo("Test data input param null!!");
                 throw new Exception("Test data input param null!!");
             }
-            TestLog.LogInfo("Input = " + eRList);       
+            TestLog.LogInfo("Input = " + string.Join(" ", eRList));       
             // Could have printed this list using a string.join function like that used for string[] output
             
             eRString = eRList[0];

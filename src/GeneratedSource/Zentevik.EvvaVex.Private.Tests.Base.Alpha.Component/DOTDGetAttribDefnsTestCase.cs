@@ -50,7 +50,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 				throw new Exception("Test data Output param null!!");
 			}
 
-			TestLog.LogInfo("Expected Result = " + temp);
+			TestLog.LogInfo("Expected Result = " + string.Join(" ", temp));
 
 			noOfAttribDefns = Convert.ToInt32(temp[0], 16);
 			tags = new int[noOfAttribDefns];

@@ -34,7 +34,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 				throw new Exception("Test data input param null!!");
 			}
 
-			TestLog.LogInfo("Input Data = " + temp);
+			TestLog.LogInfo("Input Data = " + string.Join(" ", temp));
 
 			nameOfParent = temp[0];
 

@@ -34,7 +34,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 				throw new Exception("Test data input param null!!");
 			}
 
-			TestLog.LogInfo("Input = " + temp);
+			TestLog.LogInfo("Input = " + string.Join(" ", temp));
 
 			objectType = temp[0];
 			tag = int.Parse(temp[1]);

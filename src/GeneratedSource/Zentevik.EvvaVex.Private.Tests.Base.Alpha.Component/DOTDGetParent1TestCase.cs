@@ -35,7 +35,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 				throw new Exception("Test data input param null!!");
 			}
 
-			TestLog.LogInfo("Input = " + temp);
+			TestLog.LogInfo("Input = " + string.Join(" ", temp));
 
 			childObjectType = temp[0];
 

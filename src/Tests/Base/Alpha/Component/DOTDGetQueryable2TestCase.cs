@@ -98,7 +98,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 				TestLog.LogInfo("Test data input param null!!");
 				throw new Exception("Test data input param null!!");
 			}
-			TestLog.LogInfo("Input = " + input);
+			TestLog.LogInfo("Input = " + string.Join(" ", input));
 			objectType = input[0];
 			tag = int.Parse(input[1]);
 			TestLog.LogInfo("Tag value read = " + tag);
