@@ -306,7 +306,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                             TestLog.LogInfo("Attribute values corresponding to " + attributeTags[i] + 
                                 " and " + attributeTags2[i] + " are equal, both equal to null");
                         }
-                        else if (dAVo2 != null && dO.GetAttributeValue(attributeTags[i]).Compare(dO2.GetAttributeValue(attributeTags2[i])) == CompareResult.Equal)
+                        else if (dAVo2 != null && dAVo2.Compare(dAVo) == CompareResult.Equal)
                         {
                             TestLog.LogInfo("Attribute values corresponding to " + attributeTags[i] + 
                                 " and " + attributeTags2[i] + " are equal");
