@@ -169,8 +169,8 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                         TestLog.LogInfo("stringArrayPatientName initialised");
                         try
                         {
-                            stringArrayPatientName.set_Element(0, "XXX");
-                            stringArrayPatientName.set_Element(1, "YYY");
+                            stringArrayPatientName[0] = "XXX";
+                            stringArrayPatientName[1] = "YYY";
                         }
                         catch (FailException ex)
                         {

@@ -29,7 +29,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 
             arrayUtil = new CompArrayUtil();
 
-            string[] input = testInput.GetString(2147549195u);
+            string[] input = testInput.GetString(0x8001000Bu);
             if (input == null)
             {
                 throw new Exception("Test data input param null!!");
@@ -47,7 +47,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
             {
                 data[i] = input[count++];
             }
-            string[] ex = testInput.GetString(2147549196u);
+            string[] ex = testInput.GetString(0x8001000Cu);
             if (ex == null)
             {
                 exResult = "";
@@ -227,54 +227,54 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
             arrayUtil = null;
         }
 
-       public void CompSetElement(IDataAttributeValue cmp, int index, string data)
+        public void CompSetElement(IDataAttributeValue cmp, int index, string data)
         {
             if (cmp is IByteArray)
             {
                 byte set = byte.Parse(data);
-                ((IByteArray)cmp).set_Element(index, set);
+                ((IByteArray)cmp)[index] = set;
 
             }
             else if (cmp is IInt16Array)
             {
                 short set = short.Parse(data);
-                ((IInt16Array)cmp).set_Element(index, set);
+                ((IInt16Array)cmp)[index] = set;
 
             }
             else if (cmp is IInt32Array)
             {
                 int set = int.Parse(data);
-                ((IInt32Array)cmp).set_Element(index, set);
+                ((IInt32Array)cmp)[index] = set;
 
             }
             else if (cmp is IInt64Array)
             {
                 long set = long.Parse(data);
-                ((IInt64Array)cmp).set_Element(index, set);
+                ((IInt64Array)cmp)[index] = set;
 
             }
             else if (cmp is IStringArray)
             {
                 string set = data;
-                ((IStringArray)cmp).set_Element(index, set);
+                ((IStringArray)cmp)[index] = set;
 
             }
             else if (cmp is IUInt16Array)
             {
                 ushort set = ushort.Parse(data);
-                ((IUInt16Array)cmp).set_Element(index, set);
+                ((IUInt16Array)cmp)[index] = set;
 
             }
             else if (cmp is IUInt32Array)
             {
                 uint set = uint.Parse(data);
-                ((IUInt32Array)cmp).set_Element(index, set);
+                ((IUInt32Array)cmp)[index] = set;
 
             }
             else if (cmp is ISingleArray)
             {
                 float set = float.Parse(data);
-                ((ISingleArray)cmp).set_Element(index, set);
+                ((ISingleArray)cmp)[index] = set;
 
             }
             else if (cmp is IDoubleArray)
@@ -285,18 +285,17 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
             }
             else if (cmp is IDataROIDArray)
             {
-                ((IDataROIDArray)cmp).set_Element(index, data);
+                ((IDataROIDArray)cmp)[index] = data;
 
             }
-
-}
+        }
 
         public bool CheckGetElement(IDataAttributeValue cmp, int index, string exResult)
         {
             bool res = false;
             if (cmp is IByteArray)
             {
-                byte result = ((IByteArray)cmp).get_Element(index);
+                byte result = ((IByteArray)cmp)[index];
                 if (result == byte.Parse(exResult))
                 {
                     res = true;
@@ -304,7 +303,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
             }
             else if (cmp is IInt16Array)
             {
-                short result = ((IInt16Array)cmp).get_Element(index);
+                short result = ((IInt16Array)cmp)[index];
                 if (result == short.Parse(exResult))
                 {
                     res = true;
@@ -312,7 +311,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
             }
             else if (cmp is IInt32Array)
             {
-                int result = ((IInt32Array)cmp).get_Element(index);
+                int result = ((IInt32Array)cmp)[index];
                 if (result == int.Parse(exResult))
                 {
                     res = true;
@@ -320,7 +319,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
             }
             else if (cmp is IInt64Array)
             {
-                long result = ((IInt64Array)cmp).get_Element(index);
+                long result = ((IInt64Array)cmp)[index];
                 if (result == long.Parse(exResult))
                 {
                     res = true;
@@ -328,7 +327,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
             }
             else if (cmp is IStringArray)
             {
-                string result = ((IStringArray)cmp).get_Element(index);
+                string result = ((IStringArray)cmp)[index];
                 if (result == exResult)
                 {
                     res = true;
@@ -336,7 +335,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
             }
             else if (cmp is IUInt16Array)
             {
-                ushort result = ((IUInt16Array)cmp).get_Element(index);
+                ushort result = ((IUInt16Array)cmp)[index];
                 if (result == ushort.Parse(exResult))
                 {
                     res = true;
@@ -344,7 +343,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
             }
             else if (cmp is IUInt32Array)
             {
-                uint result = ((IUInt32Array)cmp).get_Element(index);
+                uint result = ((IUInt32Array)cmp)[index];
                 if (result == uint.Parse(exResult))
                 {
                     res = true;
@@ -352,7 +351,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
             }
             else if (cmp is ISingleArray)
             {
-                float result = ((ISingleArray)cmp).get_Element(index);
+                float result = ((ISingleArray)cmp)[index];
                 if (result == float.Parse(exResult))
                 {
                     res = true;
@@ -368,7 +367,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
             }
             else if (cmp is IDataROIDArray)
             {
-                string result = ((IDataROIDArray)cmp).get_Element(index);
+                string result = ((IDataROIDArray)cmp)[index];
                 if (result == exResult)
                 {
                     res = true;

@@ -27,23 +27,19 @@ namespace Zentevik.EvvaVex.Private.Base.DataAccess.Values
 
         public T this[int index]
         {
-            get { return get_Element(index); }
-            set { set_Element(index, value); }
-        }
-
-        public T get_Element(int index)
-        {
-            Ready();
-            Require(index >= 0 && index < count, "No element " + index + " of " + count);
-            return elements[index];
-        }
-
-        public void set_Element(int index, T value)
-        {
-            Ready();
-            Require(index >= 0 && index < elements.Length && index <= count, "Cannot set element " + index + " of " + count + " in capacity " + elements.Length);
-            elements[index] = value;
-            count = Math.Max(count, index + 1);
+            get
+            {
+                Ready();
+                Require(index >= 0 && index < count, "No element " + index + " of " + count);
+                return elements[index];
+            }
+            set
+            {
+                Ready();
+                Require(index >= 0 && index < elements.Length && index <= count, "Cannot set element " + index + " of " + count + " in capacity " + elements.Length);
+                elements[index] = value;
+                count = Math.Max(count, index + 1);
+            }
         }
 
         public T[] GetElementsRange(int beginIndex, int endIndex)

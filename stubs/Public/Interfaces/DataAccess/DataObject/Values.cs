@@ -45,8 +45,6 @@ namespace Zentevik.EvvaVex.Public.Interfaces.DataAccess.DataObject
         void Init(int capacity);
         int Capacity { get; }
         T this[int index] { get; set; }
-        T get_Element(int index);
-        void set_Element(int index, T value);
         T[] GetElementsRange(int beginIndex, int endIndex);
         void SetElementsRange(int beginIndex, int endIndex, T[] values);
     }
