@@ -72,8 +72,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
         {
             TestLog.LogInfo("ArraySetGetElementRangeTestCase");
             arrayUtil = new CompArrayUtil();            
-            string[] inpTestInput;            
-            inpTestInput = ((IDataObjectReadAccess)testInput).GetString(2147549195u);
+            string[] inpTestInput = ((IDataObjectReadAccess)testInput).GetString(0x8001000Bu);
             if (inpTestInput == null)
             {
                 throw new Exception("Test data input param null!!");
@@ -93,14 +92,14 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                 data[i] = inpTestInput[count];
                 count = count + 1;
             }
-            string[] _eRes = ((IDataObjectReadAccess)testInput).GetString(2147549196u);
-            if (_eRes == null)
+            string[] exOutput = ((IDataObjectReadAccess)testInput).GetString(0x8001000Cu);
+            if (exOutput == null)
             {
                 exResult = "";
             }
             else
             {
-                exResult = _eRes[0];
+                exResult = exOutput[0];
             }
             TestLog.LogInfo("Performing test on SetGetElementRange");
             TestLog.LogInfo("Testing component of type " + compName);
@@ -274,7 +273,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
         /// <summary>
         /// This method is used to clean the teardown.
         /// </summary>
-        [TearDownAttribute]
+        [TearDown]
         public void CleanUp()
         {
             comp = null;
@@ -310,93 +309,93 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
             }
             if (cmp is IByteArray)
             {
-                byte[] _data = new byte[nr];
+                byte[] values = new byte[nr];
                 for (int i = 0; i < nr; i++)
                 {
-                    _data[i] = byte.Parse(data[i]);
+                    values[i] = byte.Parse(data[i]);
                 }
-                ((IByteArray)cmp).SetElementsRange(beginIndex, endIndex, _data);
+                ((IByteArray)cmp).SetElementsRange(beginIndex, endIndex, values);
             }
             else if (cmp is IInt16Array)
             {
-                short[] _data = new short[nr];
+                short[] values = new short[nr];
                 for (int i = 0; i < nr; i++)
                 {
-                    _data[i] = short.Parse(data[i]);
+                    values[i] = short.Parse(data[i]);
                 }
-                ((IInt16Array)cmp).SetElementsRange(beginIndex, endIndex, _data);
+                ((IInt16Array)cmp).SetElementsRange(beginIndex, endIndex, values);
             }
             else if (cmp is IInt32Array)
             {
-                int[] _data = new int[nr];
+                int[] values = new int[nr];
                 for (int i = 0; i < nr; i++)
                 {
-                    _data[i] = int.Parse(data[i]);
+                    values[i] = int.Parse(data[i]);
                 }
-                ((IInt32Array)cmp).SetElementsRange(beginIndex, endIndex, _data);
+                ((IInt32Array)cmp).SetElementsRange(beginIndex, endIndex, values);
             }
             else if (cmp is IInt64Array)
             {
-                long[] _data = new long[nr];
+                long[] values = new long[nr];
                 for (int i = 0; i < nr; i++)
                 {
-                    _data[i] = long.Parse(data[i]);
+                    values[i] = long.Parse(data[i]);
                 }
-                ((IInt64Array)cmp).SetElementsRange(beginIndex, endIndex, _data);
+                ((IInt64Array)cmp).SetElementsRange(beginIndex, endIndex, values);
             }
             else if (cmp is IStringArray)
             {
-                string[] _data = new string[nr];
+                string[] values = new string[nr];
                 for (int i = 0; i < nr; i++)
                 {
-                    _data[i] = data[i];
+                    values[i] = data[i];
                 }
-                ((IStringArray)cmp).SetElementsRange(beginIndex, endIndex, _data);
+                ((IStringArray)cmp).SetElementsRange(beginIndex, endIndex, values);
             }
             else if (cmp is IUInt16Array)
             {
-                ushort[] _data = new ushort[nr];
+                ushort[] values = new ushort[nr];
                 for (int i = 0; i < nr; i++)
                 {
-                    _data[i] = ushort.Parse(data[i]);
+                    values[i] = ushort.Parse(data[i]);
                 }
-                ((IUInt16Array)cmp).SetElementsRange(beginIndex, endIndex, _data);
+                ((IUInt16Array)cmp).SetElementsRange(beginIndex, endIndex, values);
             }
             else if (cmp is IUInt32Array)
             {
-                uint[] _data = new uint[nr];
+                uint[] values = new uint[nr];
                 for (int i = 0; i < nr; i++)
                 {
-                    _data[i] = uint.Parse(data[i]);
+                    values[i] = uint.Parse(data[i]);
                 }
-                ((IUInt32Array)cmp).SetElementsRange(beginIndex, endIndex, _data);
+                ((IUInt32Array)cmp).SetElementsRange(beginIndex, endIndex, values);
             }
             else if (cmp is ISingleArray)
             {
-                float[] _data = new float[nr];
+                float[] values = new float[nr];
                 for (int i = 0; i < nr; i++)
                 {
-                    _data[i] = float.Parse(data[i]);
+                    values[i] = float.Parse(data[i]);
                 }
-                ((ISingleArray)cmp).SetElementsRange(beginIndex, endIndex, _data);
+                ((ISingleArray)cmp).SetElementsRange(beginIndex, endIndex, values);
             }
             else if (cmp is IDoubleArray)
             {
-                double[] _data = new double[nr];
+                double[] values = new double[nr];
                 for (int i = 0; i < nr; i++)
                 {
-                    _data[i] = double.Parse(data[i]);
+                    values[i] = double.Parse(data[i]);
                 }
-                ((IDoubleArray)cmp).SetElementsRange(beginIndex, endIndex, _data);
+                ((IDoubleArray)cmp).SetElementsRange(beginIndex, endIndex, values);
             }
             else if (cmp is IDataROIDArray)
             {
-                string[] _data = new string[nr];
+                string[] values = new string[nr];
                 for (int i = 0; i < nr; i++)
                 {
-                    _data[i] = data[i];
+                    values[i] = data[i];
                 }
-                ((IDataROIDArray)cmp).SetElementsRange(beginIndex, endIndex, _data);
+                ((IDataROIDArray)cmp).SetElementsRange(beginIndex, endIndex, values);
             }
         }
 

@@ -385,14 +385,14 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                     else if (cmp is IDoubleArray)
                     {
                         Double val = Double.Parse(data[i]);
-                        ((IDoubleArray)cmp)[i] = (double)val;
+                        ((IDoubleArray)cmp)[i] = val;
 
                     }
                     else if (cmp is ISingleArray)
                     {
                         float val = float.Parse(data[i]);
 
-                        ((ISingleArray)cmp)[i] = (float)val;
+                        ((ISingleArray)cmp)[i] = val;
                     }
                     else
                     {

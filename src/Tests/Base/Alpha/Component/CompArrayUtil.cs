@@ -5,6 +5,7 @@ using Zentevik.EvvaVex.Public.Interfaces.DataAccess.DataObject;
 using Zentevik.EvvaVex.Public.Interfaces.DataAccess.InformationModels;
 using Zentevik.EvvaVex.Public.Exceptions;
 using Zentevik.EvvaVex.Public.Interfaces.DataAccess;
+using Type = Zentevik.EvvaVex.Public.Base.Foundation.ToolKit.Type;
 
 namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 {
@@ -78,7 +79,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                     else if (cmp is ISingleArray) // Single
                     {
                         float tmp = float.Parse(data[index]);
-                        ((ISingleArray)cmp)[index] = (Single)tmp;
+                        ((ISingleArray)cmp)[index] = tmp;
                     }
                     else if (cmp is IDoubleArray) //Double
                     {
@@ -145,7 +146,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                     // Create the tag
                     g = Convert.ToInt32("0x" + data[index++], 16);
                     e = Convert.ToInt32("0x" + data[index++], 16);
-                    tag = (g << 16) | (e & 0x0000ffff);
+                    tag = (g << 16) | (e & Constants.MASK_16LSB);
                     TestLog.LogInfo("'tag = f(g,e)' is executed and tag = " + tag);
 
                     try
@@ -199,7 +200,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
             switch (type)
             {
                 // Int16
-                case 1:
+                case (int)Type.INT16:
                     try
                     {
                         dAV = (IDataAttributeValue)Broker.GetBroker("DICOM").CreateInstance("IInt16");
@@ -214,7 +215,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                     }
                     break;
                 // UInt16
-                case 3:
+                case (int)Type.UINT16:
                     try
                     {
                         dAV = (IDataAttributeValue)Broker.GetBroker("DICOM").CreateInstance("IUInt16");
@@ -229,7 +230,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                     }
                     break;
                 // Int32
-                case 5:
+                case (int)Type.INT32:
                     try
                     {
                         dAV = (IDataAttributeValue)Broker.GetBroker("DICOM").CreateInstance("IInt32");
@@ -244,7 +245,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                     }
                     break;
                 // UInt32
-                case 7:
+                case (int)Type.UINT32:
                     try
                     {
                         dAV = (IDataAttributeValue)Broker.GetBroker("DICOM").CreateInstance("IUInt32");
@@ -259,7 +260,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                     }
                     break;
                 // Int64
-                case 9:
+                case (int)Type.INT64:
                     try
                     {
                         dAV = (IDataAttributeValue)Broker.GetBroker("DICOM").CreateInstance("IInt64");
@@ -274,7 +275,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                     }
                     break;
                 // Single
-                case 11:
+                case (int)Type.SINGLE:
                     try
                     {
                         dAV = (IDataAttributeValue)Broker.GetBroker("DICOM").CreateInstance("ISingle");
@@ -289,7 +290,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                     }
                     break;
                 // Double
-                case 13:
+                case (int)Type.DOUBLE:
                     try
                     {
                         dAV = (IDataAttributeValue)Broker.GetBroker("DICOM").CreateInstance("IDouble");
@@ -304,7 +305,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                     }
                     break;
                 // String
-                case 15:
+                case (int)Type.STRING:
                     try
                     {
                         dAV = (IDataAttributeValue)Broker.GetBroker("DICOM").CreateInstance("IString");
@@ -319,7 +320,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                     }
                     break;
                 // DataROID
-                case 17:
+                case (int)Type.DATAROID:
                     try
                     {
                         dAV = (IDataAttributeValue)Broker.GetBroker("DICOM").CreateInstance("IDataROID");
@@ -334,7 +335,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                     }
                     break;
                 // Int16Array
-                case 2:
+                case (int)Type.INT16ARRAY:
                     try
                     {
                         dAV = (IDataAttributeValue)Broker.GetBroker("DICOM").CreateInstance("IInt16Array");
@@ -353,7 +354,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                     }
                     break;
                 // UInt16Array
-                case 4:
+                case (int)Type.UINT16ARRAY:
                     try
                     {
                         dAV = (IDataAttributeValue)Broker.GetBroker("DICOM").CreateInstance("IUInt16Array");
@@ -372,7 +373,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                     }
                     break;
                 // Int32Array
-                case 6:
+                case (int)Type.INT32ARRAY:
                     try
                     {
                         dAV = (IDataAttributeValue)Broker.GetBroker("DICOM").CreateInstance("IInt32Array");
@@ -391,7 +392,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                     }
                     break;
                 // UInt32Array
-                case 8:
+                case (int)Type.UINT32ARRAY:
                     try
                     {
                         dAV = (IDataAttributeValue)Broker.GetBroker("DICOM").CreateInstance("IUInt32Array");
@@ -411,7 +412,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 
                     break;
                 // Int64Array
-                case 10:
+                case (int)Type.INT64ARRAY:
                     try
                     {
                         dAV = (IDataAttributeValue)Broker.GetBroker("DEFAULT").CreateInstance("IInt64Array");
@@ -430,7 +431,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                     }
                     break;
                 // SingleArray
-                case 12:
+                case (int)Type.SINGLEARRAY:
                     try
                     {
                         dAV = (IDataAttributeValue)Broker.GetBroker("DICOM").CreateInstance("ISingleArray");
@@ -449,7 +450,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                     }
                     break;
                 // DoubleArray
-                case 14:
+                case (int)Type.DOUBLEARRAY:
                     try
                     {
                         dAV = (IDataAttributeValue)Broker.GetBroker("DICOM").CreateInstance("IDoubleArray");
@@ -468,7 +469,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                     }
                     break;
                 // StringArray
-                case 16:
+                case (int)Type.STRINGARRAY:
                     try
                     {
                         dAV = (IDataAttributeValue)Broker.GetBroker("DICOM").CreateInstance("IStringArray");
@@ -488,7 +489,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 
                     break;
                 // DataROIDArray
-                case 18:
+                case (int)Type.DATAROIDARRAY:
                     try
                     {
                         dAV = (IDataAttributeValue)Broker.GetBroker("DICOM").CreateInstance("IDataROIDArray");
@@ -508,7 +509,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                     }
                     break;
                 // ByteArray
-                case 0:
+                case (int)Type.BYTEARRY:
                     try
                     {
                         dAV = (IDataAttributeValue)Broker.GetBroker("DICOM").CreateInstance("IByteArray");
@@ -527,7 +528,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                     }
                     break;
                 // DataObject
-                case 19:
+                case (int)Type.DATAOBJECT:
                     int index = 0;
                     // Determine the DataObject type to create
                     string dataObjectType = data[index++];
@@ -605,7 +606,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                     }
                     break;
                 // DataObjectArray
-                case 20:
+                case (int)Type.DATAOBJECTARRAY:
                     int size = int.Parse(data[0]);
                     dAV = (IDataAttributeValue)Broker.GetBroker("DICOM").CreateInstance("IDataObjectArray");
                     ((IDataObjectArray)dAV).Init(size);

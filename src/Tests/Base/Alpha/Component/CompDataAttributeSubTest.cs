@@ -55,7 +55,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                 }
                 if (data != null)
                 {
-                    ((IInt16Array)v).Init((data.Length));
+                    ((IInt16Array)v).Init(data.Length);
                     for (int i = 0; i < data.Length; i++)
                     {
                         ((IInt16Array)v)[i] = Int16.Parse(data[i]);
@@ -76,7 +76,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                 }
                 if (data != null)
                 {
-                    ((IUInt16Array)v).Init((data.Length));
+                    ((IUInt16Array)v).Init(data.Length);
                     for (int i = 0; i < data.Length; i++)
                     {
                         ((IUInt16Array)v)[i] = (ushort)(Int16.Parse(data[i]));
@@ -97,7 +97,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                 }
                 if (data != null)
                 {
-                    ((IInt32Array)v).Init((data.Length));
+                    ((IInt32Array)v).Init(data.Length);
                     for (int i = 0; i < data.Length; i++)
                     {
                         ((IInt32Array)v)[i] = Int32.Parse(data[i]);
@@ -118,7 +118,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                 }
                 if (data != null)
                 {
-                    ((IUInt32Array)v).Init((data.Length));
+                    ((IUInt32Array)v).Init(data.Length);
                     for (int i = 0; i < data.Length; i++)
                     {
                         ((IUInt32Array)v)[i] = UInt32.Parse(data[i]);
@@ -139,7 +139,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                 }
                 if (data != null)
                 {
-                    ((IInt64Array)v).Init((data.Length));
+                    ((IInt64Array)v).Init(data.Length);
                     for (int i = 0; i < data.Length; i++)
                     {
                         ((IInt64Array)v)[i] = Int64.Parse(data[i]);
@@ -160,7 +160,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                 }
                 if (data != null)
                 {
-                    ((ISingleArray)v).Init((data.Length));
+                    ((ISingleArray)v).Init(data.Length);
                     for (int i = 0; i < data.Length; i++)
                     {
                         ((ISingleArray)v)[i] = Single.Parse(data[i]);
@@ -181,7 +181,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                 }
                 if (data != null)
                 {
-                    ((IDoubleArray)v).Init((data.Length));
+                    ((IDoubleArray)v).Init(data.Length);
                     for (int i = 0; i < data.Length; i++)
                     {
                         ((IDoubleArray)v)[i] = Double.Parse(data[i]);
@@ -202,7 +202,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                 }
                 if (data != null)
                 {
-                    ((IStringArray)v).Init((data.Length));
+                    ((IStringArray)v).Init(data.Length);
                     for (int i = 0; i < data.Length; i++)
                     {
                         ((IStringArray)v)[i] = data[i];
@@ -217,7 +217,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 
                     if (data != null)
                     {
-                        ((IDataROIDArray)v).Init((data.Length));
+                        ((IDataROIDArray)v).Init(data.Length);
                         for (int i = 0; i < data.Length; i++)
                         {
                             ((IDataROIDArray)v)[i] = data[i];
@@ -353,7 +353,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                 }
                 if (data != null)
                 {
-                    ((ISingle)v).Value = unchecked((Single)Single.Parse(data[0]));
+                    ((ISingle)v).Value = Single.Parse(data[0]);
                 }
                 break;
 

@@ -38,8 +38,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
             int j = 0;
             compName = testParam[0];
             comp = (IDataAttributeValue)Broker.CreateInstance(compName, context);
-            String[] tmperParam = testParam;
-            capacity = Int32.Parse(tmperParam[1]);
+            capacity = Int32.Parse(testParam[1]);
             TestLog.LogInfo("capacity = " + capacity);
             String[] values = new String[capacity];
             j = 2;
@@ -47,7 +46,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
             String str = "[";
             for (int i = 0; i < capacity; i++)
             {
-                values[i] = tmperParam[j++];
+                values[i] = testParam[j++];
                 str += values[i];
                 if (i != capacity - 1)
                 {
@@ -57,7 +56,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
             str += "]";
             TestLog.LogInfo("data = " + str);
 
-            bool explicitVR = tmperParam[j++].ToUpper().Equals("TRUE");
+            bool explicitVR = testParam[j++].ToUpper().Equals("TRUE");
             bool bigEndian = testParam[j++].ToUpper().Equals("TRUE");
 
             int compressFormat = 1;
@@ -72,11 +71,11 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
             transferSyntax = Broker.CreateInstance("IDICOMTransferSyntax", "DICOM") as IDICOMTransferSyntax;
             transferSyntax.Init(explicitVR, bigEndian, compressFormat, transferSyntaxUID);
 
-            String str1 = tmperParam[j++];
+            String vrName = testParam[j++];
 
             for (int i = 0; i < DicomValueRepresentationStrings.dicomVRStrings.Length; i++)
             {
-                if (str1.EndsWith(DicomValueRepresentationStrings.dicomVRStrings[i]))
+                if (vrName.EndsWith(DicomValueRepresentationStrings.dicomVRStrings[i]))
                 {
                     dicomRepresentation = i;
                     break;
@@ -85,7 +84,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 
             data = new byte[capacity];
 
-            if (dicomRepresentation == 9 || comp is IInt64 || dicomRepresentation == 5 || comp is IString || dicomRepresentation == 21)
+            if (dicomRepresentation == (int)DicomValueRepresentation.IS || comp is IInt64 || dicomRepresentation == (int)DicomValueRepresentation.DS || comp is IString || dicomRepresentation == (int)DicomValueRepresentation.UI)
             {
                 for (int i = 0; i < capacity; i++)
                 {
@@ -102,13 +101,12 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
             }
             TestLog.LogInfo(" TransferSyntax 'tx'(UseExplicitVR,UseBigIndian,CompressFormat) = " + explicitVR + "," + bigEndian + "," + compressFormat + " DICOM rep 'dr' = " + dicomRepresentation);
 
-            String[] tempExRes;
-            tempExRes = testInput.GetString(0x8001000C);
-            if (tempExRes == null)
+            String[] exOutput = testInput.GetString(0x8001000C);
+            if (exOutput == null)
             {
                 throw new Exception("Test data output param null!!");
             }
-            exResult = tempExRes[0];
+            exResult = exOutput[0];
             TestLog.LogInfo("Expectedresults = " + exResult);
             if (comp is IString)
             {
@@ -190,7 +188,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
             }
         }
 
-        [TearDownAttribute]
+        [TearDown]
         public void CleanUp()
         {
             data = null;
@@ -279,7 +277,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                 else if (cmp is IDouble)
                 {
                     Double value = Double.Parse(data);
-                    if (((IDouble)cmp).Value == (Double)value)
+                    if (((IDouble)cmp).Value == value)
                     {
                         return true;
                     }

@@ -40,7 +40,6 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
             compName = testParam[0];
 
             comp = (IDataAttributeValue)Broker.CreateInstance(compName, context);
-            String[] tmperParam = testParam;
             // There is only 1 component value
             capacity = 1;
 
@@ -57,8 +56,8 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                     data[i] = CompXXXSubTest.ReplaceEscapeChars(data[i]);
                 }
             }
-            bool explicitVR = tmperParam[j++].ToUpper().Equals("TRUE");
-            bool bigEndian = tmperParam[j++].ToUpper().Equals("TRUE");
+            bool explicitVR = testParam[j++].ToUpper().Equals("TRUE");
+            bool bigEndian = testParam[j++].ToUpper().Equals("TRUE");
 
             int compressFormat = 1;
             String transferSyntaxUID = "JPEG_LOSSY_BASELINE";
@@ -72,11 +71,11 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
             transferSyntax = Broker.CreateInstance("IDICOMTransferSyntax", "DICOM") as IDICOMTransferSyntax;
             transferSyntax.Init(explicitVR, bigEndian, compressFormat, transferSyntaxUID);
 
-            String str = tmperParam[j++];
+            String vrName = testParam[j++];
 
             for (int i = 0; i < DicomValueRepresentationStrings.dicomVRStrings.Length; i++)
             {
-                if (str.EndsWith(DicomValueRepresentationStrings.dicomVRStrings[i]))
+                if (vrName.EndsWith(DicomValueRepresentationStrings.dicomVRStrings[i]))
                 {
                     dicomRepresentation = i;
                     break;
@@ -85,18 +84,17 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 
             TestLog.LogInfo(" TransferSyntax 'tx'(UseExplicitVR,UseBigIndian,CompressFormat) = " + explicitVR + "," + bigEndian + "," + compressFormat + " DICOM rep 'dr' = " + dicomRepresentation);
 
-            String[] tempExRes;
-            tempExRes = testInput.GetString(0x8001000C);
-            if (tempExRes == null)
+            String[] exOutput = testInput.GetString(0x8001000C);
+            if (exOutput == null)
             {
                 throw new Exception("Test data output param null!!");
             }
-            int n = tempExRes.Length;
+            int n = exOutput.Length;
             exResult = new String[n];
             String str1 = "[";
             for (int i = 0; i < n; i++)
             {
-                exResult[i] = tempExRes[i];
+                exResult[i] = exOutput[i];
                 str1 += exResult[i];
                 if (i != n - 1)
                 {
@@ -177,12 +175,12 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 
                 if (!status && result.Length == exResult.Length)
                 {
-                    if (dicomRepresentation == 9 || comp is IInt64 || dicomRepresentation == 5 || comp is IString || dicomRepresentation == 21)
+                    if (dicomRepresentation == (int)DicomValueRepresentation.IS || comp is IInt64 || dicomRepresentation == (int)DicomValueRepresentation.DS || comp is IString || dicomRepresentation == (int)DicomValueRepresentation.UI)
                     {
                         for (int i = 0; i < result.Length; i++)
                         {
-                            Byte tmpubyte = Byte.Parse(exResult[i]);
-                            if (tmpubyte == result[i])
+                            Byte num = Byte.Parse(exResult[i]);
+                            if (num == result[i])
                             {
                                 status = true;
                             }
@@ -230,7 +228,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
             }
         }
 
-        [TearDownAttribute]
+        [TearDown]
         public void CleanUp()
         {
             data = null;

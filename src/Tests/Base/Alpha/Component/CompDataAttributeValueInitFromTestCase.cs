@@ -75,7 +75,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 
         } // end of Execute()
 
-        [TearDownAttribute]
+        [TearDown]
         public void CleanUp()
         {
             comp = null;

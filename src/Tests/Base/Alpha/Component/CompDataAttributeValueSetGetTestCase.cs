@@ -19,7 +19,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
         public void Init(IDataObject testInput)
         {
             TestLog.LogInfo("PrimarySetGetTestCase");
-            string[] input = testInput.GetString(2147549195u);
+            string[] input = testInput.GetString(0x8001000Bu);
             if (input == null)
                 throw new Exception("Test data input param null!!");
             compName = input[0];
@@ -103,7 +103,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                 else if (cmp is IDouble)
                 {
                     double v = Double.Parse(data);
-                    (cmp as IDouble).Value = (double)v;
+                    (cmp as IDouble).Value = v;
                 }
                 else if (cmp is IDataROID)
                 {
@@ -183,7 +183,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                 else if (cmp is IDouble)
                 {
                     double v = Double.Parse(data);
-                    if ((cmp as IDouble).Value == (double)v)
+                    if ((cmp as IDouble).Value == v)
                     {
                         return true;
                     }

@@ -26,7 +26,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                 {
                     TestLog.LogInfo(e.Message);
                 }
-                return (dataObjectArrayObject);
+                return dataObjectArrayObject;
             }
         }
 
@@ -128,7 +128,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                 for (int i = 0; i < array.Length; i++)
                 {
                     ((IDataObjectArray)cmp)[i] = array[i];
-            }
+                }
             }
             return cmp;
         }
@@ -184,17 +184,17 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 
         public static IDataObject[] CreateDataObjectArray(Int32 capacity, String[] data)
         {
-            int attrVRValue = 0, attrTotValue = 0;
+            int index = 0, attrCount = 0;
 
             IDataObject[] arr = new IDataObject[capacity];
 
             for (int j = 0; j < capacity; j++)
             {
-                String brokerName = data[attrVRValue++];//brokerName
+                String dataObjectType = data[index++];
 
                 try
                 {
-                    dataDict = CompTestUtil.CreateDictionary("DICOM", data[attrVRValue++]);
+                    dataDict = CompTestUtil.CreateDictionary("DICOM", data[index++]);
 
                 }
                 catch (InitializationException e)
@@ -202,27 +202,27 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                     TestLog.LogInfo(e.Message);
                 }
 
-                arr[j]=DICOMDataObjectHelper.CreateDataObject(brokerName, dataDict,"DICOM");
+                arr[j] = DICOMDataObjectHelper.CreateDataObject(dataObjectType, dataDict, "DICOM");
 
-                attrTotValue = Int32.Parse(data[attrVRValue++]);
-                TestLog.LogInfo("After getting no.of attributes" + attrTotValue);
+                attrCount = Int32.Parse(data[index++]);
+                TestLog.LogInfo("After getting no.of attributes" + attrCount);
                 Int32 attrGroup, attrElem, attrTag, attrLen;
-                Int32 dummyval = -1, dummyval1 = -1;
+                Int32 representation = -1, dicomRepresentation = -1;
 
-                for (int k = 0; k < (attrTotValue); k++)
+                for (int k = 0; k < attrCount; k++)
                 {
 
-                    attrGroup = Convert.ToInt32("0x" + data[attrVRValue++], 16);
-                    attrElem = Convert.ToInt32("0x" + data[attrVRValue++], 16);
-                    attrTag = ((attrGroup << 16) + (attrElem & 0xFFFF));
+                    attrGroup = Convert.ToInt32("0x" + data[index++], 16);
+                    attrElem = Convert.ToInt32("0x" + data[index++], 16);
+                    attrTag = ((attrGroup << 16) + (attrElem & Constants.MASK_16LSB));
 
 
                     TestLog.LogInfo("'tag = f(g,e)' is executed and tag = " + attrTag);
                     try
                     {
 
-                        dummyval = arr[j].GetAttribute((uint)attrTag).DORLELIORepresentation;
-                        dummyval1 = arr[j].GetAttribute((uint)attrTag).DICOMRepresentation;
+                        representation = arr[j].GetAttribute((uint)attrTag).DORLELIORepresentation;
+                        dicomRepresentation = arr[j].GetAttribute((uint)attrTag).DICOMRepresentation;
                     }
                     catch (NotPresentException)
                     {
@@ -231,17 +231,17 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                     }
 
 
-                    attrLen = Int32.Parse(data[attrVRValue++]);
+                    attrLen = Int32.Parse(data[index++]);
 
                     string[] attrData = new String[attrLen];
                     for (int i = 0; i < attrLen; i++)
                     {
-                        attrData[i] = data[attrVRValue++];
+                        attrData[i] = data[index++];
                     }
                     IDataAttributeValue att = null;
                     try
                     {
-                        att = CreateSetType(dummyval, attrData);
+                        att = CreateSetType(representation, attrData);
                     }
                     catch (Exception)
                     {
@@ -249,7 +249,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                         throw;
                     }
 
-                    ((IDataObjectAttributeModify)arr[j]).SetAttributeValue((uint)attrTag, dummyval, dummyval1, att);
+                    ((IDataObjectAttributeModify)arr[j]).SetAttributeValue((uint)attrTag, representation, dicomRepresentation, att);
                 }
             }
             return arr;
@@ -257,11 +257,10 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 
         public static IDataAttributeValue CreateSetType(int type, string[] data)
         {
-		  IDataAttributeValue attr = null;
-		  
-		switch (type)
+            IDataAttributeValue attr = null;
+
+            switch (type)
             {
-			
                 case (int)Type.INT16:
 
                     try
@@ -576,8 +575,8 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                 case (int)Type.DATAOBJECT:
                     {
                         //Creating type DataObject!!
-                        Int32 typeDataObjVrVal = 0;
-                        String typeDataObjBrokerName = data[typeDataObjVrVal++];
+                        Int32 index = 0;
+                        String dataObjectType = data[index++];
                         IDataDictionary dict1 = null;
                         int attrsValTC = 0;
                         int[] max_attr = { 1 };
@@ -585,7 +584,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 
                         try
                         {
-                            dict1 = CompTestUtil.CreateDictionary("DICOM", data[typeDataObjVrVal++]);
+                            dict1 = CompTestUtil.CreateDictionary("DICOM", data[index++]);
                         }
                         catch (InitializationException e)
                         {
@@ -593,9 +592,9 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                             throw new Exception("Invalid InitializationException!!", e);
                         }
 
-                        attr = (IDataAttributeValue)(DICOMDataObjectHelper.CreateDataObject(typeDataObjBrokerName, dict1,"DICOM"));
+                        attr = (IDataAttributeValue)DICOMDataObjectHelper.CreateDataObject(dataObjectType, dict1, "DICOM");
                         int actualAttrsValue = ((IDataObject)attr).NumberOfAttributes;
-                        refTags = new uint[(int)actualAttrsValue];
+                        refTags = new uint[actualAttrsValue];
 
                         int actualNumberOfTagsReturned = 0;
 
@@ -604,7 +603,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                             refTags = ((IDataObject)attr).AttributeTags;
                             actualNumberOfTagsReturned = refTags.Length;
                         }
-                        catch (Public.Exceptions.FailException e)
+                        catch (FailException e)
                         {
                             TestLog.LogInfo("Invalid FailException, getAttributeTags method!!");
                             throw new Exception("Invalid FailException!!", e);
@@ -623,18 +622,18 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 
                         for (int i = 0; i < actualAttrsValue; i++)
                         {
-                            attrsValTC = Int32.Parse(data[typeDataObjVrVal++]);
+                            attrsValTC = Int32.Parse(data[index++]);
                             string[] refData = new string[attrsValTC];
                             for (int j = 0; j < attrsValTC; j++)
                             {
-                                refData[j] = data[typeDataObjVrVal++];
+                                refData[j] = data[index++];
                             }
-                            int dummyval1 = -1;
+                            int dicomRepresentation = -1;
 
                             try
                             {
                                 type = ((IDataObject)attr).GetAttribute(refTags[i]).DORLELIORepresentation;
-                                dummyval1 = ((IDataObject)attr).GetAttribute(refTags[i]).DICOMRepresentation;
+                                dicomRepresentation = ((IDataObject)attr).GetAttribute(refTags[i]).DICOMRepresentation;
                             }
                             catch (NotPresentException)
                             {
@@ -642,7 +641,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                             }
 
                             IDataAttributeValue att = CreateSetType(type, refData);
-                            ((IDataObjectAttributeModify)attr).SetAttributeValue(refTags[i], type, dummyval1, att);
+                            ((IDataObjectAttributeModify)attr).SetAttributeValue(refTags[i], type, dicomRepresentation, att);
                         }
 
                         break;
@@ -668,22 +667,17 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                         }
                     }
 
-                break;
-                     }
+                    break;
+                }
 
                 default:
-                break;
-
-
-
+                    break;
             }//end of switch
 
             return attr;
         }
 
-        public static
-        bool
-        CompareEncodedResult(string[] exResult, byte[] result)
+        public static bool CompareEncodedResult(string[] exResult, byte[] result)
         {
             int i = 0, j, val, k = 0;
             string str;

@@ -15,7 +15,7 @@ using Zentevik.EvvaVex.Public.Exceptions;
 namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 {
     /// <summary>
-    /// Sub tests with any of the DORLELIO 2.0 Base organsAlpha component, this class represents a generic abstract level of bundling testcases.
+    /// Sub tests with any of the DORLELIO 2.0 Base Alpha component, this class represents a generic abstract level of bundling testcases.
     /// </summary>
     public abstract class CompSubtest
     {
@@ -72,18 +72,18 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
             {
                 IDataAttributeDefinition dad = (IDataAttributeDefinition)attrDef[index];
 
-                int attrTag = (int)dad.Tag;
+                uint attrTag = dad.Tag;
 
                 try
                 {
-                    switch (def.GetMandatoriness((uint)attrTag))
+                    switch (def.GetMandatoriness(attrTag))
                     {
                         case (int)MandatorinessType.ObjectKey:
                         case (int)MandatorinessType.Mandatory:
                             try
                             {
                                 ((IDataObjectAttributeModify)dataObject).
-                                    SetAttributeValue((uint)attrTag,
+                                    SetAttributeValue(attrTag,
                                     dad.Representation,
                                     dad.DICOMRepresentation,
                                     null);
@@ -97,11 +97,11 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                         default:
                             break;
                     }
-                    }
-                    catch (NotPresentException)
-                    {
-                        return false;
-            }
+                }
+                catch (NotPresentException)
+                {
+                    return false;
+                }
             }
             return true;
         }

@@ -24,10 +24,9 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
         /// It is assumed that the current broker context has been set appropriately
         /// (and hope that it isn't changed until the component tests are complete)
         /// </summary>
-        public static Zentevik.EvvaVex.Public.Interfaces.DataAccess.InformationModels.IDataDictionary 
-            CreateDictionary(IBroker contextBroker, string propertyBundleName)
+        public static IDataDictionary CreateDictionary(IBroker contextBroker, string propertyBundleName)
         {
-            Zentevik.EvvaVex.Public.Interfaces.DataAccess.InformationModels.IDataDictionary dataDictionary = null;
+            IDataDictionary dataDictionary = null;
 
             try
             {
@@ -53,18 +52,18 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
             {
                 if ((recCodeDictionary != null) && (recCodeDictionary.Length > 0))
                 {
-                	if (dataDictionary is IDICOMDataDictionary)
-            		{
-                ((IDICOMDataDictionaryModify)dataDictionary).InitDICOM(defaultDirectory, dictionaryIndex, recCodeDictionary, null, null);
-                    }
-                else
+                    if (dataDictionary is IDICOMDataDictionary)
                     {
-                /* In case of DORLELIO data dictionary support tag group and local element mapping which is required for
+                        ((IDICOMDataDictionaryModify)dataDictionary).InitDICOM(defaultDirectory, dictionaryIndex, recCodeDictionary, null, null);
+                    }
+                    else
+                    {
+                        /* In case of DORLELIO data dictionary support tag group and local element mapping which is required for
                          * any test case which requires TestDataObject
                          */
                         ((IDataDictionaryModify)dataDictionary).Init(defaultDirectory, dictionaryIndex, null, true);
                     }
-            }
+                }
             }
             catch (Exception ex)
             {
@@ -85,16 +84,11 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
         /// <param name="brokerContextName"></param>
         /// <param name="propertyBundleName"></param>
         /// <returns></returns>
-        public static Zentevik.EvvaVex.Public.Interfaces.DataAccess.InformationModels.IDataDictionary 
-            CreateDictionary(String brokerContextName, string propertyBundleName)
+        public static IDataDictionary CreateDictionary(String brokerContextName, string propertyBundleName)
         {
-            Zentevik.EvvaVex.Public.Interfaces.DataAccess.InformationModels.IDataDictionary dataDictionary = null;
-            
-            IBroker ctxBroker = Zentevik.EvvaVex.Private.Base.Utilities.Brokering.Broker.GetBroker(brokerContextName);
+            IBroker ctxBroker = Broker.GetBroker(brokerContextName);
 
-            dataDictionary = CreateDictionary(ctxBroker, propertyBundleName);
-
-            return dataDictionary;
+            return CreateDictionary(ctxBroker, propertyBundleName);
         }
     }
 }

@@ -11,7 +11,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
         #region ReplaceEscapeChars
         public static string ReplaceEscapeChars(string str)
         {
-            string result = new string("".ToCharArray());
+            string result = "";
             int startPos = 0;
             // search for the back slash char
             int bspos = str.IndexOf('\\');
@@ -20,7 +20,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                 // copy everything so far;
                 result += str.Substring(startPos,bspos - startPos);
 
-                char repl = new Char();
+                char repl;
                 switch (str[bspos+1])
                 {
                     case '\\':
