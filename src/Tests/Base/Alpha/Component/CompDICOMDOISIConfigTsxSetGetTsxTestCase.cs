@@ -1,6 +1,4 @@
 using System;
-using System.Text;
-using Zentevik.EvvaVex.Private.Base.Utilities.Brokering;
 
 namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 {
@@ -29,7 +27,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
         public void Init(IDataObject testInput)
         {
             TestLog.LogInfo("CompDICOMDOISIConfigTsxSetGetTsxSubTest");
-            string[] setGetTransferSyntaxArray = ((IDataObjectReadAccess)testInput).GetString(2147549195);
+            string[] setGetTransferSyntaxArray = ((IDataObjectReadAccess)testInput).GetString(0x8001000B);
             if (setGetTransferSyntaxArray == null)
             {
                 TestLog.LogError("Input param is null");
@@ -81,14 +79,14 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                 TestLog.LogInfo("Calling 'GetTransferSyntax' method");
 
                 // call the Getmethod of setgetTransferSyntax property
-                IDICOMTransferSyntax tempTansferSyntax = (IDICOMTransferSyntax)getMethodInfo.Invoke(compDICOMDOISObj, null);
+                IDICOMTransferSyntax gotTransferSyntax = (IDICOMTransferSyntax)getMethodInfo.Invoke(compDICOMDOISObj, null);
                 bool testIsPassed = false;
 
                 // Compare the transfer syntax parameters to check whether
                 // output from get is same as the parameters use during set
-                if ((tempTansferSyntax.UseBigEndian == this.transferSyntax.UseBigEndian) &&
-                    (tempTansferSyntax.UseExplicitVR == this.transferSyntax.UseExplicitVR) &&
-                   (tempTansferSyntax.CompressFormat == this.transferSyntax.CompressFormat))
+                if ((gotTransferSyntax.UseBigEndian == this.transferSyntax.UseBigEndian) &&
+                    (gotTransferSyntax.UseExplicitVR == this.transferSyntax.UseExplicitVR) &&
+                   (gotTransferSyntax.CompressFormat == this.transferSyntax.CompressFormat))
                 {
                     testIsPassed = true;
                 }

@@ -1,5 +1,4 @@
 using System;
-using System.Text;
 
 namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 {
@@ -28,7 +27,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
         public void Init(IDataObject testInput)
         {
             TestLog.LogInfo("CompDICOMDOOSIConfigTsxSetGetTsxSubTest");
-            string[] setGetTransferSyntaxArray = ((IDataObjectReadAccess)testInput).GetString(2147549195);
+            string[] setGetTransferSyntaxArray = ((IDataObjectReadAccess)testInput).GetString(0x8001000B);
             if (setGetTransferSyntaxArray == null)
             {
                 TestLog.LogError("Input param is null");
@@ -48,7 +47,6 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
             }
 
             this.transferSyntax = Broker.CreateInstance("IDICOMTransferSyntax", "DICOM") as IDICOMTransferSyntax;
-                
             this.transferSyntax.Init(useBigEndian, useExplicitVR, compressFormat, transferSyntaxUID);
         }
 
@@ -61,7 +59,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
         {
             this.Init(testInput);
 
-            Type DOOSType = AssemblyUtil.GetType("Zentevik.EvvaVex.Private.Connectivity.Dicom.Access.DICOMDataObjectOutputStream");
+            Type dicomDOOS = AssemblyUtil.GetType("Zentevik.EvvaVex.Private.Connectivity.Dicom.Access.DICOMDataObjectOutputStream");
 
             try
             {
@@ -69,31 +67,29 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 
                 // Create byteOutputStream component
                 Zentevik.EvvaVex.Private.Interfaces.Utilities.IO.IByteOutputStream byteOutputStreams = new Zentevik.EvvaVex.Private.Base.Utilities.IO.ByteOutputStreamByteArray();
-                object compDOOSObj = Activator.CreateInstance(DOOSType, byteOutputStreams, null);
+                object compDICOMDOOSObj = Activator.CreateInstance(dicomDOOS, byteOutputStreams, null);
 
-                System.Reflection.MethodInfo Getmethod =
-                    DOOSType.GetProperty("TransferSyntax").GetGetMethod();
-                System.Reflection.MethodInfo Setmethod =
-                    DOOSType.GetProperty("TransferSyntax").GetSetMethod();
+                System.Reflection.MethodInfo getMethodInfo = dicomDOOS.GetProperty("TransferSyntax").GetGetMethod();
+                System.Reflection.MethodInfo setMethodInfo = dicomDOOS.GetProperty("TransferSyntax").GetSetMethod();
 
                 TestLog.LogInfo("Checking the functionality of setgetTransferSyntax");
 
                 // call the Setmethod of setgetTransferSyntax property
-                Setmethod.Invoke(compDOOSObj, new object[] { this.transferSyntax });
+                setMethodInfo.Invoke(compDICOMDOOSObj, new object[] { this.transferSyntax });
 
                 TestLog.LogInfo("'SetTransferSyntax' method executed");
 
                 TestLog.LogInfo("Calling 'GetTransferSyntax' method");
 
                 // call the Getmethod of setgetTransferSyntax property
-                IDICOMTransferSyntax localTansferSyntax = (IDICOMTransferSyntax)Getmethod.Invoke(compDOOSObj, null);
+                IDICOMTransferSyntax gotTransferSyntax = (IDICOMTransferSyntax)getMethodInfo.Invoke(compDICOMDOOSObj, null);
                 bool testIsPassed = false;
 
                 // Compare the transfer syntax parameters to check whether
                 // output from get is same as the parameters use during set
-                if ((localTansferSyntax.UseBigEndian == this.transferSyntax.UseBigEndian) &&
-                    (localTansferSyntax.UseExplicitVR == this.transferSyntax.UseExplicitVR) &&
-                   (localTansferSyntax.CompressFormat == this.transferSyntax.CompressFormat))
+                if ((gotTransferSyntax.UseBigEndian == this.transferSyntax.UseBigEndian) &&
+                    (gotTransferSyntax.UseExplicitVR == this.transferSyntax.UseExplicitVR) &&
+                   (gotTransferSyntax.CompressFormat == this.transferSyntax.CompressFormat))
                 {
                     testIsPassed = true;
                 }
@@ -110,7 +106,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
             }
             catch (Exception e)
             {
-                TestLog.LogError("TestFailed"+ e.Message);
+                TestLog.LogError("TestFailed" + e.Message);
                 throw new Exception("TestFailed", e);
             }
         }

@@ -1,5 +1,4 @@
 using System;
-using System.Text;
 
 namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 {
@@ -48,19 +47,19 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
         {
             TestLog.LogInfo("CompIConfigDICOMTransferSyntaxSetGetTransferSyntaxTestCase");
             // Input consisting of group, element and TransferSyntax parameters.
-            string[] groupElementArray = ((IDataObjectReadAccess)testInput).GetString(2147549195);
+            string[] groupElementArray = ((IDataObjectReadAccess)testInput).GetString(0x8001000B);
             if (groupElementArray == null)
             {
                 TestLog.LogError("Input param is null");
                 throw new Exception("TestFailed");
             }
 
-            int val1 = Convert.ToInt32("0x" + groupElementArray[0], 16);
-            int val2 = Convert.ToInt32("0x" + groupElementArray[1], 16);
-            TestLog.LogInfo("Group = " + val1 + " , Element = " + val2);
+            int group = Convert.ToInt32("0x" + groupElementArray[0], 16);
+            int element = Convert.ToInt32("0x" + groupElementArray[1], 16);
+            TestLog.LogInfo("Group = " + group + " , Element = " + element);
             
             // Composing the tag using group and element
-            this.tag = ((val1 << 16) + (val2 & 0xffff));
+            this.tag = ((group << 16) + (element & Constants.MASK_16LSB));
             TestLog.LogInfo("'tag = f(g,e)' is executed and tag = " + this.tag);
             
             // Create a new instance of DICOM_TransferSyntax
@@ -77,7 +76,6 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
             }
             
             this.transferSyntax = Broker.CreateInstance("IDICOMTransferSyntax", "DICOM") as IDICOMTransferSyntax;
-                
             this.transferSyntax.Init(useBigEndian, useExplicitVR, compressFormat, transferSyntaxUID);
         }
 
@@ -110,10 +108,10 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                 // By default it is assigned false.
                 bool testCompleted = false;
                 TestLog.LogInfo("'testCompleted is set to false");
-                System.Reflection.MethodInfo Setmethod = this.cmp.GetType().GetProperty("TransferSyntax").GetSetMethod();
+                System.Reflection.MethodInfo setMethod = this.cmp.GetType().GetProperty("TransferSyntax").GetSetMethod();
                 try
                 {
-                    Setmethod.Invoke(this.cmp, new object[] { this.transferSyntax });
+                    setMethod.Invoke(this.cmp, new object[] { this.transferSyntax });
                 }
                 catch (System.Reflection.TargetInvocationException e)
                 {
@@ -143,10 +141,10 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                 // By default it is assigned false.
                 testCompleted = false;
                 TestLog.LogInfo("'testCompleted is set to false");
-                System.Reflection.MethodInfo Getmethod = this.cmp.GetType().GetProperty("TransferSyntax").GetGetMethod();
+                System.Reflection.MethodInfo getMethod = this.cmp.GetType().GetProperty("TransferSyntax").GetGetMethod();
                 try
                 {
-                    IDICOMTransferSyntax tempTransferSyntax = (IDICOMTransferSyntax)Getmethod.Invoke(this.cmp, null);
+                    IDICOMTransferSyntax tempTransferSyntax = (IDICOMTransferSyntax)getMethod.Invoke(this.cmp, null);
                 }
                 catch (System.Reflection.TargetInvocationException e)
                 {
@@ -177,12 +175,12 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                     ((IDataAttribute)this.cmp).Init((uint)tag);
                     TestLog.LogInfo("Init method executed");
                     
-                    // call the Setmethod of transferSyntax property
-                    Setmethod.Invoke(this.cmp, new object[] { this.transferSyntax });
+                    // call the setMethod of transferSyntax property
+                    setMethod.Invoke(this.cmp, new object[] { this.transferSyntax });
                     TestLog.LogInfo("'SetTransferSyntax' method executed");
                     
-                    // call the Getmethod ie) getTransferSyntax
-                    IDICOMTransferSyntax localTransferSyntax = (IDICOMTransferSyntax)Getmethod.Invoke(this.cmp, null);
+                    // call the getMethod ie) getTransferSyntax
+                    IDICOMTransferSyntax localTransferSyntax = (IDICOMTransferSyntax)getMethod.Invoke(this.cmp, null);
                     bool testIsPassed = false;
 
                     // Compare the transfer syntax parameters to check whether

@@ -42,7 +42,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                 TestLog.LogInfo("CompositeDecodeTestCase");
 
                 // Initializing the component
-                string[] testDataInputArray = ((IDataObjectReadAccess)testInput).GetString(2147549195);
+                string[] testDataInputArray = ((IDataObjectReadAccess)testInput).GetString(0x8001000B);
 
                 if (testDataInputArray == null)
                 {
@@ -84,7 +84,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                 }
 
                 // Read the expected results array from xml input
-                expectedResults = ((IDataObjectReadAccess)testInput).GetString(2147549196);
+                expectedResults = ((IDataObjectReadAccess)testInput).GetString(0x8001000C);
                 if (expectedResults == null)
                 {
                     throw new Exception("Test data output param null!!");
@@ -92,7 +92,6 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 
                 // Create a new instance of DICOM_TransferSyntax
                 this.transferSyntax = Broker.CreateInstance("IDICOMTransferSyntax", "DICOM") as IDICOMTransferSyntax;
-                    
                 this.transferSyntax.Init(true, false);
                 this.codec = this.transferSyntax.DICOMUnicodeCodec;
                 this.transferSyntax.DICOMUnicodeCodec = this.codec.Create(this.charSetArray, null);

@@ -35,7 +35,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 
 			TestLog.LogInfo("Group = " + group + " , Element = " + element +
 				" and dorlelioRepresentation = " + dorlelioRepresentation );
-			tag = ((group << 16) + (element & 0xffff));
+			tag = ((group << 16) + (element & Constants.MASK_16LSB));
 			TestLog.LogInfo("'tag = f(g,e)' is executed and tag = " + tag );
             string[] expectedOutput =
                 testInput.GetString(0x8001000C);

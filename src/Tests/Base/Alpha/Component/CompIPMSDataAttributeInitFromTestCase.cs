@@ -34,7 +34,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
             int iE = Convert.ToInt32("0x" + iGrp_Ele[1], 16);
             TestLog.LogInfo("Group = " + iG + " , Element = " + iE);
 
-            tag = (iG << 16) + (iE & 0xFFFF);
+            tag = (iG << 16) + (iE & Constants.MASK_16LSB);
             TestLog.LogInfo("'tag = f(g,e)' is executed and tag = " + tag);
             //dictionary file ID
             string iDictionaryFile = iGrp_Ele[2];
@@ -276,9 +276,9 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 
                 try
                 {
-                    int size1 = (int)cmp.Size;
+                    int size1 = cmp.Size;
                     TestLog.LogInfo("'size1 = C.getSize' is executed and size1 = " + size1);
-                    int size2 = (int)cmp2.Size;
+                    int size2 = cmp2.Size;
                     TestLog.LogInfo("'size2 = C2.getSize' is executed and size2 = " + size2);
                     if (size1 == size2)
                     {

@@ -27,7 +27,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
             int iE = Convert.ToInt32("0x" + iGrp_Ele[1], 16);
             TestLog.LogInfo("Group = " + iG + " and Element = " + iE);
             //calculate the Tag value
-            tag = (iG << 16) + (iE & 0xFFFF);
+            tag = (iG << 16) + (iE & Constants.MASK_16LSB);
             TestLog.LogInfo("'tag = f(g,e)' is executed and tag = " + tag);
         }
 

@@ -37,7 +37,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 			int grp1 = System.Convert.ToInt32("0x" + InTagCode[0], 16);
 			int elm1 = System.Convert.ToInt32("0x" + InTagCode[1], 16);
 			TestLog.LogInfo("Group = " + grp1 + " , Element = " + elm1);
-			tag = (grp1 << 16) + (elm1 & 0xFFFF);
+			tag = (grp1 << 16) + (elm1 & Constants.MASK_16LSB);
 			TestLog.LogInfo("'tag = f(g,e)' is executed and tag = " + tag);
 
 			type = int.Parse(InTagCode[2]);
@@ -346,71 +346,71 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 						break;
 				case 5:
 				case 6:
-						int[] data1 = new int[maxLen];
+						int[] intData = new int[maxLen];
 						for (int i = 0; i < maxLen; i++)
 						{
-							data1[i] = int.Parse(data[i]);
+							intData[i] = int.Parse(data[i]);
 						}
-						((IDataAttributeWriteAccess)cmp).Int32 = data1;
+						((IDataAttributeWriteAccess)cmp).Int32 = intData;
 						break;
 				case 9:
 				case 10:
-						long[] mpLong = new long[maxLen];
+						long[] longData = new long[maxLen];
 						for (int i = 0; i < maxLen; i++)
 						{
-						mpLong[i] = long.Parse(data[i]);
+						longData[i] = long.Parse(data[i]);
 						}
-						((IDataAttributeWriteAccess)cmp).Int64 = mpLong;
+						((IDataAttributeWriteAccess)cmp).Int64 = longData;
 						break;
 
 				case 11:
 				case 12:
-						float[] flAtt = new float[maxLen];
+						float[] floatData = new float[maxLen];
 						for (int i = 0; i < maxLen; i++)
 						{
-						flAtt[i] = (float)float.Parse(data[i]);
+						floatData[i] = float.Parse(data[i]);
 						}
-						((IDataAttributeWriteAccess)cmp).Single = flAtt;
+						((IDataAttributeWriteAccess)cmp).Single = floatData;
 						break;
 
 				case 13:
 				case 14:
-						double[] AE = new double[maxLen];
+						double[] doubleData = new double[maxLen];
 						for (int i = 0; i < maxLen; i++)
 						{
-						AE[i] = double.Parse(data[i]);
+						doubleData[i] = double.Parse(data[i]);
 						}
-						((IDataAttributeWriteAccess)cmp).Double = AE;
+						((IDataAttributeWriteAccess)cmp).Double = doubleData;
 						break;
 
 				case 15:
 				case 16:
-						string[] full_name = new string[maxLen];
+						string[] stringData = new string[maxLen];
 						for (int i = 0; i < maxLen; i++)
 						{
-							full_name[i] = new string((data[i].ToCharArray()));
+							stringData[i] = data[i];
 						}
-						((IDataAttributeWriteAccess)cmp).String = full_name;
+						((IDataAttributeWriteAccess)cmp).String = stringData;
 						break;
 				case 0:
-						sbyte[] ot = new sbyte[maxLen];
+						sbyte[] sbyteData = new sbyte[maxLen];
 						for (int k = 0; k < maxLen; k++)
 						{
-							ot[k] = (sbyte)byte.Parse(data[k]);
+							sbyteData[k] = (sbyte)byte.Parse(data[k]);
 						}
-						byte[] ot1 = new byte[maxLen];
-						Copy.SBytesToBytes(ot, ot1);
-						((IDataAttributeWriteAccess)cmp).Byte = ot1;
+						byte[] byteData = new byte[maxLen];
+						Copy.SBytesToBytes(sbyteData, byteData);
+						((IDataAttributeWriteAccess)cmp).Byte = byteData;
 						break;
 
 				case 17:
 				case 18:
-						string[] code_val = new string[maxLen];
+						string[] roidData = new string[maxLen];
 						for (int i = 0; i < maxLen; i++)
 						{
-							code_val[i] = new string((data[i].ToCharArray()));
+							roidData[i] = data[i];
 						}
-						((IDataAttributeWriteAccess)cmp).DataROID = code_val;
+						((IDataAttributeWriteAccess)cmp).DataROID = roidData;
 						break;
 
 				case 19:
@@ -508,13 +508,13 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 							case 5:
 							case 6:
 									{
-											int[] data1 = new int[maxLen];
+											int[] intData = new int[maxLen];
 
-											data1 = cmp.Int32;
-											maxVal = data1.Length;
+											intData = cmp.Int32;
+											maxVal = intData.Length;
 											for (int i = 0; i < maxLen; i++)
 											{
-											outVal[i] = data1[i].ToString();
+											outVal[i] = intData[i].ToString();
 											}
 									}
 								break;
@@ -522,12 +522,12 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 							case 10:
 									{
 
-											long[] mpLong = new long[maxLen];
-											mpLong = cmp.Int64;
-											maxVal = mpLong.Length;
+											long[] longData = new long[maxLen];
+											longData = cmp.Int64;
+											maxVal = longData.Length;
 											for (int i = 0; i < maxLen; i++)
 											{
-											outVal[i] = mpLong[i].ToString();
+											outVal[i] = longData[i].ToString();
 											}
 									}
 								break;
@@ -535,13 +535,13 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 							case 11:
 							case 12:
 									{
-											float[] flAtt = new float[maxLen];
+											float[] floatData = new float[maxLen];
 
-											flAtt = cmp.Single;
-											maxVal = flAtt.Length;
+											floatData = cmp.Single;
+											maxVal = floatData.Length;
 											for (int i = 0; i < maxLen; i++)
 											{
-											outVal[i] = flAtt[i].ToString();
+											outVal[i] = floatData[i].ToString();
 											}
 									}
 								break;
@@ -549,12 +549,12 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 							case 13:
 							case 14:
 									{
-											double[] AE = new double[maxLen];
-											AE = cmp.Double;
-											maxVal = AE.Length;
+											double[] doubleData = new double[maxLen];
+											doubleData = cmp.Double;
+											maxVal = doubleData.Length;
 											for (int i = 0; i < maxLen; i++)
 											{
-											outVal[i] = AE[i].ToString();
+											outVal[i] = doubleData[i].ToString();
 											}
 									}
 								break;
@@ -563,28 +563,28 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 							case 16:
 									{
 
-											string[] full_name = new string[maxLen];
+											string[] stringData = new string[maxLen];
 
 
-											full_name = cmp.String;
-											maxVal = full_name.Length;
+											stringData = cmp.String;
+											maxVal = stringData.Length;
 											for (int i = 0; i < maxLen; i++)
 											{
-												outVal[i] = new string(full_name[i].ToCharArray());
+												outVal[i] = stringData[i];
 											}
 									}
 								break;
 							case 0:
 								{
-										byte[] ot = new byte[maxLen];
+										byte[] byteData = new byte[maxLen];
 
-										ot = cmp.Byte;
-										maxVal = ot.Length;
-										sbyte[] ot1 = new sbyte[maxLen];
-										Copy.BytesToSBytes(ot, ot1);
+										byteData = cmp.Byte;
+										maxVal = byteData.Length;
+										sbyte[] sbyteData = new sbyte[maxLen];
+										Copy.BytesToSBytes(byteData, sbyteData);
 										for (int i = 0; i < maxLen; i++)
 										{
-											outVal[i] = ((byte)ot1[i]).ToString();
+											outVal[i] = ((byte)sbyteData[i]).ToString();
 										}
 								}
 								break;
@@ -592,13 +592,13 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 							case 17:
 							case 18:
 									{
-											string[] code_val = new string[maxLen];
+											string[] roidData = new string[maxLen];
 
-											code_val = cmp.DataROID;
-											maxVal = code_val.Length;
+											roidData = cmp.DataROID;
+											maxVal = roidData.Length;
 											for (int i = 0; i < maxLen; i++)
 											{
-												outVal[i] = new string(code_val[i].ToCharArray());
+												outVal[i] = roidData[i];
 											}
 									}
 								break;

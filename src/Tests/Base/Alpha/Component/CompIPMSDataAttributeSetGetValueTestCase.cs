@@ -31,7 +31,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 			int grp1 = System.Convert.ToInt32("0x" + InTagCode[0], 16);
 			int elm1 = System.Convert.ToInt32("0x" + InTagCode[1], 16);
 			TestLog.LogInfo("Group = " + grp1 + " , Element = " + elm1);
-			tag = (grp1 << 16) + (elm1 & 0xFFFF);
+			tag = (grp1 << 16) + (elm1 & Constants.MASK_16LSB);
 			TestLog.LogInfo("'tag = f(g,e)' is executed and tag = " + tag);
 
 			string rep = InTagCode[2];
