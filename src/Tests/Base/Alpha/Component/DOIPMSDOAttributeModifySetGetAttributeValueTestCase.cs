@@ -36,10 +36,10 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                     dOType = inputTestdata[1];
                     int mpidGroupNumber = Convert.ToInt32("0x" + inputTestdata[2], 16);
                     int mpidElementNumber = Convert.ToInt32("0x" + inputTestdata[3], 16);
-                    tagMPid = (mpidGroupNumber << 16) + (mpidElementNumber & 0xFFFF);
+                    tagMPid = (mpidGroupNumber << 16) + (mpidElementNumber & Constants.MASK_16LSB);
                     int npnGroupNumber = Convert.ToInt32("0x" + inputTestdata[4], 16);
                     int npnElementNumber = Convert.ToInt32("0x" + inputTestdata[5], 16);
-                    tagNPN = (npnGroupNumber << 16) + (npnElementNumber & 0xFFFF);
+                    tagNPN = (npnGroupNumber << 16) + (npnElementNumber & Constants.MASK_16LSB);
 		}
 
 		[DataObjectTest(TargetXmlFiles = new string[] {
@@ -222,7 +222,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                         int outputFlag;
                         try
                         {
-                            outputFlag = (int)((IDataAttributeValue)stringPatientName).Compare(patientName);
+                            outputFlag = (int)stringPatientName.Compare(patientName);
                         }
                         catch (FailException ex)
                         {

@@ -30,7 +30,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
         {
             this.contextBroker = Broker.GetBroker("DICOM");
 
-            string[] input = ((IDataObjectReadAccess)testInput).GetString(0x8001000B); // private tag of test data input param.
+            string[] input = testInput.GetString(0x8001000B); // private tag of test data input param.
             if (input == null)
             {
                 throw new Exception("Test data input param null!!");

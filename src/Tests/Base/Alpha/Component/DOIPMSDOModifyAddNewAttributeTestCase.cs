@@ -41,7 +41,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 			dOType = strInput[1];
 			int high = Convert.ToInt32("0x" + strInput[2], 16);
 			int low = Convert.ToInt32("0x" + strInput[3], 16);
-			newTag = ((high << 16) + (low & 0xffff));
+			newTag = ((high << 16) + (low & Constants.MASK_16LSB));
 			dicomRepn = int.Parse(strInput[4]);
 			dorlelioRepn = int.Parse(strInput[5]);
 		}

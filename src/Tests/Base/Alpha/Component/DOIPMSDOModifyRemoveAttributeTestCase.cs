@@ -37,11 +37,11 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 			dOType = strInput[1];
 			int high = Convert.ToInt32("0x" + strInput[2], 16);
 			int low = Convert.ToInt32("0x" + strInput[3], 16);
-			tagM = ((high << 16) + (low & 0xffff));
+			tagM = ((high << 16) + (low & Constants.MASK_16LSB));
 
 			int high2 = Convert.ToInt32("0x" + strInput[4], 16);
 			int low2 = Convert.ToInt32("0x" + strInput[5], 16);
-			tagN = ((high2 << 16) + (low2 & 0xffff));
+			tagN = ((high2 << 16) + (low2 & Constants.MASK_16LSB));
 
 		}
 
@@ -93,7 +93,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 				try
 				{
 					((IDataObjectModify)dO).RemoveAttribute(
-						(IDataAttribute)null);
+						null);
 				}
 				catch (FailException )
 				{

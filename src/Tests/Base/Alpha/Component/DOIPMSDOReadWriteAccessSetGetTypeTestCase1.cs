@@ -48,7 +48,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
         {
             contextBroker = Broker.GetBroker("DICOM");
 
-            string[] strInputParams = ((IDataObjectReadAccess)testInput).GetString(
+            string[] strInputParams = testInput.GetString(
                 0x8001000B);
             if (strInputParams == null)
             {
@@ -61,51 +61,51 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 
             int tagMByteL0 = Convert.ToInt32(("0x" + strInputParams[0]), 16);
             int tagMByteL1 = Convert.ToInt32(("0x" + strInputParams[1]), 16);
-            tagMByte = (tagMByteL0 << 16) + (tagMByteL1 & 0xFFFF);
+            tagMByte = (tagMByteL0 << 16) + (tagMByteL1 & Constants.MASK_16LSB);
 
             int tagMShortL0 = Convert.ToInt32(("0x" + strInputParams[2]), 16);
             int tagMShortL1 = Convert.ToInt32(("0x" + strInputParams[3]), 16);
-            tagMShort = (tagMShortL0 << 16) + (tagMShortL1 & 0xFFFF);
+            tagMShort = (tagMShortL0 << 16) + (tagMShortL1 & Constants.MASK_16LSB);
 
             int tagMUShortL0 = Convert.ToInt32(("0x" + strInputParams[4]), 16);
             int tagMUShortL1 = Convert.ToInt32(("0x" + strInputParams[5]), 16);
-            tagMUShort = (tagMUShortL0 << 16) + (tagMUShortL1 & 0xFFFF);
+            tagMUShort = (tagMUShortL0 << 16) + (tagMUShortL1 & Constants.MASK_16LSB);
 
             int tagMLongL0 = Convert.ToInt32(("0x" + strInputParams[6]), 16);
             int tagMLongL1 = Convert.ToInt32(("0x" + strInputParams[7]), 16);
-            tagMLong = (tagMLongL0 << 16) + (tagMLongL1 & 0xFFFF);
+            tagMLong = (tagMLongL0 << 16) + (tagMLongL1 & Constants.MASK_16LSB);
 
             int tagMULongL0 = Convert.ToInt32(("0x" + strInputParams[8]), 16);
             int tagMULongL1 = Convert.ToInt32(("0x" + strInputParams[9]), 16);
-            tagMULong = (tagMULongL0 << 16) + (tagMULongL1 & 0xFFFF);
+            tagMULong = (tagMULongL0 << 16) + (tagMULongL1 & Constants.MASK_16LSB);
 
             int tagMHyperL0 = Convert.ToInt32(("0x" + strInputParams[10]), 16);
             int tagMHyperL1 = Convert.ToInt32(("0x" + strInputParams[11]), 16);
-            tagMHyper = (tagMHyperL0 << 16) + (tagMHyperL1 & 0xFFFF);
+            tagMHyper = (tagMHyperL0 << 16) + (tagMHyperL1 & Constants.MASK_16LSB);
 
             int tagMFloatL0 = Convert.ToInt32(("0x" + strInputParams[12]), 16);
             int tagMFloatL1 = Convert.ToInt32(("0x" + strInputParams[13]), 16);
-            tagMFloat = (tagMFloatL0 << 16) + (tagMFloatL1 & 0xFFFF);
+            tagMFloat = (tagMFloatL0 << 16) + (tagMFloatL1 & Constants.MASK_16LSB);
 
             int tagMDoubleL0 = Convert.ToInt32(("0x" + strInputParams[14]), 16);
             int tagMDoubleL1 = Convert.ToInt32(("0x" + strInputParams[15]), 16);
-            tagMDouble = (tagMDoubleL0 << 16) + (tagMDoubleL1 & 0xFFFF);
+            tagMDouble = (tagMDoubleL0 << 16) + (tagMDoubleL1 & Constants.MASK_16LSB);
 
             int tagMStringL0 = Convert.ToInt32(("0x" + strInputParams[16]), 16);
             int tagMStringL1 = Convert.ToInt32(("0x" + strInputParams[17]), 16);
-            tagMString = (tagMStringL0 << 16) + (tagMStringL1 & 0xFFFF);
+            tagMString = (tagMStringL0 << 16) + (tagMStringL1 & Constants.MASK_16LSB);
 
             int tagMDataROIDL0 = Convert.ToInt32(("0x" + strInputParams[18]), 16);
             int tagMDataROIDL1 = Convert.ToInt32(("0x" + strInputParams[19]), 16);
-            tagMDataROID = (tagMDataROIDL0 << 16) + (tagMDataROIDL1 & 0xFFFF);
+            tagMDataROID = (tagMDataROIDL0 << 16) + (tagMDataROIDL1 & Constants.MASK_16LSB);
 
             int tagMDataObjectL0 = Convert.ToInt32(("0x" + strInputParams[20]), 16);
             int tagMDataObjectL1 = Convert.ToInt32(("0x" + strInputParams[21]), 16);
-            tagMDataObject = (tagMDataObjectL0 << 16) + (tagMDataObjectL1 & 0xFFFF);
+            tagMDataObject = (tagMDataObjectL0 << 16) + (tagMDataObjectL1 & Constants.MASK_16LSB);
 
             int tagMBulkDataL0 = Convert.ToInt32(("0x" + strInputParams[22]), 16);
             int tagMBulkDataL1 = Convert.ToInt32(("0x" + strInputParams[23]), 16);
-            tagMBulkData = (tagMBulkDataL0 << 16) + (tagMBulkDataL1 & 0xFFFF);
+            tagMBulkData = (tagMBulkDataL0 << 16) + (tagMBulkDataL1 & Constants.MASK_16LSB);
         }
 
         /// <summary>

@@ -33,7 +33,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 			contextBroker=MR.GetBroker("DICOM");
 			
 			//Retrieve the input parameters from the xml test file
-			inputDataVector=((DA.DataObject.IDataObjectReadAccess)testInput).GetString(0x8001000B);
+			inputDataVector=testInput.GetString(0x8001000B);
 			if (inputDataVector == null)
 			{
 				throw new Exception("Test data input param null!!");
@@ -45,7 +45,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 			type2=Int32.Parse(inputDataVector[3]);
 			int tagMsd=Convert.ToInt32("0x"+inputDataVector[4],16);
 			int tagMld=Convert.ToInt32("0x"+inputDataVector[5],16);
-			tagM=(tagMsd<<16)+(tagMld & 0xffff);
+			tagM=(tagMsd<<16)+(tagMld & Constants.MASK_16LSB);
 			//Check whether the types for setting and getting the value are not same!!
 			if(type1 == type2)
 			{
@@ -70,7 +70,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 				IM.IDataDictionary dDict;
 				try
 				{
-					dDict = CompTestUtil.CreateDictionary((misc.IBroker) this.contextBroker, dataObjectProperty);
+					dDict = CompTestUtil.CreateDictionary(contextBroker, dataObjectProperty);
 				}
 				catch (exception.InitializationException ie)
 				{
@@ -169,7 +169,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 						util.TestLog.LogInfo("setAttributeValue of data object to objShortAttrVal");
 						try
 						{
-							((DataObject.IDataObjectAttributeModify)dataObj).SetAttributeValue((uint)tagM, representation, dicomRepresentation, objShortAttrVal);
+							dataObj.SetAttributeValue((uint)tagM, representation, dicomRepresentation, objShortAttrVal);
 						}
 						catch (exception.FailException fe)
 						{
@@ -199,7 +199,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 						util.TestLog.LogInfo("setAttributeValue of data object to objUshortAttrVal");
 						try
 						{
-							((DataObject.IDataObjectAttributeModify)dataObj).SetAttributeValue((uint)tagM, representation, dicomRepresentation, objUshortAttrVal);
+							dataObj.SetAttributeValue((uint)tagM, representation, dicomRepresentation, objUshortAttrVal);
 						}
 						catch (exception.FailException fe)
 						{
@@ -229,7 +229,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 						util.TestLog.LogInfo("setAttributeValue of data object to objLongAttrVal");
 						try
 						{
-							((DataObject.IDataObjectAttributeModify)dataObj).SetAttributeValue((uint)tagM, representation, dicomRepresentation, objLongAttrVal);
+							dataObj.SetAttributeValue((uint)tagM, representation, dicomRepresentation, objLongAttrVal);
 						}
 						catch (exception.FailException fe)
 						{
@@ -259,7 +259,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 						util.TestLog.LogInfo("setAttributeValue of data object to objULongAttrVal");
 						try
 						{
-							((DataObject.IDataObjectAttributeModify)dataObj).SetAttributeValue((uint)tagM, representation, dicomRepresentation, objUlongAttrVal);
+							dataObj.SetAttributeValue((uint)tagM, representation, dicomRepresentation, objUlongAttrVal);
 						}
 						catch (exception.FailException fe)
 						{
@@ -289,7 +289,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 						util.TestLog.LogInfo("setAttributeValue of data object to objHyperAttrVal");
 						try
 						{
-							((DataObject.IDataObjectAttributeModify)dataObj).SetAttributeValue((uint)tagM, representation, dicomRepresentation, objHyperAttrVal);
+							dataObj.SetAttributeValue((uint)tagM, representation, dicomRepresentation, objHyperAttrVal);
 						}
 						catch (exception.FailException fe)
 						{
@@ -319,7 +319,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 						util.TestLog.LogInfo("setAttributeValue of data object to objFloatAttrVal");
 						try
 						{
-							((DataObject.IDataObjectAttributeModify)dataObj).SetAttributeValue((uint)tagM, representation, dicomRepresentation, objFloatAttrVal);
+							dataObj.SetAttributeValue((uint)tagM, representation, dicomRepresentation, objFloatAttrVal);
 						}
 						catch (exception.FailException fe)
 						{
@@ -349,7 +349,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 						util.TestLog.LogInfo("setAttributeValue of data object to objDoubleAttrVal");
 						try
 						{
-							((DataObject.IDataObjectAttributeModify)dataObj).SetAttributeValue((uint)tagM, representation, dicomRepresentation, objDoubleAttrVal);
+							dataObj.SetAttributeValue((uint)tagM, representation, dicomRepresentation, objDoubleAttrVal);
 						}
 						catch (exception.FailException fe)
 						{
@@ -379,7 +379,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 						util.TestLog.LogInfo("setAttributeValue of data object to objStringAttrVal");
 						try
 						{
-							((DataObject.IDataObjectAttributeModify)dataObj).SetAttributeValue((uint)tagM, representation, dicomRepresentation, objStringAttrVal);
+							dataObj.SetAttributeValue((uint)tagM, representation, dicomRepresentation, objStringAttrVal);
 						}
 						catch (exception.FailException fe)
 						{
@@ -409,7 +409,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 						util.TestLog.LogInfo("setAttributeValue of data object to objDataROIDAttrVal");
 						try
 						{
-							((DataObject.IDataObjectAttributeModify)dataObj).SetAttributeValue((uint)tagM, representation, dicomRepresentation, objDataROIDAttrVal);
+							dataObj.SetAttributeValue((uint)tagM, representation, dicomRepresentation, objDataROIDAttrVal);
 						}
 						catch (exception.FailException fe)
 						{
@@ -442,7 +442,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 						byteVal1[0] = (byte)objByte;
 						try
 						{
-							((DataObject.IDataObjectWriteAccess)dataObj).SetByte((uint)tagM, representation, dicomRepresentation, byteVal1);
+							dataObj.SetByte((uint)tagM, representation, dicomRepresentation, byteVal1);
 						}
 						catch (exception.FailException fe)
 						{
@@ -461,7 +461,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 						shortVal1[0] = objShort;
 						try
 						{
-							((DataObject.IDataObjectWriteAccess)dataObj).SetInt16((uint)tagM, representation, dicomRepresentation, shortVal1);
+							dataObj.SetInt16((uint)tagM, representation, dicomRepresentation, shortVal1);
 						}
 						catch (exception.FailException fe)
 						{
@@ -480,7 +480,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 						ushortVal1[0] = (ushort)objUshort;
 						try
 						{
-							((DataObject.IDataObjectWriteAccess)dataObj).SetUInt16((uint)tagM, representation, dicomRepresentation, ushortVal1);
+							dataObj.SetUInt16((uint)tagM, representation, dicomRepresentation, ushortVal1);
 						}
 						catch (exception.FailException fe)
 						{
@@ -499,7 +499,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 						intVal1[0] = objLong;
 						try
 						{
-							((DataObject.IDataObjectWriteAccess)dataObj).SetInt32((uint)tagM, representation, dicomRepresentation, intVal1);
+							dataObj.SetInt32((uint)tagM, representation, dicomRepresentation, intVal1);
 						}
 						catch (exception.FailException fe)
 						{
@@ -518,7 +518,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 						uintVal1[0] = (uint)objUlong;
 						try
 						{
-							((DataObject.IDataObjectWriteAccess)dataObj).SetUInt32((uint)tagM, representation, dicomRepresentation, uintVal1);
+							dataObj.SetUInt32((uint)tagM, representation, dicomRepresentation, uintVal1);
 						}
 						catch (exception.FailException fe)
 						{
@@ -537,7 +537,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 						longVal1[0] = objHyper;
 						try
 						{
-							((DataObject.IDataObjectWriteAccess)dataObj).SetInt64((uint)tagM, representation, dicomRepresentation, longVal1);
+							dataObj.SetInt64((uint)tagM, representation, dicomRepresentation, longVal1);
 						}
 						catch (exception.FailException fe)
 						{
@@ -556,7 +556,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 						floatVal1[0] = objFloat;
 						try
 						{
-							((DataObject.IDataObjectWriteAccess)dataObj).SetSingle((uint)tagM, representation, dicomRepresentation, floatVal1);
+							dataObj.SetSingle((uint)tagM, representation, dicomRepresentation, floatVal1);
 						}
 						catch (exception.FailException fe)
 						{
@@ -575,7 +575,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 						doubleVal1[0] = objDouble;
 						try
 						{
-							((DataObject.IDataObjectWriteAccess)dataObj).SetDouble((uint)tagM, representation, dicomRepresentation, doubleVal1);
+							dataObj.SetDouble((uint)tagM, representation, dicomRepresentation, doubleVal1);
 						}
 						catch (exception.FailException fe)
 						{
@@ -594,7 +594,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 						stringVal[0] = objString;
 						try
 						{
-							((DataObject.IDataObjectWriteAccess)dataObj).SetString((uint)tagM, representation, dicomRepresentation, stringVal);
+							dataObj.SetString((uint)tagM, representation, dicomRepresentation, stringVal);
 						}
 						catch (exception.FailException fe)
 						{
@@ -613,7 +613,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 						dataROIDVal[0] = objDataROID;
 						try
 						{
-							((DataObject.IDataObjectWriteAccess)dataObj).SetDataROID((uint)tagM, representation, dicomRepresentation, dataROIDVal);
+							dataObj.SetDataROID((uint)tagM, representation, dicomRepresentation, dataROIDVal);
 						}
 						catch (exception.FailException fe)
 						{
@@ -648,7 +648,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 						shortVal = new short[5];
 						try
 						{
-							shortVal = ((DataObject.IDataObjectReadAccess)dataObj).GetInt16((uint)tagM);
+							shortVal = dataObj.GetInt16((uint)tagM);
 							length = shortVal.Length;
 						}
 						catch (exception.FailException fe)
@@ -689,7 +689,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 						ushortVal = new ushort[5];
 						try
 						{
-							ushortVal = ((DataObject.IDataObjectReadAccess)dataObj).GetUInt16((uint)tagM);
+							ushortVal = dataObj.GetUInt16((uint)tagM);
 							length = ushortVal.Length;
 						}
 						catch (exception.FailException fe)
@@ -730,7 +730,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 						intVal = new int[5];
 						try
 						{
-							intVal = ((DataObject.IDataObjectReadAccess)dataObj).GetInt32((uint)tagM);
+							intVal = dataObj.GetInt32((uint)tagM);
 							length = intVal.Length;
 						}
 						catch (exception.FailException fe)
@@ -771,7 +771,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 						uintVal = new uint[5];
 						try
 						{
-							uintVal = ((DataObject.IDataObjectReadAccess)dataObj).GetUInt32((uint)tagM);
+							uintVal = dataObj.GetUInt32((uint)tagM);
 							length = uintVal.Length;
 						}
 						catch (exception.FailException fe)
@@ -812,7 +812,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 						longVal = new long[5];
 						try
 						{
-							longVal = ((DataObject.IDataObjectReadAccess)dataObj).GetInt64((uint)tagM);
+							longVal = dataObj.GetInt64((uint)tagM);
 							length = longVal.Length;
 						}
 						catch (exception.FailException fe)
@@ -853,7 +853,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 						floatVal = new float[5];
 						try
 						{
-							floatVal = ((DataObject.IDataObjectReadAccess)dataObj).GetSingle((uint)tagM);
+							floatVal = dataObj.GetSingle((uint)tagM);
 							length = floatVal.Length;
 						}
 						catch (exception.FailException fe)
@@ -894,7 +894,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 						doubleVal = new double[5];
 						try
 						{
-							doubleVal = ((DataObject.IDataObjectReadAccess)dataObj).GetDouble((uint)tagM);
+							doubleVal = dataObj.GetDouble((uint)tagM);
 							length = doubleVal.Length;
 						}
 						catch (exception.FailException fe)
@@ -935,7 +935,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 						getStringVal = new string[5];
 						try
 						{
-							getStringVal = ((DataObject.IDataObjectReadAccess)dataObj).GetString((uint)tagM);
+							getStringVal = dataObj.GetString((uint)tagM);
 							length = getStringVal.Length;
 						}
 						catch (exception.FailException fe)
@@ -976,7 +976,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 						getDataROIDVal = new string[5];
 						try
 						{
-							getDataROIDVal = ((DataObject.IDataObjectReadAccess)dataObj).GetDataROID((uint)tagM);
+							getDataROIDVal = dataObj.GetDataROID((uint)tagM);
 							length = getDataROIDVal.Length;
 						}
 						catch (exception.FailException fe)

@@ -39,13 +39,13 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 
             dataObjectProperty = inputValues[0];
             dOType = inputValues[1];
-            int xzPartTagZAsInt = Convert.ToInt32("0x" + inputValues[2], 16);
-            int yzPartTagZAsInt = Convert.ToInt32("0x" + inputValues[3], 16);
+            int groupTagZ = Convert.ToInt32("0x" + inputValues[2], 16);
+            int elementTagZ = Convert.ToInt32("0x" + inputValues[3], 16);
 
-            tagZ = (xzPartTagZAsInt << 16) + (yzPartTagZAsInt & 0xffff);
+            tagZ = (groupTagZ << 16) + (elementTagZ & Constants.MASK_16LSB);
         }
 
-        [DataObjectTestAttribute(TargetXmlFiles=new string[]{@"Tests\Base\Alpha\Component\Properties\CompTestInput.xml",@"Tests\Base\Alpha\Component\Properties\DataObjectInput.xml"})]
+        [DataObjectTest(TargetXmlFiles=new string[]{@"Tests\Base\Alpha\Component\Properties\CompTestInput.xml",@"Tests\Base\Alpha\Component\Properties\DataObjectInput.xml"})]
         public void Execute(IDataObject testInput)
         {
             Init(testInput);

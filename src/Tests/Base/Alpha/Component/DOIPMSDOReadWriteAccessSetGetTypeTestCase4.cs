@@ -56,7 +56,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
             int tagGroup = Convert.ToInt32("0x" + testParams[4], 16);
             int tagElem = Convert.ToInt32("0x" + testParams[5], 16);
 
-            tagM = (tagGroup << 16) + (tagElem & 0xffff);
+            tagM = (tagGroup << 16) + (tagElem & Constants.MASK_16LSB);
             if (type1 == type2)
             {
                 TestLog.LogInfo("Invalid test data type1 = type2!!");

@@ -68,7 +68,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
             contextBroker = Broker.GetBroker("DICOM");
 
             // Read input parameters
-            inputDataVector = (testInput as IDataObjectReadAccess).GetString(0x8001000Bu);
+            inputDataVector = testInput.GetString(0x8001000Bu);
 
             if (inputDataVector == null)
                 throw new Exception("Test data input param null!!");
@@ -85,14 +85,14 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
             //[2] Type of the value to be initialized
             type1 = int.Parse(inputDataVector[2]);
 
-            //[3]VR
-            Int32 vR = Convert.ToInt32("0x" + inputDataVector[3], 16);
+            //[3] Group of the tag
+            Int32 group = Convert.ToInt32("0x" + inputDataVector[3], 16);
 
-            //[4]VM
-            Int32 vM = Convert.ToInt32("0x" + inputDataVector[4], 16);
+            //[4] Element of the tag
+            Int32 element = Convert.ToInt32("0x" + inputDataVector[4], 16);
 
-            // [2]Tag to be accessed 
-            tagM = (vR << 16) + (vM & 0xffff);
+            // Tag to be accessed
+            tagM = (group << 16) + (element & Constants.MASK_16LSB);
         }
 
         /// <summary>
@@ -242,7 +242,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                         // [0] setByte method
                         try
                         {
-                            (dO as IDataObjectWriteAccess).SetByte((UInt32)tagM, dataAttributeSecurityPMSW, dataAttributeSecurityDicomW, dataAttributeValuesByteW);
+                            dO.SetByte((UInt32)tagM, dataAttributeSecurityPMSW, dataAttributeSecurityDicomW, dataAttributeValuesByteW);
                         }
                         catch (FailException e)
                         {
@@ -258,7 +258,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                         //[3]Read
                         try
                         {
-                            dataAttributeValuesByteR = (dO as IDataObjectReadAccess).GetByte((UInt32)tagM);
+                            dataAttributeValuesByteR = dO.GetByte((UInt32)tagM);
                             noVals = dataAttributeValuesByteR.Length;
                         }
                         catch (FailException e)
@@ -308,7 +308,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                         // [0] setShort method
                         try
                         {
-                            (dO as IDataObjectWriteAccess).SetInt16((UInt32)tagM, dataAttributeSecurityPMSW, dataAttributeSecurityDicomW, dataAttributeValuesShortW);
+                            dO.SetInt16((UInt32)tagM, dataAttributeSecurityPMSW, dataAttributeSecurityDicomW, dataAttributeValuesShortW);
                         }
                         catch (FailException e)
                         {
@@ -321,7 +321,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                         //[3]Read
                         try
                         {
-                            dataAttributeValuesShortR = (dO as IDataObjectReadAccess).GetInt16((UInt32)tagM);
+                            dataAttributeValuesShortR = dO.GetInt16((UInt32)tagM);
                             noVals = dataAttributeValuesShortR.Length;
                         }
                         catch (FailException e)
@@ -366,12 +366,12 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                         //[1]Initialise values to write
                         dataAttributeValuesUnsignedShortW = new System.UInt16[noValsToWrite];
                         ushort uS = ushort.Parse(inputDataVector[5]);
-                        dataAttributeValuesUnsignedShortW[0]	= (System.UInt16)uS;
+                        dataAttributeValuesUnsignedShortW[0]	= uS;
 
                         // [0] setUnsignedShort method
                         try
                         {
-                            (dO as IDataObjectWriteAccess).SetUInt16((UInt32)tagM, dataAttributeSecurityPMSW, dataAttributeSecurityDicomW, dataAttributeValuesUnsignedShortW);
+                            dO.SetUInt16((UInt32)tagM, dataAttributeSecurityPMSW, dataAttributeSecurityDicomW, dataAttributeValuesUnsignedShortW);
                         }
                         catch (FailException e)
                         {
@@ -387,7 +387,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                         //[3]Read
                         try
                         {
-                            dataAttributeValuesUnsignedShortR = (dO as IDataObjectReadAccess).GetUInt16((UInt32)tagM);
+                            dataAttributeValuesUnsignedShortR = dO.GetUInt16((UInt32)tagM);
                             noVals = dataAttributeValuesUnsignedShortR.Length;
                         }
                         catch (FailException e)
@@ -437,7 +437,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                         // [0] setLong method
                         try
                         {
-                            (dO as IDataObjectWriteAccess).SetInt32((UInt32)tagM, dataAttributeSecurityPMSW, dataAttributeSecurityDicomW, dataAttributeValuesLongW);
+                            dO.SetInt32((UInt32)tagM, dataAttributeSecurityPMSW, dataAttributeSecurityDicomW, dataAttributeValuesLongW);
                         }
                         catch (FailException e)
                         {
@@ -453,7 +453,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                         //[3]Read
                         try
                         {
-                            dataAttributeValuesLongR = (dO as IDataObjectReadAccess).GetInt32((UInt32)tagM);
+                            dataAttributeValuesLongR = dO.GetInt32((UInt32)tagM);
                             noVals = dataAttributeValuesLongR.Length;
                         }
                         catch (FailException e)
@@ -499,12 +499,12 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                         //[1]Initialise values to write
                         dataAttributeValuesUnsignedLongW = new uint[noValsToWrite];
                         uint uL = uint.Parse(inputDataVector[5]);
-                        dataAttributeValuesUnsignedLongW[0] = (uint)uL;
+                        dataAttributeValuesUnsignedLongW[0] = uL;
 		
                         // [0] setUnsignedLong method
                         try
                         {
-                            (dO as IDataObjectWriteAccess).SetUInt32((UInt32)tagM, dataAttributeSecurityPMSW, dataAttributeSecurityDicomW, dataAttributeValuesUnsignedLongW);
+                            dO.SetUInt32((UInt32)tagM, dataAttributeSecurityPMSW, dataAttributeSecurityDicomW, dataAttributeValuesUnsignedLongW);
                         }
                         catch (FailException e)
                         {
@@ -520,7 +520,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                         //[3]Read
                         try
                         {
-                            dataAttributeValuesUnsignedLongR = (dO as IDataObjectReadAccess).GetUInt32((UInt32)tagM);
+                            dataAttributeValuesUnsignedLongR = dO.GetUInt32((UInt32)tagM);
                             noVals = dataAttributeValuesUnsignedLongR.Length;
                         }
                         catch (FailException e)
@@ -571,7 +571,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                         // [0] setHyper method
                         try
                         {
-                            (dO as IDataObjectWriteAccess).SetInt64((UInt32)tagM, dataAttributeSecurityPMSW, dataAttributeSecurityDicomW, dataAttributeValuesHyperW);
+                            dO.SetInt64((UInt32)tagM, dataAttributeSecurityPMSW, dataAttributeSecurityDicomW, dataAttributeValuesHyperW);
                         }
                         catch (FailException e)
                         {
@@ -587,7 +587,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                         //[3]Read
                         try
                         {
-                            dataAttributeValuesHyperR = (dO as IDataObjectReadAccess).GetInt64((UInt32)tagM);
+                            dataAttributeValuesHyperR = dO.GetInt64((UInt32)tagM);
                             noVals = dataAttributeValuesHyperR.Length;
                         }
                         catch (FailException e)
@@ -638,7 +638,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                         // [0] setFloat method
                         try
                         {
-                            (dO as IDataObjectWriteAccess).SetSingle((UInt32)tagM, dataAttributeSecurityPMSW, dataAttributeSecurityDicomW, dataAttributeValuesFloatW);
+                            dO.SetSingle((UInt32)tagM, dataAttributeSecurityPMSW, dataAttributeSecurityDicomW, dataAttributeValuesFloatW);
                         }
                         catch (FailException e)
                         {
@@ -654,7 +654,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                         //[3]Read
                         try
                         {
-                            dataAttributeValuesFloatR = (dO as IDataObjectReadAccess).GetSingle((UInt32)tagM);
+                            dataAttributeValuesFloatR = dO.GetSingle((UInt32)tagM);
                             noVals = dataAttributeValuesFloatR.Length;
                         }
                         catch (FailException e)
@@ -705,7 +705,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                         // [0] setDouble method
                         try
                         {
-                            (dO as IDataObjectWriteAccess).SetDouble((UInt32)tagM, dataAttributeSecurityPMSW, dataAttributeSecurityDicomW, dataAttributeValuesDoubleW);
+                            dO.SetDouble((UInt32)tagM, dataAttributeSecurityPMSW, dataAttributeSecurityDicomW, dataAttributeValuesDoubleW);
                         }
                         catch (FailException e)
                         {
@@ -721,7 +721,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                         //[3]Read
                         try
                         {
-                            dataAttributeValuesDoubleR = (dO as IDataObjectReadAccess).GetDouble((UInt32)tagM);
+                            dataAttributeValuesDoubleR = dO.GetDouble((UInt32)tagM);
                             noVals = dataAttributeValuesDoubleR.Length;
                         }
                         catch (FailException e)
@@ -772,7 +772,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                         // [0] setString method
                         try
                         {
-                            (dO as IDataObjectWriteAccess).SetString((UInt32)tagM, dataAttributeSecurityPMSW, dataAttributeSecurityDicomW, dataAttributeValuesStringW);
+                            dO.SetString((UInt32)tagM, dataAttributeSecurityPMSW, dataAttributeSecurityDicomW, dataAttributeValuesStringW);
                         }
                         catch (FailException e)
                         {
@@ -788,7 +788,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                         //[3]Read
                         try
                         {
-                            dataAttributeValuesStringR = (dO as IDataObjectReadAccess).GetString((UInt32)tagM);
+                            dataAttributeValuesStringR = dO.GetString((UInt32)tagM);
                             noVals = dataAttributeValuesStringR.Length;
                         }
                         catch (FailException e)
@@ -842,7 +842,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                         // [0] setDataROID method
                         try
                         {
-                            (dO as IDataObjectWriteAccess).SetDataROID((UInt32)tagM, dataAttributeSecurityPMSW, dataAttributeSecurityDicomW, dataAttributeValuesDataRoidW);
+                            dO.SetDataROID((UInt32)tagM, dataAttributeSecurityPMSW, dataAttributeSecurityDicomW, dataAttributeValuesDataRoidW);
                         }
                         catch (FailException e)
                         {
@@ -858,7 +858,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                         //[3]Read
                         try
                         {
-                            dataAttributeValuesDataRoidR = (dO as IDataObjectReadAccess).GetDataROID((UInt32)tagM);
+                            dataAttributeValuesDataRoidR = dO.GetDataROID((UInt32)tagM);
                             noVals = dataAttributeValuesDataRoidR.Length;
                         }
                         catch (FailException e)
@@ -919,7 +919,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                         // [0] setDataObject method
                         try
                         {
-                            (dO as IDataObjectWriteAccess).SetDataObject((UInt32)tagM, dataAttributeSecurityPMSW, dataAttributeSecurityDicomW, dataAttributeValuesDataObjectW);
+                            dO.SetDataObject((UInt32)tagM, dataAttributeSecurityPMSW, dataAttributeSecurityDicomW, dataAttributeValuesDataObjectW);
                         }
                         catch (FailException e)
                         {
@@ -935,7 +935,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                         //[3]Read
                         try
                         {
-                            dataAttributeValuesDataObjectR = (dO as IDataObjectReadAccess).GetDataObject((UInt32)tagM);
+                            dataAttributeValuesDataObjectR = dO.GetDataObject((UInt32)tagM);
                             noVals = dataAttributeValuesDataObjectR.Length;
                         }
                         catch (FailException e)
@@ -996,7 +996,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                         // [0] setBulkData method
                         try
                         {
-                            (dO as IDataObjectWriteAccess).SetBulkData((UInt32)tagM, dataAttributeSecurityPMSW, dataAttributeSecurityDicomW, dataAttributeValuesBulkDataW);
+                            dO.SetBulkData((UInt32)tagM, dataAttributeSecurityPMSW, dataAttributeSecurityDicomW, dataAttributeValuesBulkDataW);
                         }
                         catch (FailException e)
                         {
@@ -1012,7 +1012,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                         //[3]Read
                         try
                         {
-                            dataAttributeValuesBulkDataR = (dO as IDataObjectReadAccess).GetBulkData((UInt32)tagM);
+                            dataAttributeValuesBulkDataR = dO.GetBulkData((UInt32)tagM);
                             noVals = dataAttributeValuesBulkDataR.Length;
                         }
                         catch (FailException e)

@@ -44,10 +44,10 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
             string hexgrpNum = "0x" + inputs[3];//"0x" appended at the time of copy to avoid test case not passing				
             int grpNum = System.Convert.ToInt32(hexgrpNum, 16);
             int elNum = System.Convert.ToInt32("0x" + inputs[4],16);//"0x" appended at the time of copy to avoid test case not passing		
-            tagP = (grpNum << 16) + (elNum & 0x0000FFFF);
+            tagP = (grpNum << 16) + (elNum & Constants.MASK_16LSB);
             int grpNumA = System.Convert.ToInt32("0x" + inputs[5],16);//"0x" appended at the time of copy to avoid test case not passing				
             int elNumA = System.Convert.ToInt32("0x" + inputs[6],16);//"0x" appended at the time of copy to avoid test case not passing		
-            tagA = (grpNumA << 16) + (elNumA & 0x0000FFFF);            
+            tagA = (grpNumA << 16) + (elNumA & Constants.MASK_16LSB);            
         }
 						
 		[DataObjectTest( TargetXmlFiles = new String[]{@"Tests\Base\Alpha\Component\Properties\CompTestInput.xml", 
@@ -67,7 +67,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 				//create dictionary as per the property
 				try
 				{
-				 dD = CompTestUtil.CreateDictionary((IBroker)contextBroker, dataObjectProperty);
+				 dD = CompTestUtil.CreateDictionary(contextBroker, dataObjectProperty);
 				}
 				catch(InitializationException ex)
 				{

@@ -44,7 +44,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
   
 			try
 			{
-				if (((object) dataObject1).GetType() != ((object) dataObject2).GetType())
+				if (dataObject1.GetType() != dataObject2.GetType())
 				{
 					return false;
 				}
