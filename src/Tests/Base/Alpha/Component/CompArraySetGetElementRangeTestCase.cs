@@ -72,7 +72,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
         {
             TestLog.LogInfo("ArraySetGetElementRangeTestCase");
             arrayUtil = new CompArrayUtil();            
-            string[] inpTestInput = ((IDataObjectReadAccess)testInput).GetString(0x8001000Bu);
+            string[] inpTestInput = testInput.GetString(0x8001000Bu);
             if (inpTestInput == null)
             {
                 throw new Exception("Test data input param null!!");
@@ -92,7 +92,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                 data[i] = inpTestInput[count];
                 count = count + 1;
             }
-            string[] exOutput = ((IDataObjectReadAccess)testInput).GetString(0x8001000Cu);
+            string[] exOutput = testInput.GetString(0x8001000Cu);
             if (exOutput == null)
             {
                 exResult = "";

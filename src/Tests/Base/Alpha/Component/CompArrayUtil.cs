@@ -180,7 +180,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                         TestLog.LogInfo("TestFailed while creating Object");
                         throw;
                     }
-                    ((IDataObjectAttributeModify)dataObj[count]).SetAttributeValue((uint)tag, valRep, dicRep, specificObject);
+                    dataObj[count].SetAttributeValue((uint)tag, valRep, dicRep, specificObject);
                 }
             }
 

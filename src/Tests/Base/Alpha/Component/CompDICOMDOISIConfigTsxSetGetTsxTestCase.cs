@@ -27,7 +27,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
         public void Init(IDataObject testInput)
         {
             TestLog.LogInfo("CompDICOMDOISIConfigTsxSetGetTsxSubTest");
-            string[] setGetTransferSyntaxArray = ((IDataObjectReadAccess)testInput).GetString(0x8001000B);
+            string[] setGetTransferSyntaxArray = testInput.GetString(0x8001000B);
             if (setGetTransferSyntaxArray == null)
             {
                 TestLog.LogError("Input param is null");

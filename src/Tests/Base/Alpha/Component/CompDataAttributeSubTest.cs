@@ -618,7 +618,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
         public void Init(IDataObject testInput)
         {
             TestLog.LogInfo("PrimaryCompareTestCase");
-            string[] comp = ((IDataObjectReadAccess)testInput).GetString((uint)TestParameters.DataParam.DA_Name);
+            string[] comp = testInput.GetString((uint)TestParameters.DataParam.DA_Name);
             if (comp == null)
             {
                 throw new Exception("Test data input param null!!");
@@ -628,7 +628,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
             data1 = comp[2];
             data2 = comp[3];
 
-            string[] compData = ((IDataObjectReadAccess)testInput).GetString((uint)TestParameters.DataParam.DA_OutputData);
+            string[] compData = testInput.GetString((uint)TestParameters.DataParam.DA_OutputData);
             if (compData == null)
             {
                 throw new Exception("Test data output param null!!");

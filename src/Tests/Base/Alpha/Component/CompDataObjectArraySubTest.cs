@@ -249,7 +249,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                         throw;
                     }
 
-                    ((IDataObjectAttributeModify)arr[j]).SetAttributeValue((uint)attrTag, representation, dicomRepresentation, att);
+                    arr[j].SetAttributeValue((uint)attrTag, representation, dicomRepresentation, att);
                 }
             }
             return arr;

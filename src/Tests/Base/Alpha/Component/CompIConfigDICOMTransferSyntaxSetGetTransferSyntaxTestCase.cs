@@ -47,7 +47,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
         {
             TestLog.LogInfo("CompIConfigDICOMTransferSyntaxSetGetTransferSyntaxTestCase");
             // Input consisting of group, element and TransferSyntax parameters.
-            string[] groupElementArray = ((IDataObjectReadAccess)testInput).GetString(0x8001000B);
+            string[] groupElementArray = testInput.GetString(0x8001000B);
             if (groupElementArray == null)
             {
                 TestLog.LogError("Input param is null");

@@ -56,7 +56,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                 TestLog.LogInfo("CompositeDecodeTestCase");
 
                 // Initializing the component
-                string[] testDataInputArray = ((IDataObjectReadAccess)testInput).GetString(0x8001000B);
+                string[] testDataInputArray = testInput.GetString(0x8001000B);
 
                 if (testDataInputArray == null)
                 {

@@ -42,7 +42,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                 TestLog.LogInfo("CompositeDecodeTestCase");
 
                 // Initializing the component
-                string[] testDataInputArray = ((IDataObjectReadAccess)testInput).GetString(0x8001000B);
+                string[] testDataInputArray = testInput.GetString(0x8001000B);
 
                 if (testDataInputArray == null)
                 {
@@ -84,7 +84,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                 }
 
                 // Read the expected results array from xml input
-                expectedResults = ((IDataObjectReadAccess)testInput).GetString(0x8001000C);
+                expectedResults = testInput.GetString(0x8001000C);
                 if (expectedResults == null)
                 {
                     throw new Exception("Test data output param null!!");

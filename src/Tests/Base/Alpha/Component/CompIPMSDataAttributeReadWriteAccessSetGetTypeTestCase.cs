@@ -28,7 +28,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 		public void Init(IDataObject testInput)
 		{
 			TestLog.LogInfo("CompIPMSDataAttributeReadWriteAccessSetGetTypeSubTest");
-			string[] InTagCode = ((IDataObjectReadAccess)testInput).GetString(0x800e000b);
+			string[] InTagCode = testInput.GetString(Tags.TAG_DORLELIO_DATA_ATTRIBUTE_TYPE);
 			if (InTagCode == null )
 			{
 				TestLog.LogError("Input param is null");
@@ -95,7 +95,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 
 			definition = CompDataAttributeSubTest.CreateAttributeDef(dadData, rep, definition);
 
-			string[] expectedResult = ((IDataObjectReadAccess)testInput).GetString(0x800e000c);
+			string[] expectedResult = testInput.GetString(0x800e000c);
 
 			if (expectedResult != null)
 			{

@@ -22,7 +22,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 		{
 			
 			TestLog.LogInfo("CompIPMSDataAttributeSetGetValueSubTest");
-			string[] InTagCode = ((IDataObjectReadAccess)testInput).GetString(0x800e000b);
+			string[] InTagCode = testInput.GetString(Tags.TAG_DORLELIO_DATA_ATTRIBUTE_TYPE);
 			if (InTagCode == null)
 			{
 				TestLog.LogError("Input param is null");

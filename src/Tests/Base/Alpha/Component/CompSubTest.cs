@@ -82,7 +82,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                         case (int)MandatorinessType.Mandatory:
                             try
                             {
-                                ((IDataObjectAttributeModify)dataObject).
+                                dataObject.
                                     SetAttributeValue(attrTag,
                                     dad.Representation,
                                     dad.DICOMRepresentation,
