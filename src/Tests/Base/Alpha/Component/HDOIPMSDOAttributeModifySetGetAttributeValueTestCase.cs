@@ -64,10 +64,10 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 			dOType = input[1];
 			int msWord = Convert.ToInt32("0x" + input[2], 16);
 			int lsWord = Convert.ToInt32("0x" + input[3], 16);
-			this.tagMPid = ((msWord << 16) + (lsWord & 0xFFFF));
+			this.tagMPid = ((msWord << 16) + (lsWord & Constants.MASK_16LSB));
 			msWord = Convert.ToInt32("0x" + input[4], 16);
 			lsWord = Convert.ToInt32("0x" + input[5], 16);
-			this.tagNPN = ((msWord << 16) + (lsWord & 0xFFFF));
+			this.tagNPN = ((msWord << 16) + (lsWord & Constants.MASK_16LSB));
         }
 
         [DataObjectTest(TargetXmlFiles = new string[] { "Tests\\Base\\Alpha\\Component\\Properties\\CompTestInput.xml", "Tests\\Base\\Alpha\\Component\\Properties\\DataObjectInput.xml" })]
@@ -107,7 +107,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 				IDataAttributeValue attrVal = null;
 				try
 				{
-                    hDO.SetAttributeValue((uint)this.tagNPN, (ushort)0x000F, (ushort)0X000E, attrVal);
+                    hDO.SetAttributeValue((uint)this.tagNPN, 0x000F, 0X000E, attrVal);
 				}
 				catch (FailException)
 				{
@@ -236,7 +236,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 				 ************/
 				try
 				{
-                    hDO.SetAttributeValue((uint)this.tagNPN, (ushort)0x000F, (ushort)0X000E, stringPatientName);
+                    hDO.SetAttributeValue((uint)this.tagNPN, 0x000F, 0X000E, stringPatientName);
 				}
 				catch (FailException feSetAV)
 				{

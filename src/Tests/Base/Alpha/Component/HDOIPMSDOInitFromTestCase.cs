@@ -39,7 +39,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
         {
             //Get the test input params
             contextBroker = Zentevik.EvvaVex.Private.Base.Utilities.Brokering.Broker.GetBroker("DICOM");
-            string[] testParams = testInput.GetString(2147549195u);
+            string[] testParams = testInput.GetString(0x8001000B);
 
             if (null == testParams)
             {
@@ -188,7 +188,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 
                 try
                 {
-                    noOfAttributes = (int)dO.NumberOfAttributes;
+                    noOfAttributes = dO.NumberOfAttributes;
                 }
                 catch (FailException ex)
                 {
@@ -200,7 +200,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 
                 try
                 {
-                    noOfAttributes2 = (int)hDO2.NumberOfAttributes;
+                    noOfAttributes2 = hDO2.NumberOfAttributes;
                 }
                 catch (FailException ex)
                 {
@@ -231,7 +231,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                 //Get the attribute tags of attributes in dO and hDO and verify.
                 try
                 {
-                    attrTags = (uint[])dO.AttributeTags;
+                    attrTags = dO.AttributeTags;
                     actualNumberOfTagsReturned = attrTags.Length;
                 }
                 catch (FailException ex)
@@ -256,7 +256,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 
                 try
                 {
-                    attrTags2 = (uint[])hDO2.AttributeTags;
+                    attrTags2 = hDO2.AttributeTags;
                     actualNumberOfTagsReturned2 = attrTags2.Length;
                 }
                 catch (FailException ex)

@@ -30,7 +30,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
         {
             //Get the test input params
             contextBroker = Zentevik.EvvaVex.Private.Base.Utilities.Brokering.Broker.GetBroker("DICOM");
-            string[] testParams = testInput.GetString(2147549195u);
+            string[] testParams = testInput.GetString(0x8001000B);
 
             if (null == testParams)
             {

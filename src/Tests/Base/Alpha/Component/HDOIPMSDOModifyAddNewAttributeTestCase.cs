@@ -51,8 +51,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
         {
             contextBroker = Broker.GetBroker("DICOM");
 
-            String[] tmp = null;
-            tmp = ((IDataObjectReadAccess)testInput).GetString(0x8001000B);
+            String[] tmp = testInput.GetString(0x8001000B);
 
             if (null == tmp)
             {
@@ -68,7 +67,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
             int group = Convert.ToInt32("0x" + tmp[2], 16);
             int element = Convert.ToInt32("0x" + tmp[3], 16);
 
-            newTag = (group << 16) + (element & 0xFFFF);
+            newTag = (group << 16) + (element & Constants.MASK_16LSB);
 
             dicomRepn = int.Parse(tmp[4]);
             dorlelioRepn = int.Parse(tmp[5]);
@@ -86,7 +85,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                 IDataDictionary dictionary;
                 try
                 {
-                    dictionary = CompTestUtil.CreateDictionary((IBroker)contextBroker, dataObjectProperty);
+                    dictionary = CompTestUtil.CreateDictionary(contextBroker, dataObjectProperty);
                 }
                 catch (InitializationException e)
                 {
@@ -127,7 +126,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                 bool validExpHit = false;
                 try
                 {
-                    ((IDataObjectModify)hDO).AddAttribute((IDataAttribute)newAttribute);
+                    ((IDataObjectModify)hDO).AddAttribute(newAttribute);
                 }
                 catch (FailException)
                 {

@@ -45,8 +45,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
         {
             contextBroker = Broker.GetBroker("DICOM");
 
-            String[] tmp = null;
-            tmp = ((IDataObjectReadAccess)testInput).GetString(0x8001000B);
+            String[] tmp = testInput.GetString(0x8001000B);
 
             if (null == tmp)
             {
@@ -62,12 +61,12 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
             int group = Convert.ToInt32("0x" + tmp[2], 16);
             int element = Convert.ToInt32("0x" + tmp[3], 16);
 
-            tagM = (group << 16) + (element & 0xFFFF);
+            tagM = (group << 16) + (element & Constants.MASK_16LSB);
 
             int group1 = Convert.ToInt32("0x" + tmp[4], 16);
             int element1 = Convert.ToInt32("0x" + tmp[5], 16);
 
-            tagN = (group1 << 16) + (element1 & 0xFFFF);
+            tagN = (group1 << 16) + (element1 & Constants.MASK_16LSB);
         }
 
         [DataObjectTest(TargetXmlFiles = new String[] { @"Tests\Base\Alpha\Component\Properties\CompTestInput.xml", @"Tests\Base\Alpha\Component\Properties\DataObjectInput.xml" })]
@@ -82,7 +81,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                 IDataDictionary dictionary;
                 try
                 {
-                    dictionary = CompTestUtil.CreateDictionary((IBroker)contextBroker, dataObjectProperty);
+                    dictionary = CompTestUtil.CreateDictionary(contextBroker, dataObjectProperty);
                 }
                 catch (InitializationException e)
                 {

@@ -22,50 +22,50 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
             //Get the broker into the testcase context for use by all testcase methods
             contextBroker = Broker.GetBroker("DICOM");
 
-            String[] tagArr = ((IDataObjectReadAccess)testInput).GetString(0x8001000B); //Tag 8001,000B
+            String[] tagArr = testInput.GetString(0x8001000B); //Tag 8001,000B
             if (tagArr == null)
             {
                 TestLog.LogInfo("Test data input param null!!");
                 throw new Exception("Test data input param null!!");
             }
             TestLog.LogInfo("Input = " + string.Join(" ", tagArr));
-            int msByte = System.Convert.ToInt32("0x" + tagArr[0], 16);
-            int lsByte = System.Convert.ToInt32("0x" + tagArr[1], 16);
-            tagMByte = ((msByte << 16) | (lsByte & 0xFFFF));
+            int group = System.Convert.ToInt32("0x" + tagArr[0], 16);
+            int element = System.Convert.ToInt32("0x" + tagArr[1], 16);
+            tagMByte = ((group << 16) | (element & Constants.MASK_16LSB));
 
-            msByte = System.Convert.ToInt32("0x" + tagArr[2], 16);
-            lsByte = System.Convert.ToInt32("0x" + tagArr[3], 16);
-            tagMShort = ((msByte << 16) | (lsByte & 0xFFFF));
-            msByte = System.Convert.ToInt32("0x" + tagArr[4], 16);
-            lsByte = System.Convert.ToInt32("0x" + tagArr[5], 16);
-            tagMUShort = ((msByte << 16) | (lsByte & 0xFFFF));
-            msByte = System.Convert.ToInt32("0x" + tagArr[6], 16);
-            lsByte = System.Convert.ToInt32("0x" + tagArr[7], 16);
-            tagMLong = ((msByte << 16) | (lsByte & 0xFFFF));
-            msByte = System.Convert.ToInt32("0x" + tagArr[8], 16);
-            lsByte = System.Convert.ToInt32("0x" + tagArr[9], 16);
-            tagMULong = ((msByte << 16) | (lsByte & 0xFFFF));
-            msByte = System.Convert.ToInt32("0x" + tagArr[10], 16);
-            lsByte = System.Convert.ToInt32("0x" + tagArr[11], 16);
-            tagMHyper = ((msByte << 16) | (lsByte & 0xFFFF));
-            msByte = System.Convert.ToInt32("0x" + tagArr[12], 16);
-            lsByte = System.Convert.ToInt32("0x" + tagArr[13], 16);
-            tagMFloat = (msByte << 16) | (lsByte & 0xFFFF);
-            msByte = System.Convert.ToInt32("0x" + tagArr[14], 16);
-            lsByte = System.Convert.ToInt32("0x" + tagArr[15], 16);
-            tagMDouble = (msByte << 16) | (lsByte & 0xFFFF);
-            msByte = System.Convert.ToInt32("0x" + tagArr[16], 16);
-            lsByte = System.Convert.ToInt32("0x" + tagArr[17], 16);
-            tagMString = ((msByte << 16) | (lsByte & 0xFFFF));
-            msByte = System.Convert.ToInt32("0x" + tagArr[18], 16);
-            lsByte = System.Convert.ToInt32("0x" + tagArr[19], 16);
-            tagMDataROID = ((msByte << 16) | (lsByte & 0xFFFF));
-            msByte = System.Convert.ToInt32("0x" + tagArr[20], 16);
-            lsByte = System.Convert.ToInt32("0x" + tagArr[21], 16);
-            tagMDataObject = ((msByte << 16) | (lsByte & 0xFFFF));
-            msByte = System.Convert.ToInt32("0x" + tagArr[22], 16);
-            lsByte = System.Convert.ToInt32("0x" + tagArr[23], 16);
-            tagMBulkData = ((msByte << 16) | (lsByte & 0xFFFF));
+            group = System.Convert.ToInt32("0x" + tagArr[2], 16);
+            element = System.Convert.ToInt32("0x" + tagArr[3], 16);
+            tagMShort = ((group << 16) | (element & Constants.MASK_16LSB));
+            group = System.Convert.ToInt32("0x" + tagArr[4], 16);
+            element = System.Convert.ToInt32("0x" + tagArr[5], 16);
+            tagMUShort = ((group << 16) | (element & Constants.MASK_16LSB));
+            group = System.Convert.ToInt32("0x" + tagArr[6], 16);
+            element = System.Convert.ToInt32("0x" + tagArr[7], 16);
+            tagMLong = ((group << 16) | (element & Constants.MASK_16LSB));
+            group = System.Convert.ToInt32("0x" + tagArr[8], 16);
+            element = System.Convert.ToInt32("0x" + tagArr[9], 16);
+            tagMULong = ((group << 16) | (element & Constants.MASK_16LSB));
+            group = System.Convert.ToInt32("0x" + tagArr[10], 16);
+            element = System.Convert.ToInt32("0x" + tagArr[11], 16);
+            tagMHyper = ((group << 16) | (element & Constants.MASK_16LSB));
+            group = System.Convert.ToInt32("0x" + tagArr[12], 16);
+            element = System.Convert.ToInt32("0x" + tagArr[13], 16);
+            tagMFloat = (group << 16) | (element & Constants.MASK_16LSB);
+            group = System.Convert.ToInt32("0x" + tagArr[14], 16);
+            element = System.Convert.ToInt32("0x" + tagArr[15], 16);
+            tagMDouble = (group << 16) | (element & Constants.MASK_16LSB);
+            group = System.Convert.ToInt32("0x" + tagArr[16], 16);
+            element = System.Convert.ToInt32("0x" + tagArr[17], 16);
+            tagMString = ((group << 16) | (element & Constants.MASK_16LSB));
+            group = System.Convert.ToInt32("0x" + tagArr[18], 16);
+            element = System.Convert.ToInt32("0x" + tagArr[19], 16);
+            tagMDataROID = ((group << 16) | (element & Constants.MASK_16LSB));
+            group = System.Convert.ToInt32("0x" + tagArr[20], 16);
+            element = System.Convert.ToInt32("0x" + tagArr[21], 16);
+            tagMDataObject = ((group << 16) | (element & Constants.MASK_16LSB));
+            group = System.Convert.ToInt32("0x" + tagArr[22], 16);
+            element = System.Convert.ToInt32("0x" + tagArr[23], 16);
+            tagMBulkData = ((group << 16) | (element & Constants.MASK_16LSB));
         }
         //This is the entry point for the testcase class during the test run
         [DataObjectTest(TargetXmlFiles = new string[] { @"Tests\Base\Alpha\Component\Properties\CompTestInput.xml",
@@ -109,7 +109,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                
                 TestLog.LogInfo("Check setShort method for exception");
                 bool fE_SetShort = false;
-                short[] s = new short[]{((short) 0x01) };
+                short[] s = new short[]{ 0x01 };
                 try
                 {
                     hdo.SetInt16(((uint)tagMShort), (1), 18, s);
@@ -161,7 +161,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                
                 TestLog.LogInfo("Check setHyper method for exception");
                 bool fE_SetHyper = false;
-                long[] h = new long[]{((long) 0x01) };
+                long[] h = new long[]{ 0x01 };
                 try
                 {
                     hdo.SetInt64(((uint)tagMHyper),9,5,h);
@@ -173,7 +173,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                 }
                 
                 TestLog.LogInfo("Check setFloat method for exception");
-                float[] fl = new float[]{(float) 1.1f };
+                float[] fl = new float[]{ 1.1f };
                 bool fE_SetFloat = false;
                 try
                 {

@@ -44,7 +44,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
         public void Init(IDataObject testInput)
         {
             contextBroker = Broker.GetBroker("DICOM");
-            inputDataVector = ((IDataObjectReadAccess)testInput).GetString(0x8001000B);
+            inputDataVector = testInput.GetString(0x8001000B);
             if (inputDataVector == null)
             {
                 TestLog.LogInfo("Test data input param null!!");
@@ -183,7 +183,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                             TestLog.LogInfo("setAttributeValue of HDO to objShortAttrVal");
                             try
                             {
-                                ((IDataObjectAttributeModify)thisHdo).SetAttributeValue((UInt32)tagM, iAttrRepresentation, iDicomRepresentation, shortAttrVal);
+                                thisHdo.SetAttributeValue((UInt32)tagM, iAttrRepresentation, iDicomRepresentation, shortAttrVal);
                             }
                             catch (FailException fe)
                             {
@@ -220,7 +220,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                             TestLog.LogInfo("setAttributeValue of HDO to objUshortAttrVal");
                             try
                             {
-                                ((IDataObjectAttributeModify)thisHdo).SetAttributeValue((UInt32)tagM, iAttrRepresentation, iDicomRepresentation, objUshortAttrVal);
+                                thisHdo.SetAttributeValue((UInt32)tagM, iAttrRepresentation, iDicomRepresentation, objUshortAttrVal);
                             }
                             catch (FailException fe)
                             {
@@ -258,7 +258,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                             TestLog.LogInfo("setAttributeValue of HDO to objLongAttrVal");
                             try
                             {
-                                ((IDataObjectAttributeModify)thisHdo).SetAttributeValue((UInt32)tagM, iAttrRepresentation, iDicomRepresentation, objLongAttrVal);
+                                thisHdo.SetAttributeValue((UInt32)tagM, iAttrRepresentation, iDicomRepresentation, objLongAttrVal);
                             }
                             catch (FailException fe)
                             {
@@ -297,7 +297,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                             TestLog.LogInfo("setAttributeValue of HDO to objULongAttrVal");
                             try
                             {
-                                ((IDataObjectAttributeModify)thisHdo).SetAttributeValue((UInt32)tagM, iAttrRepresentation, iDicomRepresentation, objULongAttrVal);
+                                thisHdo.SetAttributeValue((UInt32)tagM, iAttrRepresentation, iDicomRepresentation, objULongAttrVal);
                             }
                             catch (FailException fe)
                             {
@@ -335,7 +335,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                             TestLog.LogInfo("setAttributeValue of HDO to objHyperAttrVal");
                             try
                             {
-                                ((IDataObjectAttributeModify)thisHdo).SetAttributeValue((UInt32)tagM, iAttrRepresentation, iDicomRepresentation, objHyperAttrVal);
+                                thisHdo.SetAttributeValue((UInt32)tagM, iAttrRepresentation, iDicomRepresentation, objHyperAttrVal);
                             }
                             catch (FailException fe)
                             {
@@ -373,7 +373,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                             TestLog.LogInfo("setAttributeValue of HDO to objFloatAttrVal");
                             try
                             {
-                                ((IDataObjectAttributeModify)thisHdo).SetAttributeValue((UInt32)tagM, iAttrRepresentation, iDicomRepresentation, objFloatAttrVal);
+                                thisHdo.SetAttributeValue((UInt32)tagM, iAttrRepresentation, iDicomRepresentation, objFloatAttrVal);
                             }
                             catch (FailException fe)
                             {
@@ -412,7 +412,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                             TestLog.LogInfo("setAttributeValue of HDO to objDoubleAttrVal");
                             try
                             {
-                                ((IDataObjectAttributeModify)thisHdo).SetAttributeValue((UInt32)tagM, iAttrRepresentation, iDicomRepresentation, objDoubleAttrVal);
+                                thisHdo.SetAttributeValue((UInt32)tagM, iAttrRepresentation, iDicomRepresentation, objDoubleAttrVal);
                             }
                             catch (FailException fe)
                             {
@@ -451,7 +451,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                             TestLog.LogInfo("setAttributeValue of HDO to objStringAttrVal");
                             try
                             {
-                                ((IDataObjectAttributeModify)thisHdo).SetAttributeValue((UInt32)tagM, iAttrRepresentation, iDicomRepresentation, objStringAttrVal);
+                                thisHdo.SetAttributeValue((UInt32)tagM, iAttrRepresentation, iDicomRepresentation, objStringAttrVal);
                             }
                             catch (FailException fe)
                             {
@@ -489,7 +489,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                             TestLog.LogInfo("setAttributeValue of HDO to objDataROIDAttrVal");
                             try
                             {
-                                ((IDataObjectAttributeModify)thisHdo).SetAttributeValue((UInt32)tagM, iAttrRepresentation, iDicomRepresentation, objDataROIDAttrVal);
+                                thisHdo.SetAttributeValue((UInt32)tagM, iAttrRepresentation, iDicomRepresentation, objDataROIDAttrVal);
                             }
                             catch (FailException fe)
                             {
@@ -517,7 +517,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                             bValue1[0] = (byte)byteValue;
                             try
                             {
-                                ((IDataObjectWriteAccess)thisHdo).SetByte((UInt32)tagM, iAttrRepresentation, iDicomRepresentation, bValue1);
+                                thisHdo.SetByte((UInt32)tagM, iAttrRepresentation, iDicomRepresentation, bValue1);
                             }
                             catch (FailException fe)
                             {
@@ -540,7 +540,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                             sValue[0] = shortValue2;
                             try
                             {
-                                ((IDataObjectWriteAccess)thisHdo).SetInt16((UInt32)tagM, iAttrRepresentation, iDicomRepresentation, sValue);
+                                thisHdo.SetInt16((UInt32)tagM, iAttrRepresentation, iDicomRepresentation, sValue);
                             }
                             catch (FailException fe)
                             {
@@ -562,7 +562,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                             usValue[0] = (ushort)ushortValue2;
                             try
                             {
-                                ((IDataObjectWriteAccess)thisHdo).SetUInt16((UInt32)tagM, iAttrRepresentation, iDicomRepresentation, usValue);
+                                thisHdo.SetUInt16((UInt32)tagM, iAttrRepresentation, iDicomRepresentation, usValue);
                             }
                             catch (FailException fe)
                             {
@@ -584,7 +584,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                             lValue[0] = longValue2;
                             try
                             {
-                                ((IDataObjectWriteAccess)thisHdo).SetInt32((UInt32)tagM, iAttrRepresentation, iDicomRepresentation, lValue);
+                                thisHdo.SetInt32((UInt32)tagM, iAttrRepresentation, iDicomRepresentation, lValue);
                             }
                             catch (FailException fe)
                             {
@@ -606,7 +606,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                             ulValue[0] = (uint)ulongValue2;
                             try
                             {
-                                ((IDataObjectWriteAccess)thisHdo).SetUInt32((UInt32)tagM, iAttrRepresentation, iDicomRepresentation, ulValue);
+                                thisHdo.SetUInt32((UInt32)tagM, iAttrRepresentation, iDicomRepresentation, ulValue);
                             }
                             catch (FailException fe)
                             {
@@ -628,7 +628,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                             hValue[0] = hyperValue2;
                             try
                             {
-                                ((IDataObjectWriteAccess)thisHdo).SetInt64((UInt32)tagM, iAttrRepresentation, iDicomRepresentation, hValue);
+                                thisHdo.SetInt64((UInt32)tagM, iAttrRepresentation, iDicomRepresentation, hValue);
                             }
                             catch (FailException fe)
                             {
@@ -650,7 +650,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                             fValue[0] = floatValue2;
                             try
                             {
-                                ((IDataObjectWriteAccess)thisHdo).SetSingle((UInt32)tagM, iAttrRepresentation, iDicomRepresentation, fValue);
+                                thisHdo.SetSingle((UInt32)tagM, iAttrRepresentation, iDicomRepresentation, fValue);
                             }
                             catch (FailException fe)
                             {
@@ -672,7 +672,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                             dValue[0] = doubleValue2;
                             try
                             {
-                                ((IDataObjectWriteAccess)thisHdo).SetDouble((UInt32)tagM, iAttrRepresentation, iDicomRepresentation, dValue);
+                                thisHdo.SetDouble((UInt32)tagM, iAttrRepresentation, iDicomRepresentation, dValue);
                             }
                             catch (FailException fe)
                             {
@@ -694,7 +694,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                             strValue[0] = stringValue2;
                             try
                             {
-                                ((IDataObjectWriteAccess)thisHdo).SetString((UInt32)tagM, iAttrRepresentation, iDicomRepresentation, strValue);
+                                thisHdo.SetString((UInt32)tagM, iAttrRepresentation, iDicomRepresentation, strValue);
                             }
                             catch (FailException fe)
                             {
@@ -716,7 +716,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                             dRoidValue[0] = dataROIDValue2;
                             try
                             {
-                                ((IDataObjectWriteAccess)thisHdo).SetDataROID((UInt32)tagM, iAttrRepresentation, iDicomRepresentation, dRoidValue);
+                                thisHdo.SetDataROID((UInt32)tagM, iAttrRepresentation, iDicomRepresentation, dRoidValue);
                             }
                             catch (FailException fe)
                             {
@@ -748,7 +748,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                             short[] sValue = new short[5];
                             try
                             {
-                                sValue = ((IDataObjectReadAccess)thisHdo).GetInt16((UInt32)tagM);
+                                sValue = thisHdo.GetInt16((UInt32)tagM);
                                 iSize = sValue.Length;
                             }
                             catch (FailException fe)
@@ -785,7 +785,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                             ushort[] usValue = new ushort[5];
                             try
                             {
-                                usValue = ((IDataObjectReadAccess)thisHdo).GetUInt16((UInt32)tagM);
+                                usValue = thisHdo.GetUInt16((UInt32)tagM);
                                 iSize = usValue.Length;
                             }
                             catch (FailException fe)
@@ -822,7 +822,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                             int[] lValue = new int[5];
                             try
                             {
-                                lValue = ((IDataObjectReadAccess)thisHdo).GetInt32((UInt32)tagM);
+                                lValue = thisHdo.GetInt32((UInt32)tagM);
                                 iSize = lValue.Length;
                             }
                             catch (FailException fe)
@@ -859,7 +859,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                             uint[] ulValue = new uint[5];
                             try
                             {
-                                ulValue = ((IDataObjectReadAccess)thisHdo).GetUInt32((UInt32)tagM);
+                                ulValue = thisHdo.GetUInt32((UInt32)tagM);
                                 iSize = ulValue.Length;
                             }
                             catch (FailException fe)
@@ -896,7 +896,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                             long[] hValue = new long[5];
                             try
                             {
-                                hValue = ((IDataObjectReadAccess)thisHdo).GetInt64((UInt32)tagM);
+                                hValue = thisHdo.GetInt64((UInt32)tagM);
                                 iSize = hValue.Length;
                             }
                             catch (FailException fe)
@@ -933,7 +933,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                             float[] fValue = new float[5];
                             try
                             {
-                                fValue = ((IDataObjectReadAccess)thisHdo).GetSingle((UInt32)tagM);
+                                fValue = thisHdo.GetSingle((UInt32)tagM);
                                 iSize = fValue.Length;
                             }
                             catch (FailException fe)
@@ -970,7 +970,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                             double[] dValue = new double[5];
                             try
                             {
-                                dValue = ((IDataObjectReadAccess)thisHdo).GetDouble((UInt32)tagM);
+                                dValue = thisHdo.GetDouble((UInt32)tagM);
                                 iSize = dValue.Length;
                             }
                             catch (FailException fe)
@@ -1007,7 +1007,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                             string[] strValue = new string[5];
                             try
                             {
-                                strValue = ((IDataObjectReadAccess)thisHdo).GetString((UInt32)tagM);
+                                strValue = thisHdo.GetString((UInt32)tagM);
                                 iSize = strValue.Length;
                             }
                             catch (FailException fe)
@@ -1047,7 +1047,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                             string[] dRoidValue = new string[5];
                             try
                             {
-                                dRoidValue = ((IDataObjectReadAccess)thisHdo).GetDataROID((UInt32)tagM);
+                                dRoidValue = thisHdo.GetDataROID((UInt32)tagM);
                                 iSize = dRoidValue.Length;
                             }
                             catch (FailException fe)

@@ -83,7 +83,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 			dOType = tmp[ 1 ];
 			int highPart = Convert.ToInt32("0x" + tmp[2], 16);
 			int lowPart = Convert.ToInt32("0x" + tmp[3], 16);
-			tagZ = (highPart << 16) + ( lowPart & 0xFFFF );
+			tagZ = (highPart << 16) + ( lowPart & Constants.MASK_16LSB);
 		}
 
 		/// <summary>

@@ -43,27 +43,27 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 
             contextBroker = Broker.GetBroker("DICOM");
 
-            string[] SetUniqueIdentifying_Attributes_data = testInput.GetString(0x8001000B);
+            string[] inputData = testInput.GetString(0x8001000B);
 
-            if (SetUniqueIdentifying_Attributes_data == null)
+            if (inputData == null)
             {
                 TestLog.LogInfo("Test data input param null!!");
                 throw new Exception("Test data input param null!!");
             }
             else
             {
-                TestLog.LogInfo("Input = " + string.Join(" ", SetUniqueIdentifying_Attributes_data));
+                TestLog.LogInfo("Input = " + string.Join(" ", inputData));
                 // 1.
-                dataObjectProperty = SetUniqueIdentifying_Attributes_data[0];
+                dataObjectProperty = inputData[0];
                 // 2.
-                dOType = SetUniqueIdentifying_Attributes_data[1];
+                dOType = inputData[1];
                 // 3.
-                type1 = Int32.Parse(SetUniqueIdentifying_Attributes_data[2]);
-                type2 = Int32.Parse(SetUniqueIdentifying_Attributes_data[3]);
+                type1 = Int32.Parse(inputData[2]);
+                type2 = Int32.Parse(inputData[3]);
                 // 4.
-                int h16 = Convert.ToInt32("0x" + SetUniqueIdentifying_Attributes_data[4], 16);
-                int l16 = Convert.ToInt32("0x" + SetUniqueIdentifying_Attributes_data[5], 16);
-                tagM = (h16 << 16) + (l16 & 0xffff);
+                int h16 = Convert.ToInt32("0x" + inputData[4], 16);
+                int l16 = Convert.ToInt32("0x" + inputData[5], 16);
+                tagM = (h16 << 16) + (l16 & Constants.MASK_16LSB);
                 if (type1 == type2)
                 {
                     TestLog.LogInfo("Invalid test data type1 = type2!!");

@@ -43,7 +43,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
         public void Init(IDataObject testInput)
         {
             contextBroker = Broker.GetBroker("DICOM");/// Create instance of Broker to access component
-            inputDataVector = testInput.GetString(2147549195);
+            inputDataVector = testInput.GetString(0x8001000B);
             if(inputDataVector == null)
             {
                 TestLog.LogInfo("Test data input param null!!");
@@ -56,7 +56,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
             type1 = int.Parse(inputDataVector[2]); // The type that will be used for test
             int firstHalf = Convert.ToInt32("0x" + inputDataVector[3], 16);
             int secondHalf = Convert.ToInt32("0x" + inputDataVector[4], 16);
-            tagM = (firstHalf << 16) + (secondHalf & 0xFFFF); // The attribute tag
+            tagM = (firstHalf << 16) + (secondHalf & Constants.MASK_16LSB); // The attribute tag
         }
         /// <summary>
         /// This method executes the the actual test.
@@ -269,7 +269,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                     case 2://unsigned short
                         unsignedShortValueW = new ushort[1];
                         ushort shortValue2 = ushort.Parse(inputDataVector[5]);
-                        unsignedShortValueW[0] = (ushort)shortValue2;
+                        unsignedShortValueW[0] = shortValue2;
                         try
                         {
                             hDO.SetUInt16((uint)tagM, accessRespresentation, representation2, unsignedShortValueW);
@@ -352,7 +352,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                     case 4://unsigned long
                         unsignedLongValueW = new uint[1];
                         uint intValue2 = uint.Parse(inputDataVector[5]);
-                        unsignedLongValueW[0] = (UInt32)intValue2;
+                        unsignedLongValueW[0] = intValue2;
                         try
                         {
                             hDO.SetUInt32((uint)tagM, accessRespresentation, representation2, unsignedLongValueW);

@@ -66,7 +66,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
             // Getting broker 
             contextBroker = Broker.GetBroker(Convert.ToString("DICOM"));
 
-            string[] inputData = testInput.GetString(2147549195u);
+            string[] inputData = testInput.GetString(0x8001000B);
 
             if (inputData == null)
             {
@@ -88,14 +88,14 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
             var tempElementP = "0x" + inputData[4];
             var elementP = Convert.ToInt32(tempElementP, 16);
 
-            tagP = (groupP << 16) + (elementP & 0xFFFF);
+            tagP = (groupP << 16) + (elementP & Constants.MASK_16LSB);
 
             var tempGroupA = "0x" + inputData[5];
             var groupA = Convert.ToInt32(tempGroupA, 16);
             var tempElementA = "0x" + inputData[6];
             var elementA = Convert.ToInt32(tempElementA, 16);
 
-            tagA = (groupA << 16) + (elementA & 0xFFFF);
+            tagA = (groupA << 16) + (elementA & Constants.MASK_16LSB);
         }
 
         /// <summary>

@@ -39,7 +39,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
         public void Init(IDataObject testInput)
         {
             contextBroker = Broker.GetBroker("DICOM");
-            string[] inputValue = ((IDataObjectReadAccess)testInput).GetString(2147549195u);
+            string[] inputValue = testInput.GetString(0x8001000B);
             if (inputValue == null)
             {
                 TestLog.LogInfo("Test data input param null!!");
@@ -47,7 +47,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
             }
             TestLog.LogInfo("Input = " + string.Join(" ", inputValue));
 
-            string[] expResults = ((IDataObjectReadAccess)testInput).GetString(2147549196u);
+            string[] expResults = testInput.GetString(0x8001000C);
             if (expResults == null)
             {
                 TestLog.LogInfo("Test data Output param null!!");
