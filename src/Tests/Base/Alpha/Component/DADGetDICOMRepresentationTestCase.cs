@@ -34,7 +34,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
         /// <param name="testInput"></param>
         public void Init(IDataObject testInput)
         {
-            string[] eRList = (string[])((IDataObjectReadAccess)testInput).GetString(0x8001000B);
+            string[] eRList = testInput.GetString(0x8001000B);
             string eRString = null;
             if (eRList == null)
             {
@@ -48,9 +48,9 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
             #region Get Data from Test Data Collection
             // Using local test data format
             // this has to be a Collection On the TDS 
-            inputDAD   = (string[])LoadDadXml.Dad[eRString, 0];
+            inputDAD   = LoadDadXml.Dad[eRString, 0];
 
-            string[] expectedValues = (string[])LoadDadXml.Dad[eRString, 1];
+            string[] expectedValues = LoadDadXml.Dad[eRString, 1];
             eRDICOMRepn             = expectedValues[3];
             TestLog.LogInfo("Expected DICOM representation value = " + eRDICOMRepn);
             #endregion

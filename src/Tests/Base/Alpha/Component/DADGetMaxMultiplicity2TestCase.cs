@@ -35,7 +35,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
         /// <param name="testInput"></param>
         public void Init(IDataObject testInput)
         {
-            string[] eRList = (string[])((IDataObjectReadAccess)testInput).GetString(0x8001000B);
+            string[] eRList = testInput.GetString(0x8001000B);
             string eRString = null;
             if (eRList == null)
             {
@@ -47,9 +47,9 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
             
             eRString = eRList[0];
             #region Get Data from Test Data Collection
-            inputDAD = (string[])LoadDadXml.Dad[eRString, 0];
+            inputDAD = LoadDadXml.Dad[eRString, 0];
 
-            string[] expectedValues = (string[])LoadDadXml.Dad[eRString, 1];
+            string[] expectedValues = LoadDadXml.Dad[eRString, 1];
             eRMaxMult            = Int32.Parse(expectedValues[6]);
             TestLog.LogInfo("Expected max multiplicity = " + eRMaxMult);
             #endregion

@@ -34,7 +34,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
         /// <param name="testInput"></param>
         public void Init(IDataObject testInput)
         {
-            string[] eRList = (string[])((IDataObjectReadAccess)testInput).GetString(0x8001000B);
+            string[] eRList = testInput.GetString(0x8001000B);
             string eRString = null;
             if (eRList == null)
             {
@@ -46,12 +46,12 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
             
             eRString = eRList[0];
             #region Get Data from Test Data Collection
-            inputDAD = (string[])LoadDadXml.Dad[eRString, 0];
+            inputDAD = LoadDadXml.Dad[eRString, 0];
 
-            string[] expectedValues = (string[])LoadDadXml.Dad[eRString, 1];
+            string[] expectedValues = LoadDadXml.Dad[eRString, 1];
             int        tagGroup  = Convert.ToInt32(expectedValues[1], 16);
             int        tagElement  = Convert.ToInt32(expectedValues[2], 16);
-            eRTag                = (tagGroup << 16) + (tagElement & 0xFFFF); 
+            eRTag                = (tagGroup << 16) + (tagElement & Constants.MASK_16LSB); 
             TestLog.LogInfo("Expected value of tag = " + eRTag);
             #endregion
         }

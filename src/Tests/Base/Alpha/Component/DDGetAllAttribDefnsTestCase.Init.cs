@@ -13,7 +13,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 		/// </summary>
 		public void Init(IDataObject testInput)
 		{
-			string[] names = ((IDataObjectReadAccess) testInput).GetString(0x8001000Bu);
+			string[] names = testInput.GetString(0x8001000Bu);
 			if (names == null)
 			{
 				throw new Exception("Test data input param null!!");

@@ -34,7 +34,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 			((IDataAttributeDefinitionModify) dad).Name = inputData[i++];
 			int groupID = Convert.ToInt32(inputData[i++], 16);
 			int elementID = Convert.ToInt32(inputData[i++], 16);
-			int tag = (groupID << 16) + (elementID & 0xFFFF);
+			int tag = (groupID << 16) + (elementID & Constants.MASK_16LSB);
 			((IDataAttributeDefinitionModify) dad).Tag = (uint) tag;
 			((IDataAttributeDefinitionModify) dad).DICOMRepresentation = Int32.Parse(inputData[i++]);
 			((IDataAttributeDefinitionModify) dad).Representation = Int32.Parse(inputData[i++]);

@@ -29,7 +29,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 		IDataDictionary dd;
 		public void Init(IDataObject testInput)
 		{
-			string[] data = ((IDataObjectReadAccess) testInput).GetString(0x8001000Cu);
+			string[] data = testInput.GetString(0x8001000Cu);
 			if (data == null)
 			{
 				throw new Exception("Test data input param null!!");

@@ -26,7 +26,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 		IDataDictionary dd                                    = null;
 		public void Init(IDataObject testInput)
 		{
-			string[] tagStr = ((IDataObjectReadAccess) testInput).GetString(0x8001000Bu);
+			string[] tagStr = testInput.GetString(0x8001000Bu);
 			if (tagStr == null)
 			{
 				throw new Exception("Test data input param null!!");

@@ -21,27 +21,27 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 
 		public void Init(IDataObject testInput)
 		{
-		string[] arry = testInput.GetString(2147549195u);
+			string[] arry = testInput.GetString(0x8001000Bu);
 
-		if ( arry == null )
-		{
-		throw new Exception("Test data input param null!!");
-		}
+			if ( arry == null )
+			{
+				throw new Exception("Test data input param null!!");
+			}
 
-		tag = Int32.Parse(arry[0]);
+			tag = Int32.Parse(arry[0]);
 
-		TestLog.LogInfo("Tag value read = " + tag);
+			TestLog.LogInfo("Tag value read = " + tag);
 
-		arry = testInput.GetString(2147549196u);
+			arry = testInput.GetString(0x8001000Cu);
 
-		if ( arry == null )
-		{
-		throw new Exception("ExpectedResult data param null!!");
-		}
+			if ( arry == null )
+			{
+				throw new Exception("ExpectedResult data param null!!");
+			}
 
-		eResult = arry[0].ToUpper().Equals("TRUE");
+			eResult = arry[0].ToUpper().Equals("TRUE");
 
-		TestLog.LogInfo("Expected result = " + eResult);
+			TestLog.LogInfo("Expected result = " + eResult);
 		}
 
 		[DataObjectTest (TargetXmlFiles=new string[] { @"Tests\Base\Alpha\Component\Properties\CompTestInput.xml", @"Tests\Base\Alpha\Component\Properties\DataObjectInput.xml"})]

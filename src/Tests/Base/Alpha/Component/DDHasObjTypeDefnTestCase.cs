@@ -21,7 +21,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 
 		public void Init(IDataObject testInput)
 		{
-			string[] retStr = testInput.GetString(2147549195u);
+			string[] retStr = testInput.GetString(0x8001000Bu);
 			
 			if (retStr == null)
 			{
@@ -32,7 +32,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 			
 			TestLog.LogInfo("Name value read = " + name);
 			
-			retStr = testInput.GetString(2147549196u);
+			retStr = testInput.GetString(0x8001000Cu);
 			
 			if (retStr == null)
 			{

@@ -26,11 +26,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 
 		public void Init(IDataObject testInput)
 		{
-			IDataObjectReadAccess tI = (IDataObjectReadAccess)testInput;
-		
-			string[] temp;
-
-			temp = ((IDataObjectReadAccess)tI).GetString(0x8001000B);
+			string[] temp = testInput.GetString(0x8001000B);
 
 			if (temp == null)
 			{
@@ -42,7 +38,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 
 			objectType = temp[0];
 
-			temp = ((IDataObjectReadAccess)tI).GetString(0x8001000C);
+			temp = testInput.GetString(0x8001000C);
 
 			if (temp == null)
 			{

@@ -23,10 +23,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 		private string nameOfParent;
 		public void Init(IDataObject testInput)
 		{
-			IDataObjectReadAccess tI = (IDataObjectReadAccess)testInput;
-
-			string[] temp;
-			temp = ((IDataObjectReadAccess)tI).GetString(0x8001000B);
+			string[] temp = testInput.GetString(0x8001000B);
 			if (temp == null)
 			{
 				TestLog.LogInfo("Test data input param null!!");

@@ -26,10 +26,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 
 		public void Init(IDataObject testInput)
 		{
-			IDataObjectReadAccess tI = (IDataObjectReadAccess)testInput;
-
-			string[] temp;
-			temp = ((IDataObjectReadAccess)tI).GetString(0x8001000B);
+			string[] temp = testInput.GetString(0x8001000B);
 			if (temp == null)
 			{
 				TestLog.LogInfo("Test data input param null!!");
@@ -42,7 +39,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 			tag = int.Parse(temp[1]);
 			TestLog.LogInfo("Tag value read = " + tag);
 
-			temp = ((IDataObjectReadAccess)tI).GetString(0x8001000C);
+			temp = testInput.GetString(0x8001000C);
 			if (temp == null)
 			{
 				TestLog.LogInfo("Test data Output param null!!");

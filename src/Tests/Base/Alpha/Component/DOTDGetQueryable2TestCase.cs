@@ -17,7 +17,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 	*/
 
     /// <summary>
-    /// Test cases for DataObjectTypeDefinition.java
+    /// Test cases for DataObjectTypeDefinition
     /// </summary>
     [TestFixture()]
     public class DOTDGetQueryable2TestCase : DataObjectTypeDefinitionSubTest
@@ -76,7 +76,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 	*/
 	
 	/// <summary>
-	/// Test cases for DataObjectTypeDefinition.java
+	/// Test cases for DataObjectTypeDefinition
 	/// </summary>
 	[TestFixture()]
 	public class DOTDHasAttribDefnTestCase: DataObjectTypeDefinitionSubTest

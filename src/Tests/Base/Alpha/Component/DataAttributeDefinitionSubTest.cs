@@ -15,7 +15,7 @@ using Zentevik.EvvaVex.Private.Interfaces.DataAccess.InformationModels;
 namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 {
     /// <summary>
-    /// Sub tests with any of the DORLELIO 2.0 Base organsAlpha component, this class represents a generic
+    /// Sub tests with any of the DORLELIO 2.0 Base Alpha component, this class represents a generic
 	/// data attribute definition sub test level of bundling testcases.
     /// </summary>
     public abstract class DataAttributeDefinitionSubTest
@@ -27,16 +27,16 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
         public virtual IDataAttributeDefinition 
             InitializeDAD(string[] inputData, IDataAttributeDefinition dad)
         {
-            int count_i = 0;
-            ((IDataAttributeDefinitionModify)dad).Name                = inputData[count_i++];
-            int  tagGroup           = Convert.ToInt32(inputData[count_i++], 16);
-            int  tagElement         = Convert.ToInt32(inputData[count_i++], 16);
-            int tag                 = (tagGroup << 16) + (tagElement & 0xFFFF);
+            int index = 0;
+            ((IDataAttributeDefinitionModify)dad).Name                = inputData[index++];
+            int  tagGroup           = Convert.ToInt32(inputData[index++], 16);
+            int  tagElement         = Convert.ToInt32(inputData[index++], 16);
+            int tag                 = (tagGroup << 16) + (tagElement & Constants.MASK_16LSB);
             ((IDataAttributeDefinitionModify)dad).Tag                 = (uint)tag;
-            ((IDataAttributeDefinitionModify)dad).DICOMRepresentation = Int32.Parse(inputData[count_i++]);
-            ((IDataAttributeDefinitionModify)dad).Representation      = Int32.Parse(inputData[count_i++]);
-            ((IDataAttributeDefinitionModify)dad).MinMultiplicity     = Int32.Parse(inputData[count_i++]);
-            ((IDataAttributeDefinitionModify)dad).MaxMultiplicity     = Int32.Parse(inputData[count_i++]);
+            ((IDataAttributeDefinitionModify)dad).DICOMRepresentation = Int32.Parse(inputData[index++]);
+            ((IDataAttributeDefinitionModify)dad).Representation      = Int32.Parse(inputData[index++]);
+            ((IDataAttributeDefinitionModify)dad).MinMultiplicity     = Int32.Parse(inputData[index++]);
+            ((IDataAttributeDefinitionModify)dad).MaxMultiplicity     = Int32.Parse(inputData[index++]);
             return dad;
         }
         #region Test Attributes

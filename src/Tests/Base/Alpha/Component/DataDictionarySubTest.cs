@@ -14,7 +14,7 @@ using Zentevik.EvvaVex.Public.Interfaces.Miscellaneous;
 namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 {
     /// <summary>
-    /// Sub tests with any of the DORLELIO 2.0 Base organsAlpha component, this class represents a generic
+    /// Sub tests with any of the DORLELIO 2.0 Base Alpha component, this class represents a generic
 	/// data dictionary sub test level of bundling testcases.
     /// </summary>
     public abstract class DataDictionarySubTest

@@ -53,7 +53,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 			String dadName = null;
 			String[] inputData = null;
 			String[] outputData = null;
-			char[] seperator = {','};
+			char[] separator = {','};
 			String str;
 			String nodeName;
 
@@ -68,11 +68,11 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 						}
 						else if (nodeName == "Input") {
 							str = xtr.ReadString();
-							inputData = str.Replace(" ", "").Split(seperator);
+							inputData = str.Replace(" ", "").Split(separator);
 						}
 						else if (nodeName == "Output") {
 							str = xtr.ReadString();
-							outputData = str.Replace(" ", "").Split(seperator);
+							outputData = str.Replace(" ", "").Split(separator);
 						}
 
 					}
