@@ -95,7 +95,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                 TestLog.LogInfo("bytes read from file into byte array");
 
                 //Create a Bulk Data empty
-                Zentevik.EvvaVex.Public.Interfaces.DataAccess.Bulk.IBulkData bd = (Zentevik.EvvaVex.Public.Interfaces.DataAccess.Bulk.IBulkData)(EvvaVex.Private.Base.Utilities.Brokering.Broker.GetBroker().CreateInstance("IBulkData"));
+                IBulkData bd = (IBulkData)Broker.GetBroker().CreateInstance("IBulkData");
                 TestLog.LogInfo("BulkData object created");
                 
                 //Use method init with input argument array of bytes b[]
@@ -228,7 +228,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                 TestLog.LogInfo("bytes read from file into byte array");
 
                 //Create a Bulk Data empty
-                Zentevik.EvvaVex.Public.Interfaces.DataAccess.Bulk.IBulkData bd = (Zentevik.EvvaVex.Public.Interfaces.DataAccess.Bulk.IBulkData)(EvvaVex.Private.Base.Utilities.Brokering.Broker.GetBroker().CreateInstance("IBulkData"));
+                IBulkData bd = (IBulkData)Broker.GetBroker().CreateInstance("IBulkData");
                 TestLog.LogInfo("BulkData object created");
 
                 //Use method init with input argument array of bytes b[]
@@ -374,7 +374,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                 TestLog.LogInfo("bytes read from file into byte array");
 
                 //Create a Bulk Data empty
-                Zentevik.EvvaVex.Public.Interfaces.DataAccess.Bulk.IBulkData bd = (Zentevik.EvvaVex.Public.Interfaces.DataAccess.Bulk.IBulkData)(EvvaVex.Private.Base.Utilities.Brokering.Broker.GetBroker().CreateInstance("IBulkData"));
+                IBulkData bd = (IBulkData)Broker.GetBroker().CreateInstance("IBulkData");
                 TestLog.LogInfo("BulkData object created");
                 
                 //Use method init with input argument array of bytes b[]
@@ -423,7 +423,8 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
     /// Digs the BulkData construction API  init(byte$[])(public  boolean init (byte$[] b)).
     ///</summary>
     [TestFixture]
-    public class BDIPMSBDinitTestCase  {  
+    public class BDIPMSBDinitTestCase
+    {
         private int bsize;
         private string bdBytesFile;
 
@@ -492,7 +493,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                 TestLog.LogInfo("bytes read from file into byte array"); 
 
                 //Create a Bulk Data empty
-                Zentevik.EvvaVex.Public.Interfaces.DataAccess.Bulk.IBulkData bd = (Zentevik.EvvaVex.Public.Interfaces.DataAccess.Bulk.IBulkData)(EvvaVex.Private.Base.Utilities.Brokering.Broker.GetBroker().CreateInstance("IBulkData"));
+                IBulkData bd = (IBulkData)Broker.GetBroker().CreateInstance("IBulkData");
                 TestLog.LogInfo("BulkData object created");
                 
                 //Use method init with input argument array of bytes b[]
@@ -618,7 +619,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                 TestLog.LogInfo("bytes read from file into byte array");
 
                 //Create a Bulk Data empty
-                Zentevik.EvvaVex.Public.Interfaces.DataAccess.Bulk.IBulkData bd = (Zentevik.EvvaVex.Public.Interfaces.DataAccess.Bulk.IBulkData)(EvvaVex.Private.Base.Utilities.Brokering.Broker.GetBroker().CreateInstance("IBulkData"));
+                IBulkData bd = (IBulkData)Broker.GetBroker().CreateInstance("IBulkData");
                 TestLog.LogInfo("BulkData object created");
                 
                 //Use method init with input argument array of bytes b[]

@@ -53,7 +53,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
         public void Init(IDataObject testInput)
         {
             // key to retrieve the input string data
-            uint key = 2147549195;
+            uint key = 0x8001000B;
 
             string[] input = testInput.GetString(key);
 

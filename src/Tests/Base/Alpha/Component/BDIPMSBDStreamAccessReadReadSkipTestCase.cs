@@ -51,8 +51,8 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
         /// <param name="testInput"></param>
         public void Init(IDataObject testInput)
         {
-            /// Read the input file to get test data
-            string[] lStringArray = testInput.GetString(2147549195);
+            // Read the input file to get test data
+            string[] lStringArray = testInput.GetString(0x8001000B);
 
             // if input test data is null then throw a exception
             if (lStringArray == null)
@@ -83,7 +83,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                 throw new Exception("Invalid test data, (n+m+p != bsize)!!");
             }
 
-            /// Will throw an exception, if this condition is trying to read more than what is available
+            // Will throw an exception, if this condition is trying to read more than what is available
             if ((n >= (bsize - 1)) || (m >= (bsize - 1))|| (p >= (bsize - 1)))
             {
                 TestLog.LogInfo("Invalid test data n, m or p is >= (bsize-1)!!");
@@ -137,12 +137,12 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 
             try
             {
-                /// Logs into the log file to track the executation. just heklp in debugging
+                // Logs into the log file to track the executation. just heklp in debugging
                 TestLog.LogInfo("Starting execution of BDIPMSBDStreamAccessReadReadSkipTestCase...");
 
                 String exception;
 
-                /// Create File Input Stream and read bulkdata bytes file
+                // Create File Input Stream and read bulkdata bytes file
                 using System.IO.Stream InStream = ResourceUtil.GetResourceAsStream(bdBytesFile, System.Reflection.Assembly.GetExecutingAssembly());
 
                 TestLog.LogInfo(" File name " + bdBytesFile);
@@ -153,7 +153,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                     throw new Exception("Error: File Not Found -" + bdBytesFile);
                 }
 
-                /// If the code reaches here, then the creation of FileInputStream would have passed
+                // If the code reaches here, then the creation of FileInputStream would have passed
                 TestLog.LogInfo("FileInputStream created from bulkdata bytes file");
 
                 //Get the no. of Bytes in the File, This may be used to cross check our bsize value

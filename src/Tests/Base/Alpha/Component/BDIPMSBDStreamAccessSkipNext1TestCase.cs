@@ -3,6 +3,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 	using System;
 	using System.IO;
 	using System.Reflection;
+	using Zentevik.EvvaVex.Private.Base.Utilities.Brokering;
 	using Zentevik.EvvaVex.Private.Base.Utilities.Stream;
 	using Zentevik.EvvaVex.Public.Interfaces.DataAccess.Bulk;
 	using Zentevik.EvvaVex.Public.Interfaces.DataAccess.DataObject;
@@ -50,8 +51,8 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 		/// </param>			
 		public void Init(IDataObject testInput)
 		{
-			///Get parameters from testInput
-			string []value = ((IDataObjectReadAccess)testInput).GetString(2147549195u);
+			//Get parameters from testInput
+			string []value = testInput.GetString(0x8001000B);
 			if (value == null)
 			{
 				TestLog.LogInfo("Test data input param null!!");
@@ -77,13 +78,13 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 		[DataObjectTest(TargetXmlFiles=new string[]{"Tests\\Base\\Alpha\\Component\\Properties\\CompTestInput.xml","Tests\\Base\\Alpha\\Component\\Properties\\DataObjectInput.xml"})]
 		public void Execute(IDataObject testInput )
 		{
-			///Get Input parameters
+			//Get Input parameters
 			Init(testInput);
 			try
 			{
-				///Start the execution of testcase
+				//Start the execution of testcase
 				TestLog.LogInfo("Starting execution of BDIPMSBDStreamAccessSkipNext1TestCase...");
-				string strSpecNum;
+				string message;
 				//convert the bytes of file contents to FileInputStream
 				using Stream stream = ResourceUtil.GetResourceAsStream(bdBytesFile,Assembly.GetExecutingAssembly());
 				TestLog.LogInfo(" File name " + bdBytesFile); 
@@ -100,8 +101,8 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 
 				if (bsize != stream.Length)
 				{
-					strSpecNum = "wrong test data, bsize is not equal to number of bytes in file!!";
-					throw new Exception(strSpecNum);
+					message = "wrong test data, bsize is not equal to number of bytes in file!!";
+					throw new Exception(message);
 				}
 				//read the bytes from FileInputStream and store them in byte array
 				byte[] byteArray = new byte[(int)(stream.Length)];
@@ -113,7 +114,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 				TestLog.LogInfo("bytes read from file into byte array");
 				//create bulkdata object
 
-				IBulkData bd = (IBulkData)(Zentevik.EvvaVex.Private.Base.Utilities.Brokering.Broker.GetBroker().CreateInstance("IBulkData"));
+				IBulkData bd = (IBulkData)(Broker.GetBroker().CreateInstance("IBulkData"));
 
 				TestLog.LogInfo("BulkData object created");
 				//Initialize the bulkdata object from byte array.
@@ -126,7 +127,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 				//Skip 'bsize' bytes, assuming number of bytes Skipped to be equal to (bsize)
 				bool atEnd = false;
 				TestLog.LogInfo("Skip 'bsize' number of bytes, whole of Bulkdata Object");
-				int lAct = (int)((bd)as IBulkDataStreamAccess).SkipNext(bsize, ref atEnd);
+				int lAct = (int)(bd as IBulkDataStreamAccess).SkipNext(bsize, ref atEnd);
 				TestLog.LogInfo("skipNext executed");
 				if (bsize != lAct)
 				{
@@ -134,13 +135,13 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 				}
 				else
 				{
-					strSpecNum = "Number of bytes Skipped (lAct) is equal to number of bytes Requested (bsize)";
-					TestLog.LogInfo(strSpecNum);
+					message = "Number of bytes Skipped (lAct) is equal to number of bytes Requested (bsize)";
+					TestLog.LogInfo(message);
 				}
 				if (atEnd)
 				{
-					strSpecNum = "atEnd = true";
-					TestLog.LogInfo(strSpecNum);
+					message = "atEnd = true";
+					TestLog.LogInfo(message);
 				}
 				else
 				{
@@ -151,7 +152,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 				//assumption is that the skipping will not take place and 0 will be returned)
 				atEnd = false;
 				TestLog.LogInfo("Skip 'n' Number of bytes past the end of BulkData Object");
-				lAct = (int)((bd)as IBulkDataStreamAccess).SkipNext(n, ref atEnd);
+				lAct = (int)(bd as IBulkDataStreamAccess).SkipNext(n, ref atEnd);
 				TestLog.LogInfo("skipNext executed");
 				if (lAct != 0)
 				{
@@ -159,8 +160,8 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 				}
 				else
 				{
-					strSpecNum = "Number of bytes Skipped (lAct) is equal to 0 on skipping past end";
-					TestLog.LogInfo(strSpecNum);
+					message = "Number of bytes Skipped (lAct) is equal to 0 on skipping past end";
+					TestLog.LogInfo(message);
 				}
 			}
 			catch (Exception e)

@@ -3,6 +3,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 	using System;
 	using System.IO;
 	using System.Reflection;
+	using Zentevik.EvvaVex.Private.Base.Utilities.Brokering;
 	using Zentevik.EvvaVex.Private.Base.Utilities.Stream;
 	using Zentevik.EvvaVex.Public.Interfaces.DataAccess.Bulk;
 	using Zentevik.EvvaVex.Public.Interfaces.DataAccess.DataObject;
@@ -49,8 +50,8 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 		/// </param>			
 		public void Init(IDataObject testInput)
 		{
-			///Get parameters from testInput
-			string []value = ((IDataObjectReadAccess)testInput).GetString(2147549195u);
+			//Get parameters from testInput
+			string []value = testInput.GetString(0x8001000B);
 			if (value == null)
 			{
 				TestLog.LogInfo("Test data input param null!!");
@@ -75,13 +76,13 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 		[DataObjectTest(TargetXmlFiles=new string[]{"Tests\\Base\\Alpha\\Component\\Properties\\CompTestInput.xml","Tests\\Base\\Alpha\\Component\\Properties\\DataObjectInput.xml"})]
 		public void Execute(IDataObject testInput )
 		{
-			///Get Input parameters
+			//Get Input parameters
 			Init(testInput);
 			try
 			{
-				///Start the execution of testcase
+				//Start the execution of testcase
 				TestLog.LogInfo("Starting execution of BDIPMSBDStreamAccessSkipNext2TestCase...");
-				string strSpecNum;
+				string message;
 				//convert the bytes of file contents to FileInputStream
 				using Stream stream = ResourceUtil.GetResourceAsStream(bdBytesFile,Assembly.GetExecutingAssembly());
 				TestLog.LogInfo(" File name " + bdBytesFile); 
@@ -98,8 +99,8 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 				
 				if (bsize != stream.Length)
 				{
-					strSpecNum = "wrong test data, bsize is not equal to number of bytes in file!!";
-					throw new Exception(strSpecNum);
+					message = "wrong test data, bsize is not equal to number of bytes in file!!";
+					throw new Exception(message);
 				}
 				//read the bytes from FileInputStream and store them in byte array
 				byte[] byteArray = new byte[(int)(stream.Length)];
@@ -111,7 +112,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 				TestLog.LogInfo("bytes read from file into byte array");
 				//create bulkdata object
 
-				IBulkData bd = (IBulkData)(Zentevik.EvvaVex.Private.Base.Utilities.Brokering.Broker.GetBroker().CreateInstance("IBulkData"));
+				IBulkData bd = (IBulkData)(Broker.GetBroker().CreateInstance("IBulkData"));
 
 				TestLog.LogInfo("BulkData object created");
 				//Initialize the bulkdata object from byte array.
@@ -127,7 +128,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 				bool validExcep = false;
 				try
 				{
-					((bd)as IBulkDataStreamAccess).SkipNext(lMax, ref atEnd);
+					(bd as IBulkDataStreamAccess).SkipNext(lMax, ref atEnd);
 				}
 				catch(FailException)
 				{

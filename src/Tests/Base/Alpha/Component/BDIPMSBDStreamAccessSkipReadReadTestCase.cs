@@ -3,6 +3,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 	using System;
 	using System.IO;
 	using System.Reflection;
+	using Zentevik.EvvaVex.Private.Base.Utilities.Brokering;
 	using Zentevik.EvvaVex.Private.Base.Utilities.Stream;
 	using Zentevik.EvvaVex.Public.Interfaces.DataAccess.Bulk;
 	using Zentevik.EvvaVex.Public.Interfaces.DataAccess.DataObject;
@@ -23,7 +24,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 	/// current version of ReadNext() doesn't follow stream semantics. That is it does not stop reading when there are no more bytes
 	/// to read. It fails instead.
 	/// For stream semantics, we can skip past the end and try to read past the end. Hence the following condition.
-	///	This class handles method calls for streads created from byte array, It does not handle read from files.
+	///	This class handles method calls for streams created from byte array, It does not handle read from files.
 	///
 	///	1. if n = bsize-2, then m = 1 and p = 1
 	///	2. if m = bsize-2, then n = 1 and p = 1
@@ -74,8 +75,8 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 		/// </param>			
 		public void Init(IDataObject testInput)
 		{
-			///Get parameters from testInput
-			string []value = ((IDataObjectReadAccess)testInput).GetString(2147549195u);
+			//Get parameters from testInput
+			string []value = testInput.GetString(0x8001000B);
 			if (value == null)
 			{
 				TestLog.LogInfo("Test data input param null!!");
@@ -135,13 +136,13 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 		[DataObjectTest(TargetXmlFiles=new string[]{"Tests\\Base\\Alpha\\Component\\Properties\\CompTestInput.xml","Tests\\Base\\Alpha\\Component\\Properties\\DataObjectInput.xml"})]
 		public void Execute(IDataObject testInput )
 		{
-			///Get Input parameters
+			//Get Input parameters
 			Init(testInput);
 			try
 			{
-				///Start the execution of testcase
+				//Start the execution of testcase
 				TestLog.LogInfo("Starting execution of BDIPMSBDStreamAccessSkipReadReadTestCase...");
-				string strSpecNum;
+				string message;
 				//convert the bytes of file contents to FileInputStream
 				using Stream stream = ResourceUtil.GetResourceAsStream(bdBytesFile,Assembly.GetExecutingAssembly());
 				TestLog.LogInfo(" File name " + bdBytesFile); 
@@ -158,8 +159,8 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 
 				if (bsize != stream.Length)
 				{
-					strSpecNum = "wrong test data, bsize is not equal to number of bytes in file!!";
-					throw new Exception(strSpecNum);
+					message = "wrong test data, bsize is not equal to number of bytes in file!!";
+					throw new Exception(message);
 				}
 				//read the bytes from FileInputStream and store them in byte array
 				byte[] byteArray = new byte[(int)(stream.Length)];
@@ -171,7 +172,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 				TestLog.LogInfo("bytes read from file into byte array");
 				//create bulkdata object
 
-				IBulkData bd = (IBulkData)(Zentevik.EvvaVex.Private.Base.Utilities.Brokering.Broker.GetBroker().CreateInstance("IBulkData"));
+				IBulkData bd = (IBulkData)(Broker.GetBroker().CreateInstance("IBulkData"));
 				
 				TestLog.LogInfo("BulkData object created");
 				//Initialize the bulkdata object from byte array.
@@ -184,7 +185,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 				//Sip n bytes, assuming skipping to be sucessfull.
 				bool atEnd = true;
 				TestLog.LogInfo("Skip 'n' number of bytes");
-				int lAct = (int)((bd)as IBulkDataStreamAccess).SkipNext(n, ref atEnd);
+				int lAct = (int)(bd as IBulkDataStreamAccess).SkipNext(n, ref atEnd);
 				TestLog.LogInfo("skipNext executed");
 				if (n != lAct)
 				{
@@ -192,13 +193,13 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 				}
 				else
 				{
-					strSpecNum = "Number of bytes Skipped (lAct) is equal to number of bytes Requested (n)";
-					TestLog.LogInfo(strSpecNum);
+					message = "Number of bytes Skipped (lAct) is equal to number of bytes Requested (n)";
+					TestLog.LogInfo(message);
 				}
 				if (!atEnd)
 				{
-					strSpecNum = "atEnd = false";
-					TestLog.LogInfo(strSpecNum);
+					message = "atEnd = false";
+					TestLog.LogInfo(message);
 				}
 				else
 				{
@@ -208,22 +209,22 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 				byte[] b1 = new byte[m];
 				atEnd = true;
 				TestLog.LogInfo("Read next 'm' number of bytes");
-				lAct = (int)((bd)as IBulkDataStreamAccess).ReadNext(0, m, ref b1, 0, out atEnd);
+				lAct = (int)(bd as IBulkDataStreamAccess).ReadNext(0, m, ref b1, 0, out atEnd);
 				TestLog.LogInfo("readNext executed");
 				if (m == lAct)
 				{
-					strSpecNum = "Actual number of bytes retrieved is equal to requested number of bytes";
-					TestLog.LogInfo(strSpecNum);
+					message = "Actual number of bytes retrieved is equal to requested number of bytes";
+					TestLog.LogInfo(message);
 				}
 				else
 				{
-					strSpecNum = "Actual number of bytes retrieved is not equal to requested number of bytes!!";
-					throw new Exception(strSpecNum);
+					message = "Actual number of bytes retrieved is not equal to requested number of bytes!!";
+					throw new Exception(message);
 				}
 				if (!atEnd)
 				{
-					strSpecNum = "atEnd = false";
-					TestLog.LogInfo(strSpecNum);
+					message = "atEnd = false";
+					TestLog.LogInfo(message);
 				}
 				else
 				{
@@ -234,17 +235,17 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 				{
 					if (byteArray[i] != b1[j])
 					{
-						strSpecNum = "Segment of Byte array used for initializing bulkdata object and byte array got from readNext are not equal!!";
-						throw new Exception(strSpecNum);
+						message = "Segment of Byte array used for initializing bulkdata object and byte array got from readNext are not equal!!";
+						throw new Exception(message);
 					}
 				}
-				strSpecNum = "Next 'm' bytes of Byte array used for initializing bulkdata object and byte array got from readNext are equal";
-				TestLog.LogInfo(strSpecNum);
+				message = "Next 'm' bytes of Byte array used for initializing bulkdata object and byte array got from readNext are equal";
+				TestLog.LogInfo(message);
 				//Read the next p bytes (Last segment) from Byte array into byte array 'b2'.
 				byte[] b2 = new byte[p];
 				atEnd = false;
 				TestLog.LogInfo("Read 'p' number of bytes - last segment");
-				lAct = (int)((bd)as IBulkDataStreamAccess).ReadNext(0, p, ref b2, 0, out atEnd);
+				lAct = (int)(bd as IBulkDataStreamAccess).ReadNext(0, p, ref b2, 0, out atEnd);
 				TestLog.LogInfo("readNext executed");
 				if (p != lAct)
 				{
@@ -252,13 +253,13 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 				}
 				else
 				{
-					strSpecNum = "Number of bytes Retrieved (lAct) is equal to number of bytes Requested (p)";
-					TestLog.LogInfo(strSpecNum);
+					message = "Number of bytes Retrieved (lAct) is equal to number of bytes Requested (p)";
+					TestLog.LogInfo(message);
 				}
 				if (atEnd)
 				{
-					strSpecNum = "atEnd = true";
-					TestLog.LogInfo(strSpecNum);
+					message = "atEnd = true";
+					TestLog.LogInfo(message);
 				}
 				else
 				{
@@ -269,12 +270,12 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 				{
 					if (byteArray[i] != b2[j])
 					{
-						strSpecNum = "Segment of Byte array used for initializing bulkdata object and byte array got from readNext are not equal!!";
-						throw new Exception(strSpecNum);
+						message = "Segment of Byte array used for initializing bulkdata object and byte array got from readNext are not equal!!";
+						throw new Exception(message);
 					}
 				}
-				strSpecNum = "Last 'p' bytes of Byte array used for initializing bulkdata object and byte array got from readNext are equal";
-				TestLog.LogInfo(strSpecNum);
+				message = "Last 'p' bytes of Byte array used for initializing bulkdata object and byte array got from readNext are equal";
+				TestLog.LogInfo(message);
 			}
 			catch (Exception e)
 			{

@@ -3,6 +3,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 	using System;
 	using System.IO;
 	using System.Reflection;
+	using Zentevik.EvvaVex.Private.Base.Utilities.Brokering;
 	using Zentevik.EvvaVex.Private.Base.Utilities.Stream;
 	using Zentevik.EvvaVex.Public.Interfaces.DataAccess.Bulk;
 	using Zentevik.EvvaVex.Public.Interfaces.DataAccess.DataObject;
@@ -42,8 +43,8 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 		/// </param>			
 		public void Init(IDataObject testInput)
 		{
-			///Get parameters from testInput
-			string []value = ((IDataObjectReadAccess)testInput).GetString(2147549195u);
+			//Get parameters from testInput
+			string []value = testInput.GetString(0x8001000B);
 			if (value == null)
 			{
 				TestLog.LogInfo("Test data input param null!!");
@@ -67,13 +68,13 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 		[DataObjectTest(TargetXmlFiles=new string[]{"Tests\\Base\\Alpha\\Component\\Properties\\CompTestInput.xml","Tests\\Base\\Alpha\\Component\\Properties\\DataObjectInput.xml"})]
 		public void Execute(IDataObject testInput )
 		{
-			///Get Input parameters
+			//Get Input parameters
 			Init(testInput);
 			try
 			{
-				///Start the execution of testcase
+				//Start the execution of testcase
 				TestLog.LogInfo("Starting execution of BDIPMSBDStreamAccessSkipReadTestCase...");
-				string strSpecNum;
+				string message;
 				//convert the bytes of file contents to FileInputStream
 				using Stream stream = ResourceUtil.GetResourceAsStream(bdBytesFile,Assembly.GetExecutingAssembly());
 				TestLog.LogInfo(" File name " + bdBytesFile); 
@@ -90,8 +91,8 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 
 				if (bsize != stream.Length)
 				{
-					strSpecNum = "wrong test data, bsize is not equal to number of bytes in file!!";
-					throw new Exception(strSpecNum);
+					message = "wrong test data, bsize is not equal to number of bytes in file!!";
+					throw new Exception(message);
 				}
 				//read the bytes from FileInputStream and store them in byte array
 				byte[] byteArray = new byte[(int)(stream.Length)];
@@ -103,7 +104,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 				TestLog.LogInfo("bytes read from file into byte array");
 				//create bulkdata object
 
-				IBulkData bd = (IBulkData)(Zentevik.EvvaVex.Private.Base.Utilities.Brokering.Broker.GetBroker().CreateInstance("IBulkData"));
+				IBulkData bd = (IBulkData)(Broker.GetBroker().CreateInstance("IBulkData"));
 
 				TestLog.LogInfo("BulkData object created");
 				//Initialize the bulkdata object from byte array.
@@ -117,22 +118,22 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 				//Skip first half of 'bsize/2' bytes, assuming skipping to be sucessfull.
 				bool atEnd = true;
 				TestLog.LogInfo("Skip 'bsize/2' number of bytes");
-				int lAct = (int)((bd)as IBulkDataStreamAccess).SkipNext(bsize/2, ref atEnd);
+				int lAct = (int)(bd as IBulkDataStreamAccess).SkipNext(bsize/2, ref atEnd);
 				TestLog.LogInfo("skipNext executed");
 				if (bsize/2 == lAct)
 				{
-					strSpecNum = "Actual number of bytes skipped is equal to requested number of bytes to be skipped";
-					TestLog.LogInfo(strSpecNum);
+					message = "Actual number of bytes skipped is equal to requested number of bytes to be skipped";
+					TestLog.LogInfo(message);
 				}
 				else
 				{
-					strSpecNum = "Actual number of bytes skipped is not equal to requested number of bytes to be skipped!!";
-					throw new Exception(strSpecNum);
+					message = "Actual number of bytes skipped is not equal to requested number of bytes to be skipped!!";
+					throw new Exception(message);
 				}
 				if (!atEnd)
 				{
-					strSpecNum = "atEnd = false";
-					TestLog.LogInfo(strSpecNum);
+					message = "atEnd = false";
+					TestLog.LogInfo(message);
 				}
 				else
 				{
@@ -142,22 +143,22 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 				byte[] b2 = new byte[bsize/2];
 				atEnd = false;
 				TestLog.LogInfo("Read 'bsize/2' number of Bytes (next half)");
-				lAct = (int)((bd)as IBulkDataStreamAccess).ReadNext(0, bsize/2, ref b2, 0, out atEnd);
+				lAct = (int)(bd as IBulkDataStreamAccess).ReadNext(0, bsize/2, ref b2, 0, out atEnd);
 				TestLog.LogInfo("readNext executed");
 				if (bsize/2 == lAct)
 				{
-					strSpecNum = "Actual number of bytes read is equal to requested number of bytes to be read";
-					TestLog.LogInfo(strSpecNum);
+					message = "Actual number of bytes read is equal to requested number of bytes to be read";
+					TestLog.LogInfo(message);
 				}
 				else
 				{
-					strSpecNum = "Actual number of bytes read is not equal to requested number of bytes to be read!!";
-					throw new Exception(strSpecNum);
+					message = "Actual number of bytes read is not equal to requested number of bytes to be read!!";
+					throw new Exception(message);
 				}
 				if (atEnd)
 				{
-					strSpecNum = "atEnd = true";
-					TestLog.LogInfo(strSpecNum);
+					message = "atEnd = true";
+					TestLog.LogInfo(message);
 				}
 				else
 				{
@@ -168,12 +169,12 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 				{
 					if (byteArray[i] != b2[j])
 					{
-						strSpecNum = "Byte array used for initializing bulkdata object and byte array got from readNext are not equal!!";
-						throw new Exception(strSpecNum);
+						message = "Byte array used for initializing bulkdata object and byte array got from readNext are not equal!!";
+						throw new Exception(message);
 					}
 				}
-				strSpecNum = "Last 'bsize/2' bytes of Byte array used for initializing bulkdata object and byte array got from readNext are equal";
-				TestLog.LogInfo(strSpecNum);
+				message = "Last 'bsize/2' bytes of Byte array used for initializing bulkdata object and byte array got from readNext are equal";
+				TestLog.LogInfo(message);
 			}
 			catch (Exception e)
 			{
