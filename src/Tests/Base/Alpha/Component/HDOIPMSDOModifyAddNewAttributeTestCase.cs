@@ -93,7 +93,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                     TestLog.LogInfo(debugString);
                     throw new Exception(debugString, e);
                 }
-                ///creation of IHierarchicalDataObject object
+                // creation of IHierarchicalDataObject object
                 IHierarchicalDataObject hDO;
                 try
                 {
@@ -107,7 +107,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 
                 TestLog.LogInfo("HDO object created");
 
-                ///creation of IDataAttribute object (New DataAttribute (1) to be added)
+                // creation of IDataAttribute object (New DataAttribute (1) to be added)
                 IDataAttribute newAttribute;
                 try
                 {
@@ -121,7 +121,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 
                 TestLog.LogInfo("new attribute object created");
 
-                ///add new attribute before init of HDO, check for valid exception
+                // add new attribute before init of HDO, check for valid exception
                 TestLog.LogInfo("Add newAttribute before init of HDO, check for valid exception.");
                 bool validExpHit = false;
                 try
@@ -140,7 +140,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                     throw new Exception("Valid FailException not got whenHDO is not yet initialised!!");
                 }
 
-                /// Init the HDO
+                // Init the HDO
                 try
                 {
                     ((IPkgDataObject)hDO).Init(dOType, dictionary);
@@ -153,7 +153,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 
                 TestLog.LogInfo("HDO Initialized");
 
-                /// Initialise newAttribute with newTag
+                // Initialise newAttribute with newTag
                 try
                 {
                     newAttribute.Init((uint)newTag);
@@ -166,7 +166,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 
                 TestLog.LogInfo("newAttribute Initialized with newTag");
 
-                /// set DICOMRepresentation for newAttribute
+                // set DICOMRepresentation for newAttribute
                 try
                 {
                     ((IPkgDataAttribute)newAttribute).DICOMRepresentation = dicomRepn;
@@ -179,7 +179,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 
                 TestLog.LogInfo("DICOMRepresentation of newAttribute set");
 
-                /// set DORLELIORepresentation for newAttribute
+                // set DORLELIORepresentation for newAttribute
                 try
                 {
                     ((IPkgDataAttribute)newAttribute).DORLELIORepresentation = dorlelioRepn;
@@ -192,7 +192,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 
                 TestLog.LogInfo("dorlelio value representation of newAttribute set");
 
-                ///add newAttribute to HDO
+                // add newAttribute to HDO
                 try
                 {
                     ((IDataObjectModify)hDO).AddAttribute(newAttribute);
@@ -205,8 +205,8 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 
                 TestLog.LogInfo("newAttribute added after initialisation");
 
-                /// check the added attribute
-                /// check whether attribute got added: get the tag for added attribute
+                // check the added attribute
+                // check whether attribute got added: get the tag for added attribute
                 TestLog.LogInfo("getAttribute corresponding to newTag");
 
                 IDataAttribute attributeGot = null;
@@ -231,7 +231,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 
                 TestLog.LogInfo("check properties of attribute to ensure that the newAttribute has been added to the HDO.");
 
-                /// check for erTag
+                // check for erTag
                 int erTag;
                 try
                 {
@@ -255,7 +255,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                     throw new Exception("erTag is not equal to newTag!!");
                 }
 
-                /// check for erDicomRepn
+                // check for erDicomRepn
                 int erDicomRepn;
                 try
                 {
@@ -279,7 +279,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                     throw new Exception("erDicomRepn is not equal to dicomRepn!!");
                 }
 
-                /// check for erDORLELIORepn
+                // check for erDORLELIORepn
                 int erDORLELIORepn;
 
                 try

@@ -89,7 +89,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                     TestLog.LogInfo(debugString);
                     throw new Exception(debugString, e);
                 }
-                ///creation of IHierarchicalDataObject object
+                // creation of IHierarchicalDataObject object
                 IHierarchicalDataObject hDO;
                 try
                 {
@@ -121,7 +121,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                     throw new Exception("Valid FailException not got when HDO is not yet initialised!!");
                 }
 
-                /// Initialise the HDO
+                // Initialise the HDO
                 try
                 {
                     ((IPkgDataObject)hDO).Init(dOType, dictionary);
@@ -134,14 +134,14 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 
                 TestLog.LogInfo("HDO initialized");
 
-                /// Mandatory Attributes must be loaded in the HDO prior to their removal
+                // Mandatory Attributes must be loaded in the HDO prior to their removal
                 if (!LoadMandatoryAttributes(hDO, dictionary))
                 {
                     TestLog.LogInfo("Could not load mandatory attributes!!");
                     throw new Exception("Could not load mandatory attributes!!");
                 }
 
-                ///get attribute from HDO (Mandatory attribute)
+                // get attribute from HDO (Mandatory attribute)
                 IDataAttribute attributeM = null;
                 try
                 {
@@ -182,7 +182,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                     throw new Exception("Valid FailException not got when trying to remove a mandatory attribute!!");
                 }
 
-                /// Check whether attribute still present
+                // Check whether attribute still present
                 bool bHasAttribute = false;
                 try
                 {
@@ -206,7 +206,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
                     throw new Exception("Mandatory attribute is removed from HDO!!");
                 }
 
-                ///creation of IDataAttribute object (New DataAttribute (1) to be added)
+                // creation of IDataAttribute object (New DataAttribute (1) to be added)
                 IDataAttribute nonMandAttr;
                 try
                 {
@@ -220,7 +220,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 
                 TestLog.LogInfo("non mandatory attribute object created");
 
-                ///Initialise nonMandAttr with tagN
+                // Initialise nonMandAttr with tagN
                 try
                 {
                     nonMandAttr.Init((uint)tagN);
@@ -233,7 +233,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 
                 TestLog.LogInfo("nonMandAttr initialized with tagN");
 
-                ///add nonMandAttr to HDO
+                // add nonMandAttr to HDO
                 try
                 {
                     ((IDataObjectModify)hDO).AddAttribute(nonMandAttr);
@@ -246,7 +246,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 
                 TestLog.LogInfo("nonMandAttr added to HDO after initialisation");
 
-                ///get attribute corresponding to nonMandAttr(Non-Mandatory attribute)
+                // get attribute corresponding to nonMandAttr(Non-Mandatory attribute)
                 IDataAttribute attributeN = null;
                 try
                 {
@@ -265,7 +265,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 
                 TestLog.LogInfo("Non-mandatory attribute got from HDO");
 
-                ///remove attribute from HDO
+                // remove attribute from HDO
                 try
                 {
                     ((IDataObjectModify)hDO).RemoveAttribute(attributeN);
@@ -278,7 +278,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 
                 TestLog.LogInfo("hDO.RemoveAttribute(attributeN) executed");
 
-                /// Check whether attribute still present
+                // Check whether attribute still present
                 bool bHasAttributeN = true;
                 try
                 {
