@@ -5,6 +5,7 @@ using Zentevik.EvvaVex.Private.Base.Utilities.Brokering;
 using Zentevik.EvvaVex.Private.Interfaces.DataAccess.DataObject;
 using Zentevik.EvvaVex.Public.Base.Foundation.ToolKit.DataAccess;
 using Zentevik.EvvaVex.Public.Interfaces.DataAccess.DataObject;
+using Type = Zentevik.EvvaVex.Public.Base.Foundation.ToolKit.Type;
 
 namespace Zentevik.EvvaVex.Private.Tests.Base.DataDrivenTesting
 {
@@ -13,7 +14,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.DataDrivenTesting
     /// </summary>
     internal static class TestInputFactory
     {
-        private const int StringArrayRepresentation = 16;
+        private const int StringArrayRepresentation = (int)Type.STRINGARRAY;
 
         public static IDataObject Create(XmlElement testCase)
         {
@@ -29,7 +30,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.DataDrivenTesting
                 string[] values = new string[valueNodes.Count];
                 for (int i = 0; i < values.Length; i++)
                     values[i] = valueNodes[i].InnerText;
-                ((IDataObjectWriteAccess)input).SetString(uint.Parse(tag, NumberStyles.HexNumber), StringArrayRepresentation, vr, values);
+                input.SetString(uint.Parse(tag, NumberStyles.HexNumber), StringArrayRepresentation, vr, values);
             }
             return input;
         }
