@@ -13,8 +13,8 @@ using Zentevik.EvvaVex.Public.Interfaces.DataAccess.InformationModels;
 
 namespace Zentevik.EvvaVex.Private.Base.DataAccess.DataObjects
 {
+    /// <summary>Every member but Init and InitFrom throws FailException before the object is initialised.</summary>
     public class DataObject : IDataObject, IPkgDataObject, IDataObjectModify, IDataAttributeValue, IPkgDataAttributeValue
-        // Every member but Init and InitFrom throws FailException before the object is initialised.
     {
         private SortedDictionary<uint, DataAttribute> attributes;
         private string type;
