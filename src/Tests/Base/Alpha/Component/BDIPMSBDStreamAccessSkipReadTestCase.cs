@@ -104,7 +104,7 @@ namespace Zentevik.EvvaVex.Private.Tests.Base.Alpha.Component
 				TestLog.LogInfo("bytes read from file into byte array");
 				//create bulkdata object
 
-				IBulkData bd = (IBulkData)(Broker.GetBroker().CreateInstance("IBulkData"));
+				IBulkData bd = (IBulkData)Broker.GetBroker().CreateInstance("IBulkData");
 
 				TestLog.LogInfo("BulkData object created");
 				//Initialize the bulkdata object from byte array.
